@@ -1,0 +1,4 @@
+public class ApplicationDataManager: UnityEngine.MonoBehaviour {
+	public ApplicationHandler applicationHandler;
+	public ApplicationDataManager() {}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ApplicationTypeData : MonoBehaviour {
+
+    #region instance
+
+        public ApplicationTypeData() {}
+
+    #endregion 
+
+}

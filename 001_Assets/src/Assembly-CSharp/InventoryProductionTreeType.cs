@@ -1,0 +1,8 @@
+using UnityEngine;
+ 
+
+ 
+public class InventoryProductionTreeType : MonoBehaviour 
+{
+	public BuildingTypeProductionTree buildingType;
+}

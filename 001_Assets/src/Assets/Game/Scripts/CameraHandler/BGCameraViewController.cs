@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CameraViewDataManager : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class TouchStandalone : ITouchProvider
+{
+    private TouchData _currentTouchData;
+
+    public TouchData currentTouchData
+    {
+        get
+        {
+            return _currentTouchData;
+        }
+    }
+
+    public void Process()
+    {
+    }
+}

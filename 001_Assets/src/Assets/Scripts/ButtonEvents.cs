@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Button events.
+/// </summary>
+public class ButtonEvents : MonoBehaviour {
+	public ButtonEvents() {
+
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+using System;
+using System.ComponentModel;
+
+using System.Collections.Generic;
+
+[Serializable]
+public class CharacterOrderCourierTypeData
+{
+	public string UID;
+	public string ID;
+	public string Name;
+	public string Description;
+	public int PercentRandom;
+	public float RandomTimeStart;
+	public float RandomTimeEnd;
+	public GameObjectType CharacterObjectType;
+	public float CharacterLocalMoveToTime;
+	public float CharacterLocalMoveOutTime;
+	public List<SerializableVector> CharacterLocalMoveToWaypoints;
+	public List<SerializableVector> CharacterLocalMoveOutWaypoints;
+	public List<SerializableVector> CharacterWorldMoveToWaypoints;
+	public List<SerializableVector> CharacterWorldMoveOutWaypoints;
+	public List<SerializableVector> CharacterCollisionVectors;
+}

@@ -1,0 +1,6 @@
+public class LanguageData
+{
+    public string ID;
+	public string Language;
+	public string Text;
+}

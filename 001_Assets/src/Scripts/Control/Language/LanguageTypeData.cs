@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class LanguageTypeData
+{
+	public string ID;
+	public string Language;
+	public string Text;
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using UnityEngine;
+
+//BUILDING TYPE DESCRIPTION
+[Serializable]
+public class BuildingTypeData
+{
+    public string UID;
+    public string ID;
+    public string Name;
+    public string Description;
+    public string Type;
+    public int Count;
+    public int RequireLevel;
+    public LevelType ExperienceData;
+    public int SlotsCount;
+    public List<ResourceTypeData> Resource;
+    public List<LevelTypeCount> LevelCount;
+    public TimeActionTypeData TimeAction;
+    public UITypeData UiType;
+
+    public bool CanDrag;
+    public bool CanInvert;
+    public bool CanSelected;
+    public bool CanSelectedOnOtherMap;
+    public bool DoInvert;
+
+    public GameObjectType BuildingType;
+    public GameObjectType ConstructionIncompleteType;
+    public GameObjectType ConstructionCompleteType;
+
+    public CellVector BuildingPosition;
+    public List<CellVector> BuildingCellShape;
+    public List<CellVector> BuildingBlockingShape;
+    public List<SerializableVector> BuildingCollisionVectors;
+
+    public string CreateID;
+    public List<string> RequireID;
+    public List<string> RequireBuildingID;
+
+    public object AdditionalParam;
+
+    public List<SerializableVector> ColliderPath;
+    public bool Invert;
+    public int CountWasBought;
+}
