@@ -400,7 +400,7 @@ public sealed partial class BGSerializer : ProtoBuf.Meta.TypeModel {
                     do {
                         System.Collections.Generic.List<global::BGTurtleBoat.BGTurtleBoatItem> obj11 = list;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                        global::BGTurtleBoat.BGTurtleBoatItem obj12 = Read(null, source);
+                        global::BGTurtleBoat.BGTurtleBoatItem obj12 = Read((global::BGTurtleBoat.BGTurtleBoatItem)null, source);
                         ProtoBuf.ProtoReader.EndSubItem(token, source);
                         obj11.Add(obj12);
                     } while (source.TryReadFieldHeader(fieldNumber));
@@ -626,7 +626,7 @@ public sealed partial class BGSerializer : ProtoBuf.Meta.TypeModel {
         return -1;
     }
 
-    protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
     {
         switch (key) {
         case 0:
@@ -749,7 +749,7 @@ public sealed partial class BGSerializer : ProtoBuf.Meta.TypeModel {
         }
     }
 
-    protected internal override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
     {
         switch (key) {
         case 0:

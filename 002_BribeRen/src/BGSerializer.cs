@@ -117,7 +117,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							timeStart.Add(reader.ReadInt64());
 						}
@@ -148,7 +148,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							timeEnd.Add(reader.ReadInt64());
 						}
@@ -205,7 +205,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (int num in level)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 			}
 		}
@@ -214,7 +214,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (bool flag in needHelp)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
 			}
 		}
@@ -303,7 +303,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							level.Add(reader.ReadInt32());
 						}
@@ -334,7 +334,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							needHelp.Add(reader.ReadBoolean());
 						}
@@ -410,7 +410,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (int num in level)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 			}
 		}
@@ -419,7 +419,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (bool flag in needHelp)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
 			}
 		}
@@ -508,7 +508,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							level.Add(reader.ReadInt32());
 						}
@@ -539,7 +539,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 					else
 					{
 						global::ProtoBuf.SubItemToken subItemToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+						while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 						{
 							needHelp.Add(reader.ReadBoolean());
 						}
@@ -615,7 +615,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (int num in slotCount)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 			}
 		}
@@ -624,7 +624,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (int num2 in x)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(num2, writer);
 			}
 		}
@@ -633,7 +633,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (int num3 in y)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(num3, writer);
 			}
 		}
@@ -651,7 +651,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (long num4 in timeStart)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt64(num4, writer);
 			}
 		}
@@ -660,7 +660,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (long num5 in timeEnd)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt64(num5, writer);
 			}
 		}
@@ -669,7 +669,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (bool flag in inverted)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(flag, writer);
 			}
 		}
@@ -678,7 +678,7 @@ BGSerializer : ProtoBuf.Meta.TypeModel
 		{
 			foreach (bool flag2 in removed)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteBoolean(flag2, writer);
 			}
 		}

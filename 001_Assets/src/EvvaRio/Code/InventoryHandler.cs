@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BGProto;
-using BGSerializer;
 using ProtoBuf;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Holoville.HOTween.Core;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
-using BGClient;
 
 public class CharacterNeighbor : MonoBehaviour {
 	public CharacterNeighborData data;

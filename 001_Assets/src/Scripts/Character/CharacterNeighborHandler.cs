@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
-using BGClient;
 
 public class CharacterNeighborHandler : MonoBehaviour {
 

@@ -671,7 +671,7 @@ public class UIAnimation : MonoBehaviour
     }
 
     // move from UI ungrid to grid [click to inventory mode]
-    public void MoveDecorItem(string spriteName, Vector3 startWorldPosition, Vector3 targetWorldPosition, Action<int> returnMethod, int count, bool fromUI = false)
+    public void MoveDecorItem(string spriteName, Vector3 startWorldPosition, Vector3 targetWorldPosition, Action<int> returnMethod = null, int count = 1, bool fromUI = false)
     {
         Vector3 start = fromUI ? startWorldPosition : CameraHandler.get.WorldUIToMainCamera(startWorldPosition);
         Vector3 end = targetWorldPosition;

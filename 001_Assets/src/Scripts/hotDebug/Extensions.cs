@@ -18,4 +18,14 @@ public static class MethodExtensionForMonoBehaviourTransform
 		trans.localRotation = Quaternion.identity;
 		trans.localScale = new Vector3(1, 1, 1);
 	}
+
+	public static T FindInChild<T>(this GameObject go, string name) where T : Component
+	{
+		return GOM.FindInChild<T>(go, name);
+	}
+
+	public static GameObject FindChild(this GameObject go, string name)
+	{
+		return GOM.FindChild(go, name);
+	}
 }

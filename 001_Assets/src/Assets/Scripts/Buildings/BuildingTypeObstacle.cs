@@ -3,9 +3,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using System;
 using UnityEngine;
-using Requests;
 using UnityEngine.UI;
-using Responses;
 using Holoville.HOTween;
 
 public class BuildingTypeObstacle : MonoBehaviour, BuildingType, CellObject {

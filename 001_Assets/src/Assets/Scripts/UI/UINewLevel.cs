@@ -1,4 +1,5 @@
 using Holoville.HOTween;
+using Holoville.HOTween.Core;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -6,19 +6,7 @@ using System.Threading;
 using ICSharpCode.SharpZipLib.GZip;
 using System.IO.Compression;
 
-using BGCommand = BGProtocol.BGCommand;
-using BGProtocol = BGProtocol.BGProtocol;
 
-using BGLoadingData = BGProtocol.BGLoadingData;
-using BGMagazine = BGProtocol.BGMagazine;
-using BGVisitor = BGProtocol.BGVisitor;
-using BGMine = BGProtocol.BGMine;
-using BGOrderTable = BGProtocol.BGOrderTable;
-using BGMysteryBox = BGProtocol.BGMysteryBox;
-using BGTurtleBoat = BGProtocol.BGTurtleBoat;
-using BGMarket = BGProtocol.BGMarket;
-using BGFriendData = BGProtocol.BGFriendData;
-using BGNotification = BGProtocol.BGNotification;
 
 public class BGClientHandler : MonoBehaviour
 {
@@ -120,6 +108,8 @@ public class BGClientHandler : MonoBehaviour
     void SendMsg(string msgIdentifier, object msgObject, Action<object> returnMethod)
     {
         BGPayloadWorker payloadWorker = new BGPayloadWorker();
+        payloadWorker.host = NetworkHandler.@get.networkTypeData.ServerIP;
+        payloadWorker.port = int.Parse(NetworkHandler.@get.networkTypeData.ServerPort);
         payloadWorker.SetAccessToken(this.ACCESS_TOKEN);
         payloadWorker.SetMsgIdentifier(msgIdentifier);
         payloadWorker.SetMsgObject(msgObject);
@@ -129,7 +119,7 @@ public class BGClientHandler : MonoBehaviour
         this.payloadPool.Enqueue(payloadWorker);
     }
 
-    public void SetCommand(string userID, int commID, string itemID, string placeID, string typeID, int x, int y)
+    public void SetCommand(string userID, int commID, string itemID, string placeID = "", string typeID = "", int x = 0, int y = 0)
     {
         this.commandRequest = new BGCommand.BGCommandRequest();
         this.commandRequest.userID = userID;

@@ -240,7 +240,7 @@ public class UINotEnough : MonoBehaviour, IUIProvider
         barnFullWindow.SetActive(true);
     }
 
-    public void LastCrop(List<string> lastCrops, Action<InventoryData> _returnMethod, InventoryData inventoryData)
+    public void LastCrop(List<string> lastCrops, Action<InventoryData> _returnMethod, InventoryData inventoryData = null)
     {
         Vector3 lcbPositionVector = closeButtonObject.transform.localPosition;
         closeButtonObject.transform.localPosition = new Vector3(140, -250, lcbPositionVector.z);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Holoville.HOTween;
-using BGAuthentication;
 using Facebook.Unity;
 
 public class UINewspaperItem : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using BGAuthentication;
 
 public class UINewspaperPaper : MonoBehaviour
 {

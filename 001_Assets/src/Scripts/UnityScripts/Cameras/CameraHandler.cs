@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Holoville.HOTween.Core;
 using UnityEngine;
-using Utility;
 using Holoville.HOTween;
-using Enums;
 
 public class CameraHandler : MonoBehaviour 
 {
@@ -1321,7 +1319,7 @@ public class CameraHandler : MonoBehaviour
         cameraAnimationMoveID = Guid.NewGuid().ToString();
         HOTween.To(mainCamera.transform, 0.5f, new TweenParms().Prop("position", MoveBorderConstrain(mainCamera.transform.position - position)).Id(cameraAnimationMoveID).OnComplete(CompleteAnimationMove, cameraAnimationMoveID));
     }
-    public void CameraRepositionToPoint(Vector3 position, GameObject panel)
+    public void CameraRepositionToPoint(Vector3 position, GameObject panel = null)
     {
         if (!moveToObject && !string.IsNullOrEmpty(cameraAnimationMoveID))
         {

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using BGCoreSerialize;
-using BGToServer;
 using UnityEngine;
 
 public class TutorialHandler : MonoBehaviour

@@ -229,4 +229,6 @@ public class TypesData : MonoBehaviour
     public static string iPad_air_2_gsm_cdma = "iPad5,4";
     public static string iPad_mini_3_wifi = "iPad4,7";
     public static string iPad_mini_3_gsm_cdma = "iPad4,8";
+
+    public enum ClientCommand { BuildMine = 10010012, BuildSpecialBuilding = 10010013 }
 }

@@ -1,4 +1,3 @@
-using BGSerializer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

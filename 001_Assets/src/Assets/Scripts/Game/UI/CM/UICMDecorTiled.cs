@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BGEvents;
-using BGSerializer;
 
 using Holoville.HOTween;
 using Holoville.HOTween.Core;

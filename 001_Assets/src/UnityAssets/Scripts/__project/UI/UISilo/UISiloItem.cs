@@ -4,6 +4,7 @@ using Holoville.HOTween.Core;
 
 public class UISiloItem : MonoBehaviour {
 	public InventoryData inventory_data;
+	public int sortId;
 
 	public GameObject item_object;
 

@@ -1,0 +1,7 @@
+public class AchievementData
+{
+	public string ID;
+	public int Level;
+	public int ActionCount;
+	public bool LevelUp;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class UserTypeData
+{
+	public string Login;
+	public string Password;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class LevelTypeCount
+{
+	public int Level;
+	public int Count;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ResourceTypeData
+{
+	public string Type;
+	public int Value;
+}

@@ -1,0 +1,8 @@
+public enum TimeActionState
+{
+	PLACING,
+	IN_PROGRESS,
+	READY,
+	BUILT,
+	MOVING
+}

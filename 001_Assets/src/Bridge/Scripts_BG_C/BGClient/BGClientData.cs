@@ -1,0 +1,7 @@
+public class BGClientData
+{
+    public string ID;
+    public int CryptCyfer;
+    public int CommandInt;
+    public string CommandStr;
+}

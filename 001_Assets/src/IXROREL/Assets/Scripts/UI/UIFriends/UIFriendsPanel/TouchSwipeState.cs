@@ -1,0 +1,6 @@
+public enum TouchSwipeState
+{
+    NONE,
+    LEFT,
+    RIGHT
+}

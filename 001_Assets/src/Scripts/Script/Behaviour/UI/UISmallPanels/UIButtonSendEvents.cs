@@ -1,0 +1,5 @@
+public enum UIButtonSendEvents
+{
+	SCALE_PINGPONG,
+	CALL_METHOD
+}

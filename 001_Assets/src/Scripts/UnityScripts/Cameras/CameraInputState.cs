@@ -1,0 +1,6 @@
+public enum CameraInputState
+{
+    MOBILE,
+    GAMEPAD,
+    DESKTOP
+}

@@ -1,0 +1,4 @@
+public class SpritePosition {
+	public float x { get; set; }
+	public float y { get; set; }
+}

@@ -1,0 +1,5 @@
+public interface IInputTouchProvider
+{
+	InputTouchData touch_data { get; }
+	void Process();
+}

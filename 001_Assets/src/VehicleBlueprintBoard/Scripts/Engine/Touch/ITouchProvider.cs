@@ -1,0 +1,5 @@
+public interface ITouchProvider
+{
+	TouchData currentTouchData { get; }
+	void Process();
+}

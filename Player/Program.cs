@@ -1,0 +1,140 @@
+// The start: builds the scene, runs the engine stand-in's loop and takes the player's input as typed commands on standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+	/// <summary>Game time of one frame: the loop runs a fixed step, paced to real time (see README).</summary>
+	public const float Step = 1f / 30f;
+
+	static readonly Stopwatch clock = Stopwatch.StartNew();
+	static double ahead;
+
+	// dotnet run --project Player (BG_DATA_PATH, BG_HOSTS from the environment); commands one a line on stdin.
+	public static void Main()
+	{
+		Scene.Build();
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+		while (true)
+		{
+			string line;
+			if (lines.TryTake(out line)) { if (!Run(line, Console.Out)) break; }
+			else if (lines.IsCompleted) break;
+			else Frame(true);
+		}
+	}
+
+	/// <summary>Runs one command line; false once it says quit.</summary>
+	public static bool Run(string line, TextWriter o)
+	{
+		string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0 || a[0].StartsWith("#")) return true;
+		try
+		{
+			switch (a[0])
+			{
+				case "tap": Tap(V(a, 1), V(a, 1)); break;
+				case "drag": Tap(V(a, 1), V(a, 3)); break;
+				case "click": Click(Find(a[1])); break;
+				case "send": if (a.Length > 3) Find(a[1]).SendMessage(a[2], Arg(string.Join(" ", a.Skip(3)))); else Find(a[1]).SendMessage(a[2]); break;
+				case "wait": Wait(float.Parse(a[1], CultureInfo.InvariantCulture)); break;
+				case "show": o.Write(Show(a.Length > 1 ? a[1] : null)); break;
+				case "quit": return false;
+				default: o.WriteLine("? " + line + "  (tap X Y | drag X1 Y1 X2 Y2 | click NAME | send NAME METHOD [ARG] | wait SECONDS | show [NAME] | quit)"); break;
+			}
+		}
+		catch (Exception e) { o.WriteLine("! " + line + ": " + e.Message); }
+		return true;
+	}
+
+	static Vector2 V(string[] a, int i) { return new Vector2(float.Parse(a[i], CultureInfo.InvariantCulture), float.Parse(a[i + 1], CultureInfo.InvariantCulture)); }
+
+	static object Arg(string s) { int n; return int.TryParse(s, out n) ? (object)n : s; }
+
+	static GameObject Find(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) throw new ArgumentException("no active object " + name);
+		return go;
+	}
+
+	/// <summary>Runs frames for this much game time.</summary>
+	public static void Wait(float seconds, bool paced = true)
+	{
+		for (float t = 0; t < seconds; t += Step) Frame(paced);
+	}
+
+	/// <summary>One frame of the engine loop, a fixed step of game time; paced keeps game time behind real time.</summary>
+	public static void Frame(bool paced = false)
+	{
+		if (paced)
+		{
+			ahead += Step;
+			double wait = ahead - clock.Elapsed.TotalSeconds;
+			if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+			else if (wait < -1) ahead = clock.Elapsed.TotalSeconds;
+		}
+		EngineLoop.RunFrame(Step);
+	}
+
+	// A finger (the mouse's left button on a desktop) down at from, moved to to over a few frames, and up.
+	static void Tap(Vector2 from, Vector2 to)
+	{
+		Input.SetMouse(from, true);
+		Frame(true);
+		int steps = from == to ? 0 : 10;
+		for (int i = 1; i <= steps; i++) { Input.SetMouse(Vector2.Lerp(from, to, i / (float)steps), true); Frame(true); }
+		Input.SetMouse(to, false);
+		Frame(true);
+		Frame(true);
+	}
+
+	// What CameraHandler does for the object under the finger: press, release and click, through its own ProcessTouch.
+	static void Click(GameObject go)
+	{
+		CameraHandler cam = CameraHandler.get;
+		cam.currentTouch = cam.GetMouse(0);
+		cam.currentTouch.current = go;
+		cam.ProcessTouch(true, false);
+		cam.currentTouch = cam.GetMouse(0);
+		cam.currentTouch.current = go;
+		cam.ProcessTouch(false, true);
+		cam.currentTouch = null;
+		Frame(true);
+	}
+
+	/// <summary>The screen: the active objects under name (all roots without one), with label texts, sprite names and where to tap.</summary>
+	public static string Show(string name)
+	{
+		StringBuilder s = new StringBuilder();
+		if (name != null) Show(Find(name).transform, 0, s);
+		else foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>()) if (root.parent == null) Show(root, 0, s);
+		return s.ToString();
+	}
+
+	static void Show(Transform t, int depth, StringBuilder s)
+	{
+		s.Append(' ', depth * 2).Append(t.name);
+		UILabel label = t.GetComponent<UILabel>();
+		if (label != null) s.Append(" \"").Append(label.text).Append('"');
+		UI2DSprite ui = t.GetComponent<UI2DSprite>();
+		if (ui != null && ui.sprite2D != null) s.Append(" [").Append(ui.sprite2D.name).Append(']');
+		SpriteRenderer sr = t.GetComponent<SpriteRenderer>();
+		if (sr != null && sr.sprite != null) s.Append(" [").Append(sr.sprite.name).Append(']');
+		if (t.GetComponent<Collider2D>() != null && CameraHandler.get.mainCamera != null)
+		{
+			Vector3 p = CameraHandler.get.mainCamera.WorldToScreenPoint(t.position);
+			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));
+		}
+		s.Append('\n');
+		foreach (Transform c in t) if (c.gameObject.activeSelf) Show(c, depth + 1, s);
+	}
+}
