@@ -1,57 +1,107 @@
-// The start: the prefabs the code instantiates or finds by name, built with just the children and components it looks up.
+// The start: the prefabs, sprites and sounds the code instantiates or finds by name, built with just the children and
+// components it looks up; art is a blank placeholder. Registered with the engine's Resources, where ObjectPoolInit collects them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 
 public static class Prefabs
 {
-	// name:Component,Component{child child{...}}; art is a blank placeholder.
-	static readonly string[] Specs = {
+	// The prefabs the code asks for by a fixed name: name:Component,Component{child child{...}} ('quoted names' may hold spaces, !name starts inactive).
+	static readonly string[] Fixed = {
+		"store_item{store_item_sprite_main:UI2DSprite{store_item_sprite_arrow:UI2DSprite} store_item_label_name:UILabel store_item_label_gold:UILabel store_item_sprite_gold:UI2DSprite"
+			+ " store_item_label_ruby:UILabel store_item_sprite_ruby:UI2DSprite store_item_count:UILabel store_item_label_require_level:UILabel store_item_star_boxes}",
 	};
 
-	/// <summary>Registers every prefab with the engine's Resources under Prefabs/, as the game's Resources folder held them.</summary>
+	// The children the code looks up in the objects a data file names (objectName), by data file.
+	static readonly Dictionary<string, string> Children = new Dictionary<string, string> {
+		{ "Game_MapData", "{parallax{parallax_1 parallax_2 parallax_3}}" },
+		{ "Game_BuildingDataAnimal", "{paddock_back paddock_front}" },
+		{ "Game_BuildingDataProductionTree", "{state_1{items_state_1 items_state_2} state_2{items_state_1 items_state_2} state_3{items_state_1 items_state_2} state_4{destroyed items_state_1 items_state_2} help}" },
+		{ "Game_BuildingStaticSpecial", "{!glow !building_tortuga_dock_gift !buildings_tortuga_dock_unfinished !buildings_tortuga_dock_complete !buildings_tortuga_dock_in_progress"
+			+ " !'go_special_building_mine_unfinished (2)':SpriteRenderer !go_special_building_mine_complete:SpriteRenderer !go_special_building_mine_kruk_part1:SpriteRenderer"
+			+ " !go_special_building_mine_kruk_part2:SpriteRenderer !go_special_building_mine_bant_lantaern:SpriteRenderer !go_special_building_mine_bant:SpriteRenderer"
+			+ " !go_special_building_mine_bant_part1:SpriteRenderer !go_special_building_mine_bant_part2:SpriteRenderer}" },
+	};
+
+	// Sprites the code asks for by a fixed name; the others are the sprite and object names of the data files.
+	static readonly string[] Sprites = { "ui_dark_background", "vfx_icon_item_glow", "ui_coin_icon_gold", "preview_icon_coin_ruby", "cellSprite", "ui_friends_menu_friend_slot_default_avatar" };
+
+	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+	/// <summary>Registers every prefab under Prefabs/, sprite under Sprites/ and sound under Audio/, as the game's Resources folders held them.</summary>
 	public static void Register()
 	{
-		foreach (string spec in Specs)
+		Dictionary<string, string> sprites = Sprites.ToDictionary(n => n, n => "blank");
+		foreach (string spec in Fixed) Prefab(spec);
+		foreach (TextAsset file in Resources.LoadAll<TextAsset>("TextAssets/ObjectsData"))
 		{
-			int i = 0;
-			GameObject prefab = Make(null, spec, ref i);
-			Resources.Register("Prefabs/" + prefab.name, prefab);
+			XDocument xml = XDocument.Parse(file.text);
+			string children;
+			Children.TryGetValue(file.name, out children);
+			foreach (string name in xml.Descendants().Attributes("objectName").Select(a => a.Value).Distinct())
+			{
+				sprites[name] = "blank";
+				if (Resources.Load("Prefabs/" + name) == null) Prefab("'" + name + "':SpriteRenderer" + children);
+			}
+			foreach (XAttribute a in xml.Descendants().Attributes("sprite_name")) sprites[a.Value] = (string)a.Parent.Attribute("atlas_name") ?? "blank";
+			if (file.name == "Game_AudioData")
+				foreach (XElement name in xml.Descendants("name")) Resources.Register("Audio/" + name.Value, new AudioClip { name = name.Value });
 		}
+		foreach (KeyValuePair<string, string> s in sprites) Resources.Register("Sprites/" + s.Key, Blank(s.Key, s.Value));
+	}
+
+	/// <summary>A blank sprite of that name, on a blank texture named after its atlas.</summary>
+	public static Sprite Blank(string name, string atlas = "blank")
+	{
+		Sprite sprite = Sprite.Create(new Texture2D(100, 100) { name = atlas }, new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
+		sprite.name = name;
+		return sprite;
+	}
+
+	static void Prefab(string spec)
+	{
+		int i = 0;
+		GameObject prefab = Make(null, spec, ref i);
+		SpriteRenderer renderer = prefab.GetComponent<SpriteRenderer>();
+		if (renderer != null) renderer.sprite = Blank(prefab.name);
+		Resources.Register("Prefabs/" + prefab.name, prefab);
 	}
 
 	/// <summary>Builds the object a spec describes under parent (or as a root), reading from spec[i].</summary>
 	public static GameObject Make(GameObject parent, string spec, ref int i)
 	{
 		while (i < spec.Length && spec[i] == ' ') i++;
+		bool inactive = i < spec.Length && spec[i] == '!';
+		if (inactive) i++;
 		int start = i;
-		while (i < spec.Length && " :{}".IndexOf(spec[i]) < 0) i++;
-		GameObject go = new GameObject(spec.Substring(start, i - start));
+		if (i < spec.Length && spec[i] == '\'') { i = spec.IndexOf('\'', i + 1) + 1; start++; }
+		else while (i < spec.Length && " :{}".IndexOf(spec[i]) < 0) i++;
+		GameObject go = new GameObject(spec.Substring(start, i - start).TrimEnd('\''));
 		if (parent != null) go.transform.SetParent(parent.transform, false);
+		if (inactive) go.SetActive(false);
 		if (i < spec.Length && spec[i] == ':')
 		{
 			start = ++i;
 			while (i < spec.Length && " {}".IndexOf(spec[i]) < 0) i++;
-			foreach (string c in spec.Substring(start, i - start).Split(','))
-				go.AddComponent(Type(c));
+			foreach (string c in spec.Substring(start, i - start).Split(',')) go.AddComponent(Type(c));
 		}
 		if (i < spec.Length && spec[i] == '{')
-		{
-			i++;
-			while (true)
+			for (i++; ; )
 			{
 				while (i < spec.Length && spec[i] == ' ') i++;
 				if (i >= spec.Length || spec[i] == '}') { i++; break; }
 				Make(go, spec, ref i);
 			}
-		}
 		return go;
 	}
 
 	static Type Type(string name)
 	{
-		return new[] { typeof(GameObject).Assembly, typeof(UILabel).Assembly, typeof(GameLogic).Assembly }
-			.Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name)).First(t => t != null);
+		Type t;
+		if (!types.TryGetValue(name, out t))
+			types[name] = t = new[] { typeof(GameObject).Assembly, typeof(UILabel).Assembly, typeof(GameLogic).Assembly }.SelectMany(a => a.GetTypes()).First(x => x.Name == name);
+		return t;
 	}
 }

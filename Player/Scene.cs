@@ -57,7 +57,7 @@ public static class Scene
 			{
 				if (!Serialized(f) || f.GetValue(c) != null) continue;
 				Type ft = f.FieldType;
-				object v = Default(ft, 0);
+				object v = Default(ft, written.Contains(f) ? 7 : 0);
 				if (v == null && !f.IsDefined(typeof(HideInInspector)) && !LeftNull.Contains(t.Name + "." + f.Name) && !written.Contains(f))
 				{
 					Component h;
@@ -117,7 +117,8 @@ public static class Scene
 		return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
 	}
 
-	// Unity's serializer never leaves a string, an array, a list or a [Serializable] class empty.
+	// Unity's serializer never leaves a string, an array, a list or a [Serializable] class empty (the last only below depth 7,
+	// and not for the fields the code sets itself, e.g. TutorialHandler.currentTutorialData: their null means "none yet").
 	static object Default(Type t, int depth)
 	{
 		if (t == typeof(string)) return "";
@@ -151,11 +152,18 @@ public static class Scene
 	// Values the code reads or indexes that the inspector held: sizes, counts, thresholds, arrays.
 	static void ByHand()
 	{
+		CellHandler cells = Get<CellHandler>();
+		cells.cellWidth = 200; cells.cellHeight = 100; cells.cellSizeX = 40; cells.cellSizeY = 40;
+		CameraHandler cam = Get<CameraHandler>();
+		cam.mapItemSize = new Vector2(2000, 1600); cam.borderConstrainMultiplier = 1;
+		cam.mainCamera.tag = "MainCamera";
 		UIFriends friends = Get<UIFriends>();
 		friends.uiFriendsTabs = Many(friends, "ui_friends_tab_", 4, ":UI2DSprite{ui_friends_tab_icon:UI2DSprite}");
 		friends.uiFriendsContentViewParents = Many(friends, "ui_friends_content_", 4, "");
 		friends.uiFriendsTabsIconSpriteActive = Sprites("ui_friends_tab_icon_active_", 4);
 		friends.uiFriendsTabsIconSpriteUnactive = Sprites("ui_friends_tab_icon_", 4);
+		UIOrders orders = Get<UIOrders>();
+		Many(orders.orderPanelTable.GetComponent<Transform>(), "order_", 9, "{gold check_sprite}");
 		UIStore store = Get<UIStore>();
 		store.UIStoreTabsObjects = Many(store, "store_window_tab_", 4, ":UI2DSprite{store_window_tab_icon:UI2DSprite store_window_count:UILabel}");
 		store.UIStoreTabsSpriteActive = Sprites("store_window_tab_icon_active_", 4);
@@ -170,6 +178,6 @@ public static class Scene
 
 	static Sprite[] Sprites(string prefix, int n)
 	{
-		return Enumerable.Range(1, n).Select(i => Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero)).Select((sp, i) => { sp.name = prefix + (i + 1); return sp; }).ToArray();
+		return Enumerable.Range(1, n).Select(i => Prefabs.Blank(prefix + i)).ToArray();
 	}
 }

@@ -8,8 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 namespace UnityEngine {
-public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WP8Player = 20, BlackBerryPlayer = 22 }
-public enum DeviceType { Unknown, Handheld, Console, Desktop }
+public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, PS3 = 9, XBOX360 = 10, Android = 11, WP8Player = 20, BlackBerryPlayer = 22 }
+public enum DeviceType { Handheld, Desktop }
 public static class Application {
 	static readonly List<string> levels = new List<string>();
 	static string pendingLevel;
@@ -18,10 +18,8 @@ public static class Application {
 	public static RuntimePlatform platform => RuntimePlatform.WindowsEditor;
 	public static bool isEditor => true;
 	public static bool isPlaying => true;
-	public static bool isMobilePlatform => false;
 	public static string version => "1.0";
 	public static int targetFrameRate { get; set; } = -1;
-	public static bool runInBackground { get; set; }
 	public static string persistentDataPath {
 		get {
 			var p = Environment.GetEnvironmentVariable("BG_DATA_PATH");
@@ -40,7 +38,7 @@ public static class Application {
 	internal static void EndFrame() {
 		if (pendingLevel == null) return;
 		var name = pendingLevel; pendingLevel = null;
-		SetLoadedLevel(name); Time.levelStart = Time.time;
+		SetLoadedLevel(name);
 		if (levelLoader != null) levelLoader(name); else Debug.Log("LoadLevel " + name + " (no level loader set)");
 	}
 	public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
@@ -51,32 +49,18 @@ public static class Screen {
 	public static int width { get; set; } = 1280;
 	public static int height { get; set; } = 720;
 	public static float dpi { get; set; } = 160;
-	public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	internal static void Reset() { width = 1280; height = 720; dpi = 160; }
 }
 public static class SystemInfo {
 	public static string deviceModel => "PC";
 	public static DeviceType deviceType => DeviceType.Desktop;
-	public static string deviceName => Environment.MachineName;
-	public static string operatingSystem => Environment.OSVersion.ToString();
-	public static string deviceUniqueIdentifier {
-		get { using var md5 = System.Security.Cryptography.MD5.Create(); return Convert.ToHexString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant(); }
-	}
 }
 public static class Debug {
 	static readonly object gate = new object();
 	static void Write(string kind, object message) { lock (gate) Console.WriteLine(kind + (message ?? "Null")); }
 	public static void Log(object message) => Write("", message);
-	public static void Log(object message, Object context) => Write("", message);
-	public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
 	public static void LogWarning(object message) => Write("Warning: ", message);
-	public static void LogWarning(object message, Object context) => Write("Warning: ", message);
-	public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(format, args));
 	public static void LogError(object message) => Write("Error: ", message);
-	public static void LogError(object message, Object context) => Write("Error: ", message);
-	public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
 	public static void LogException(Exception exception) => Write("Exception: ", exception);
-	public static void LogException(Exception exception, Object context) => Write("Exception: ", exception);
-	public static bool isDebugBuild => true;
 }
 }

@@ -13,7 +13,6 @@ public sealed class GameObject : Object {
 	public GameObject gameObject => this;
 	public GameObject() : this("New Game Object") { }
 	public GameObject(string name) : this(name, true, true) { }
-	public GameObject(string name, params Type[] components) : this(name) { foreach (var t in components) AddComponent(t); }
 	internal GameObject(string name, bool active, bool _) { this.name = name; selfActive = active; transform = new Transform(); Attach(transform); Scene.Add(this); }
 
 	public bool activeSelf => selfActive;
@@ -36,7 +35,6 @@ public sealed class GameObject : Object {
 	}
 	public T GetComponent<T>() { lock (Scene.Lock) foreach (var c in comps) if (c is T t) return t; return default; }
 	public Component GetComponent(Type type) { lock (Scene.Lock) foreach (var c in comps) if (type.IsInstanceOfType(c)) return c; return null; }
-	public Component GetComponent(string type) { lock (Scene.Lock) foreach (var c in comps) if (c.GetType().Name == type) return c; return null; }
 	public T[] GetComponents<T>() { var r = new List<T>(); lock (Scene.Lock) foreach (var c in comps) if (c is T t) r.Add(t); return r.ToArray(); }
 	public Component[] GetComponents(Type type) { var r = new List<Component>(); lock (Scene.Lock) foreach (var c in comps) if (type.IsInstanceOfType(c)) r.Add(c); return r.ToArray(); }
 	public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
@@ -54,22 +52,12 @@ public sealed class GameObject : Object {
 		return r.ToArray();
 	}
 	public T GetComponentInParent<T>() { for (var t = transform; t != null; t = t.parent) { var c = t.go.GetComponent<T>(); if (c != null) return c; } return default; }
-	public T[] GetComponentsInParent<T>(bool includeInactive = false) {
-		var r = new List<T>();
-		for (var t = transform; t != null; t = t.parent) if (includeInactive || t.go.activeInHierarchy) r.AddRange(t.go.GetComponents<T>());
-		return r.ToArray();
-	}
 
 	// Messages go to every script on the object that has the method (0 or 1 parameter), private ones too.
 	public void SendMessage(string methodName) => Send(methodName, null, false, SendMessageOptions.RequireReceiver);
 	public void SendMessage(string methodName, object value) => Send(methodName, value, true, SendMessageOptions.RequireReceiver);
 	public void SendMessage(string methodName, SendMessageOptions options) => Send(methodName, null, false, options);
 	public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(methodName, value, true, options);
-	public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-		bool any = false;
-		for (var t = transform; t != null; t = t.parent) any |= t.go.Deliver(methodName, value, value != null);
-		if (!any && options == SendMessageOptions.RequireReceiver) NoReceiver(methodName);
-	}
 	public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 		bool any = false;
 		foreach (var g in transform.Subtree()) if (g.activeInHierarchy) any |= g.Deliver(methodName, value, value != null);
@@ -98,9 +86,6 @@ public sealed class GameObject : Object {
 		}
 		return null;
 	}
-	public static GameObject FindWithTag(string tag) { foreach (var g in Scene.Snapshot()) if (g.Live && g.tag == tag) return g; return null; }
-	public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-	public static GameObject[] FindGameObjectsWithTag(string tag) { var r = new List<GameObject>(); foreach (var g in Scene.Snapshot()) if (g.Live && g.tag == tag) r.Add(g); return r.ToArray(); }
 }
 
 // The scene registry. Every GameObject made is in it until destroyed; prefabs (asset roots) are in it but never live.

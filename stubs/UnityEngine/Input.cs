@@ -11,7 +11,6 @@ public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 public struct Touch {
 	public int fingerId { get; set; }
 	public Vector2 position { get; set; }
-	public Vector2 rawPosition { get; set; }
 	public Vector2 deltaPosition { get; set; }
 	public float deltaTime { get; set; }
 	public int tapCount { get; set; }
@@ -28,13 +27,11 @@ public enum KeyCode {
 }
 public static class Input {
 	static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-	static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+	static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 	static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 	static Touch[] current = new Touch[0];
 	public static Vector3 mousePosition { get; private set; }
 	public static bool multiTouchEnabled { get; set; } = true;
-	public static bool touchSupported => false;
-	public static bool mousePresent => true;
 	public static bool GetMouseButton(int button) => button >= 0 && button < 3 && held[button];
 	public static bool GetMouseButtonDown(int button) => button >= 0 && button < 3 && down[button];
 	public static bool GetMouseButtonUp(int button) => button >= 0 && button < 3 && up[button];
@@ -43,12 +40,7 @@ public static class Input {
 	public static Touch[] touches => (Touch[])current.Clone();
 	public static bool GetKey(KeyCode key) => keys.Contains(key) || (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 && held[key - KeyCode.Mouse0]);
 	public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key) || (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 && down[key - KeyCode.Mouse0]);
-	public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key) || (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2 && up[key - KeyCode.Mouse0]);
-	public static bool anyKey => keys.Count > 0 || held[0] || held[1] || held[2];
-	public static bool anyKeyDown => keysDown.Count > 0 || down[0] || down[1] || down[2];
 	public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
-	public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-	public static Vector2 mouseScrollDelta => new Vector2(0, GetAxis("Mouse ScrollWheel"));
 
 	public static void SetMousePosition(Vector3 position) => mousePosition = position;
 	public static void SetMouseButton(int button, bool pressed) {
@@ -59,12 +51,12 @@ public static class Input {
 	public static void SetMouse(Vector3 position, bool leftPressed) { mousePosition = position; SetMouseButton(0, leftPressed); }
 	public static void SetTouches(params Touch[] touches) => current = touches ?? new Touch[0];
 	public static void SetKey(KeyCode key, bool pressed) {
-		if (pressed ? keys.Add(key) : keys.Remove(key)) (pressed ? keysDown : keysUp).Add(key);
+		if (pressed && keys.Add(key)) keysDown.Add(key); else if (!pressed) keys.Remove(key);
 	}
 	public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 	internal static void EndFrame() {
 		for (int i = 0; i < 3; i++) down[i] = up[i] = false;
-		keysDown.Clear(); keysUp.Clear(); axes.Clear(); current = new Touch[0];
+		keysDown.Clear(); axes.Clear(); current = new Touch[0];
 	}
 	internal static void Reset() { EndFrame(); for (int i = 0; i < 3; i++) held[i] = false; keys.Clear(); mousePosition = Vector3.zero; multiTouchEnabled = true; }
 }

@@ -18,11 +18,7 @@ public static class Time {
 	public static float unscaledTime { get; internal set; }
 	public static float unscaledDeltaTime { get; internal set; }
 	public static float realtimeSinceStartup { get; internal set; }
-	public static float timeSinceLevelLoad => time - levelStart;
-	internal static float levelStart;
 	public static float timeScale { get; set; } = 1;
-	public static float fixedDeltaTime { get; set; } = 0.02f;
-	public static float smoothDeltaTime => deltaTime;
 	public static int frameCount { get; internal set; }
 }
 
@@ -64,7 +60,7 @@ public static class EngineLoop {
 	}
 	public static void Reset() {
 		Scene.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
-		Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.levelStart = 0;
+		Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
 		Time.timeScale = 1; Time.frameCount = 0;
 		Input.Reset(); Screen.Reset(); PlayerPrefs.Reset(); Resources.Reset(); Application.Reset();
 	}

@@ -7,18 +7,15 @@ using System.Reflection;
 using System.Threading;
 namespace UnityEngine {
 public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
 public class Object {
 	static int lastId;
 	[NonSerialized] readonly int id = Interlocked.Increment(ref lastId);
 	[NonSerialized] internal bool destroyed;
 	string objName;
-	public HideFlags hideFlags;
 	public string name { get => GetName(); set => SetName(value); }
 	internal virtual string GetName() => objName;
 	internal virtual void SetName(string v) => objName = v;
-	public int GetInstanceID() => id;
 	public override string ToString() => name + " (" + GetType().FullName + ")";
 	public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
 	public override int GetHashCode() => id;
@@ -29,7 +26,6 @@ public class Object {
 
 	public static Object Instantiate(Object original) => Cloner.Clone(original, null, null);
 	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
-	public static Object Instantiate(Object original, Transform parent) { var c = Cloner.Clone(original, null, null); Cloner.RootOf(c)?.SetParent(parent, false); return c; }
 	public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null);
 	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation);
 	public static void Destroy(Object obj) => Destroy(obj, 0);
@@ -53,7 +49,6 @@ public class Component : Object {
 	internal override void SetName(string v) { if (go != null) go.name = v; }
 	public T GetComponent<T>() => go.GetComponent<T>();
 	public Component GetComponent(Type type) => go.GetComponent(type);
-	public Component GetComponent(string type) => go.GetComponent(type);
 	public T[] GetComponents<T>() => go.GetComponents<T>();
 	public Component[] GetComponents(Type type) => go.GetComponents(type);
 	public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
@@ -63,13 +58,10 @@ public class Component : Object {
 	public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 	public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
 	public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-	public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
 	public void SendMessage(string methodName) => go.SendMessage(methodName);
 	public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 	public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
 	public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-	public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(methodName, value, options);
-	public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
 }
 
 public class Behaviour : Component {
@@ -82,13 +74,10 @@ public class Behaviour : Component {
 			if (this is MonoBehaviour mb && go != null && go.Live && mb.awoken) mb.Call(value ? "OnEnable" : "OnDisable");
 		}
 	}
-	public bool isActiveAndEnabled => isEnabled && go != null && go.activeInHierarchy;
 }
 
 public class MonoBehaviour : Behaviour {
 	[NonSerialized] internal bool awoken, started;
-	public bool useGUILayout = true;
-	public static void print(object message) => Debug.Log(message);
 
 	// Lifecycle: Awake once when first live, OnEnable/OnDisable on (de)activation, OnDestroy if it was ever awoken.
 	internal void Call(string method) {
@@ -164,8 +153,7 @@ static class Reflect {
 
 // Instantiate: a copy of the whole hierarchy; fields referring to objects inside it are pointed at the copies.
 static class Cloner {
-	internal static Transform RootOf(Object o) => o is GameObject g ? g.transform : (o as Component)?.transform;
-	internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
+		internal static Object Clone(Object original, Vector3? pos, Quaternion? rot) {
 		if (ReferenceEquals(original, null) || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 		GameObject srcRoot = original as GameObject ?? (original as Component)?.go;
 		if (srcRoot == null) { var plain = (Object)CloneMember(original); plain.destroyed = false; return plain; }
@@ -181,7 +169,7 @@ static class Cloner {
 		return (Object)map[original];
 	}
 	static GameObject Copy(GameObject src, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs, List<GameObject> copies) {
-		var g = new GameObject(src.name, src.activeSelf, false) { layer = src.layer, tag = src.tag, hideFlags = src.hideFlags };
+		var g = new GameObject(src.name, src.activeSelf, false) { layer = src.layer, tag = src.tag };
 		map[src] = g; map[src.transform] = g.transform; copies.Add(g);
 		var t = g.transform; var st = src.transform;
 		t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
@@ -222,7 +210,6 @@ static class Cloner {
 public class YieldInstruction { }
 public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 public sealed class WaitForEndOfFrame : YieldInstruction { }
-public sealed class WaitForFixedUpdate : YieldInstruction { }
 // A running coroutine: a stack of enumerators (nested IEnumerators run inside it) and what it waits for.
 public sealed class Coroutine : YieldInstruction {
 	internal MonoBehaviour owner; internal IEnumerator root; internal string method;

@@ -6,13 +6,10 @@ using System.Linq;
 namespace UnityEngine {
 public class Collider : Behaviour {
 	public bool isTrigger;
-	public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	internal virtual bool Raycast(Ray ray, float max, out float dist) { dist = 0; return false; }
 }
 public class BoxCollider : Collider {
 	public Vector3 center, size = Vector3.one;
-	public override Bounds bounds { get { var b = new Bounds(transform.TransformPoint(center), Vector3.zero); var e = size / 2;
-		for (int i = 0; i < 8; i++) b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z))); return b; } }
 	// slab test in local space; the ray parameter is the same in world space because the map is affine
 	internal override bool Raycast(Ray ray, float max, out float dist) {
 		var o = transform.InverseTransformPoint(ray.origin); var d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
@@ -29,26 +26,24 @@ public class BoxCollider : Collider {
 		dist = t0; return true;
 	}
 }
-public class Rigidbody2D : Component { public bool isKinematic; public float gravityScale = 1; }
+public class Rigidbody2D : Component { }
 public struct RaycastHit {
-	public Vector3 point, normal; public float distance; public Collider collider;
+	public Vector3 point; public float distance; public Collider collider;
 	public Transform transform => collider?.transform;
 }
 public static class Physics {
-	public const int DefaultRaycastLayers = -5, IgnoreRaycastLayer = 4, AllLayers = -1;
+	const int DefaultRaycastLayers = -5;
 	public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
 		var all = RaycastAll(ray, maxDistance, layerMask);
 		hit = all.Length > 0 ? all[0] : default;
 		return all.Length > 0;
 	}
-	public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, maxDistance, layerMask);
-	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
 	// nearest first
 	public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
 		var r = new List<RaycastHit>();
 		foreach (var c in Object.FindObjectsOfType<Collider>())
 			if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, maxDistance, out var d))
-				r.Add(new RaycastHit { point = ray.GetPoint(d), normal = -ray.direction, distance = d, collider = c });
+				r.Add(new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c });
 		return r.OrderBy(h => h.distance).ToArray();
 	}
 }
@@ -66,10 +61,8 @@ public class BoxCollider2D : Collider2D {
 public class PolygonCollider2D : Collider2D {
 	List<Vector2[]> paths = new List<Vector2[]> { new[] { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) } };
 	public int pathCount { get => paths.Count; set { while (paths.Count < value) paths.Add(new Vector2[0]); if (paths.Count > value) paths.RemoveRange(value, paths.Count - value); } }
-	public Vector2[] points { get => paths.Count > 0 ? (Vector2[])paths[0].Clone() : new Vector2[0]; set => SetPath(0, value); }
 	public Vector2[] GetPath(int index) => (Vector2[])paths[index].Clone();
 	public void SetPath(int index, Vector2[] points) { if (index >= paths.Count) pathCount = index + 1; paths[index] = (Vector2[])(points ?? new Vector2[0]).Clone(); }
-	public int GetTotalPointCount() => paths.Sum(p => p.Length);
 	// even-odd rule over all paths (so inner paths are holes)
 	internal override bool Contains(Vector2 p) {
 		bool inside = false;
@@ -80,7 +73,7 @@ public class PolygonCollider2D : Collider2D {
 	}
 }
 public static class Physics2D {
-	public const int DefaultRaycastLayers = -5, AllLayers = -1;
+	const int DefaultRaycastLayers = -5;
 	// sorted by the collider's z, lowest first (OverlapPoint gives the first)
 	public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers) =>
 		Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(point))

@@ -5,7 +5,8 @@
 //    .xml/.txt/.bytes/.json/.csv load as TextAsset (text, bytes);
 //  - assets the Player registers in code: Resources.Register(string path, Object asset) (path without extension,
 //    e.g. "Prefabs/Farm/Cow"). A registered GameObject becomes a prefab: out of the scene (never found, never updated);
-//    Instantiate copies it into the scene. Several assets may share a path (e.g. the sprites of one atlas).
+//    Instantiate copies it into the scene. Register a prefab before adding its components (components added to an
+//    object already in the scene get Awake at once). Several assets may share a path (e.g. the sprites of one atlas).
 // LoadAll(folder) returns every registered or on-disk asset at that path or below it.
 using System;
 using System.Collections.Generic;
@@ -20,7 +21,6 @@ public class TextAsset : Object {
 	internal TextAsset(byte[] bytes) { data = bytes; }
 	public byte[] bytes => (byte[])data.Clone();
 	public string text { get { var s = Encoding.UTF8.GetString(data); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
-	public override string ToString() => text;
 }
 public static class Resources {
 	static readonly string[] textExtensions = { ".xml", ".txt", ".bytes", ".json", ".csv" };
@@ -30,7 +30,7 @@ public static class Resources {
 	static Dictionary<string, string> files; // key (lower case, '/'-separated, no extension) -> file
 	static string Key(string path) => (path ?? "").Replace('\\', '/').Trim('/').ToLowerInvariant();
 
-	public static string GameRoot {
+	internal static string GameRoot {
 		get {
 			var env = Environment.GetEnvironmentVariable("BG_GAME_ROOT");
 			if (!string.IsNullOrEmpty(env)) return env;

@@ -19,22 +19,14 @@ public class Transform : Component, IEnumerable {
 	public Quaternion rotation { get => par == null ? lr : par.rotation * lr; set => lr = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
 	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 	public Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
-	public Vector3 right => rotation * Vector3.right;
-	public Vector3 up => rotation * Vector3.up;
-	public Vector3 forward => rotation * Vector3.forward;
 
 	// point: scale, rotate, move by the local TRS, then the same up the parents.
 	public Vector3 TransformPoint(Vector3 p) { var v = lr * Vector3.Scale(p, ls) + lp; return par == null ? v : par.TransformPoint(v); }
-	public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 	public Vector3 InverseTransformPoint(Vector3 p) {
 		var v = Quaternion.Inverse(lr) * ((par == null ? p : par.InverseTransformPoint(p)) - lp);
 		return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 	}
-	public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
 	public Vector3 TransformDirection(Vector3 d) => rotation * d;
-	public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-	public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
-	public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
 	static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
 	public void Translate(Vector3 v) => Translate(v, Space.Self);
@@ -45,9 +37,6 @@ public class Transform : Component, IEnumerable {
 	public void Rotate(Vector3 euler, Space space) { if (space == Space.Self) lr = lr * Quaternion.Euler(euler); else rotation = Quaternion.Euler(euler) * rotation; }
 	public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
 	public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-	public void Rotate(Vector3 axis, float angle, Space space = Space.Self) { var q = Quaternion.AngleAxis(angle, axis); if (space == Space.Self) lr = lr * q; else rotation = q * rotation; }
-	public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);
-	public void LookAt(Transform target) => LookAt(target.position);
 
 	public Transform parent { get => par; set => SetParent(value, true); }
 	public void SetParent(Transform p) => SetParent(p, true);
@@ -87,10 +76,5 @@ public class Transform : Component, IEnumerable {
 		return t;
 	}
 	public Transform FindChild(string n) => Find(n);
-	public void DetachChildren() { foreach (var k in kids.ToArray()) k.parent = null; }
-	public int GetSiblingIndex() => par == null ? 0 : par.kids.IndexOf(this);
-	public void SetSiblingIndex(int i) { if (par == null) return; par.kids.Remove(this); par.kids.Insert(Mathf.Clamp(i, 0, par.kids.Count), this); }
-	public void SetAsFirstSibling() => SetSiblingIndex(0);
-	public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 }
 }

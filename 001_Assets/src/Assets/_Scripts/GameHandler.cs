@@ -300,7 +300,6 @@ public class GameHandler : MonoBehaviour {
 			gameInfoDataSaver.SaveToStream(fileName+".bin", text);
 
 		} else if (fileName.Equals ("Game_InventoryData") ||
-		           fileName.Equals ("Game_InventoryRequireData")||
 		           fileName.Equals ("Game_LevelGifts")) {
 
 			BGDataSaver<InventoryTypeData> gameInfoDataSaver = new BGDataSaver<InventoryTypeData> ();

@@ -145,11 +145,10 @@ public class TimeActionHandler : MonoBehaviour
 	// The words before a duration: forType is the building type that makes an item, null for a building itself.
 	public string GetTimeText(string type, string forType)
 	{
-		string maker = forType ?? type;
-		if (maker == TypesData.TYPE_FIELD || maker == TypesData.TYPE_PRODUCTION_TREE)
-			return "Grow time: ";
 		if (forType == null)
 			return "Build time: ";
+		if (forType == TypesData.TYPE_FIELD || forType == TypesData.TYPE_PRODUCTION_TREE)
+			return "Grow time: ";
 		return "Production time: ";
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class AudioHandler : MonoBehaviour {
 	public AudioDataManager audioDataManager;
-	public Dictionary<string, AudioData> audiosData;
+	public Dictionary<string, AudioData> audiosData = new Dictionary<string, AudioData>();
 	public AudioSource musicSource;
 	public AudioSource loopSource;
 

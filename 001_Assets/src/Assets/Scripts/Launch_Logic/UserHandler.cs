@@ -34,6 +34,12 @@ public class UserHandler : MonoBehaviour
 		{
 			userTypeData = data.UserTypeData_Create(PlayerPrefs.GetString("BGLogin"), PlayerPrefs.GetString("BGPass"));
 		}
+		else
+		{
+			// first run: the account the data file holds (empty: sign up)
+			List<UserTypeData> users = new XMLManager<UserTypeData>().Load(StaticData.NETWORK_USER_DATA_FILE_NAME);
+			userTypeData = (users != null && users.Count > 0) ? users[0] : null;
+		}
 	}
 
 	// The player's own farm was loaded: who helped the player (helpers) and which followed friends need help
