@@ -9,7 +9,15 @@ using UnityEngine;
 public static class Prefabs
 {
 	// The prefabs the code asks for by a fixed name: name:Component,Component{child child{...}} ('quoted names' may hold spaces, !name starts inactive).
+	public const string CMItem = "{item_sprite item_count item_arrow !item_info_panel{info_panel_label_message} !item_info_panel_barn{info_panel_label drag_item_count_label"
+		+ " info_panel_time_label info_panel_sprite_parent{!item_info_0 !item_info_1 !item_info_2 item_info_label_has_0 item_info_label_has_1 item_info_label_has_2"
+		+ " item_info_label_need_0 item_info_label_need_1 item_info_label_need_2}}}";
 	static readonly string[] Fixed = {
+		"cm_item" + CMItem,
+		"ui_animation_number:UILabel", "ui_animation_just_number:UILabel", "ui_animtaion_sprite_and_label{sprite:UI2DSprite label:UILabel}",
+		"ui_animation_gather_gift{ui_animation_gather_gift_main_sprite:UI2DSprite}", "addObectGridItem{sprite:SpriteRenderer}", "animation_particle_gather_products",
+		"uiCMBackground_2", "uiCMBackground_3",
+		"ui_friends_item_prefab{ui_friends_window_sprite ui_friends_avatar_sprite ui_friends_xp_label ui_friends_user_name_label}",
 		"store_item{store_item_sprite_main:UI2DSprite{store_item_sprite_arrow:UI2DSprite} store_item_label_name:UILabel store_item_label_gold:UILabel store_item_sprite_gold:UI2DSprite"
 			+ " store_item_label_ruby:UILabel store_item_sprite_ruby:UI2DSprite store_item_count:UILabel store_item_label_require_level:UILabel store_item_star_boxes}",
 	};
@@ -26,7 +34,8 @@ public static class Prefabs
 	};
 
 	// Sprites the code asks for by a fixed name; the others are the sprite and object names of the data files.
-	static readonly string[] Sprites = { "ui_dark_background", "vfx_icon_item_glow", "ui_coin_icon_gold", "preview_icon_coin_ruby", "cellSprite", "ui_friends_menu_friend_slot_default_avatar" };
+	static readonly string[] Sprites = { "ui_dark_background", "vfx_icon_item_glow", "ui_coin_icon_gold", "preview_icon_coin_ruby", "cellSprite",
+		"ui_friends_menu_friend_slot_default_avatar", "ui_friends_menu_friend_slot_facebook", "ui_friends_menu_friend_slot_stein_avatar" };
 
 	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
@@ -69,6 +78,15 @@ public static class Prefabs
 		Resources.Register("Prefabs/" + prefab.name, prefab);
 	}
 
+	/// <summary>A prefab an inspector field referenced: built from spec, out of the scene (under Scene/, where the pool does not look).</summary>
+	public static GameObject Asset(string path, string spec)
+	{
+		int i = 0;
+		GameObject prefab = Make(null, spec, ref i);
+		Resources.Register("Scene/" + path, prefab);
+		return prefab;
+	}
+
 	/// <summary>Builds the object a spec describes under parent (or as a root), reading from spec[i].</summary>
 	public static GameObject Make(GameObject parent, string spec, ref int i)
 	{
@@ -85,7 +103,12 @@ public static class Prefabs
 		{
 			start = ++i;
 			while (i < spec.Length && " {}".IndexOf(spec[i]) < 0) i++;
-			foreach (string c in spec.Substring(start, i - start).Split(',')) go.AddComponent(Type(c));
+			foreach (string c in spec.Substring(start, i - start).Split(','))
+			{
+				ButtonsHandler button = go.AddComponent(Type(c)) as ButtonsHandler;
+				// a button of the scene: param[0] punches its scale, param[1] calls the method the code sets
+				if (button != null) button.param = new[] { new Param { buttonsEvent = ButtonsItem.ButtonEvents.scale, source_object = go }, new Param { buttonsEvent = ButtonsItem.ButtonEvents.call_method } };
+			}
 		}
 		if (i < spec.Length && spec[i] == '{')
 			for (i++; ; )

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -17,13 +18,14 @@ public static class Player
 	static readonly Stopwatch clock = Stopwatch.StartNew();
 	static double ahead;
 
-	// dotnet run --project Player (BG_DATA_PATH, BG_HOSTS from the environment); commands one a line on stdin.
+	// dotnet run --project Player (BG_DATA_PATH, BG_HOSTS from the environment); commands one a line on stdin, until
+	// quit, the end of the input or the game's own Application.Quit (the exit dialog).
 	public static void Main()
 	{
 		Scene.Build();
 		BlockingCollection<string> lines = new BlockingCollection<string>();
 		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
-		while (true)
+		while (!Application.quitRequested)
 		{
 			string line;
 			if (lines.TryTake(out line)) { if (!Run(line, Console.Out)) break; }
@@ -35,7 +37,7 @@ public static class Player
 	/// <summary>Runs one command line; false once it says quit.</summary>
 	public static bool Run(string line, TextWriter o)
 	{
-		string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		string[] a = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 		if (a.Length == 0 || a[0].StartsWith("#")) return true;
 		try
 		{

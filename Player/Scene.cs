@@ -1,6 +1,5 @@
 // The start: builds the scene that the missing Unity scene held (its objects, the inspector wiring and the prefabs).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -9,11 +8,32 @@ using UnityEngine;
 
 public static class Scene
 {
-	// Objects named as the code finds them, where the name is not the component's class name.
-	static readonly Dictionary<string, string> Names = new Dictionary<string, string>();
+	// Objects named as the code finds them, where the name is not the component's class name (CameraHandler.MoveBorderConstrainPanel).
+	static readonly Dictionary<string, string> Names = new Dictionary<string, string> { { "UICMProductionBuilding", "UIContextMenuProductionBuilding" } };
 
 	// Inspector fields the scene left empty although the code never sets them (NGUI's fall-through and generic handler).
 	static readonly HashSet<string> LeftNull = new HashSet<string> { "CameraHandler.fallThrough", "CameraHandler.mGenericHandler" };
+
+	// What a blank object holds, by its field's name: a UI's panel object is an NGUI panel; the objects the code looks into.
+	// A field named *Prefab* holds a prefab (an asset out of the scene), as the inspector referenced one.
+	static readonly Dictionary<string, string> Holds = new Dictionary<string, string> {
+		{ "panel", ":UIPanel" },
+		{ "popupPrefab", ":UILabel" },
+		{ "ui_size_label", ":UILabel" },
+		{ "uiMainPanelItemPrefab", "{ui_barn_main_item_count_label}" },
+		{ "uiMainPanelItemPrefabSmartphone", "{ui_barn_main_item_count_label}" },
+		{ "uiIncreasePanelItemPrefab", ":UI2DSprite{ui_barn_need_count_label ui_barn_has_count_label:UILabel !ui_checkup !ui_speedup:ButtonsHandler{label_coast:UILabel}}" },
+		{ "uiIncreasePanelCheckButton", "{ui_barn_button_sprite_increase_storage_check_background:UI2DSprite ui_barn_button_sprite_increase_storage_check_main:UI2DSprite}" },
+		{ "uiCMDragItemPrefab", Prefabs.CMItem },
+		{ "uiCMSelectorItemPrefab", "{ui_context_menu_selector_dark}" },
+		{ "achievementItemPrefab", "{achievement_item_label_name achievement_item_label_level achievement_item_label_description achievement_item_label_exp"
+			+ " achievement_item_label_ruby achievement_progress_bar{ui_progress_bar_object_label_value ui_progress_bar_object_foreground} !shell_1 !shell_2 !shell_3 !shell_4 !shell_5}" },
+		{ "orderItemPrefab", ":ButtonsHandler{order_item_label_gold:UILabel order_item_label_xp:UILabel !order_item_sprite_check}" },
+		{ "orderItemGoldenPrefab", ":ButtonsHandler{order_item_label_gold:UILabel order_item_label_xp:UILabel !order_item_sprite_check order_item_label_gold_reward_count:UILabel order_item_sprite_reward:UI2DSprite}" },
+		{ "orderRemovedItemPrefab", ":ButtonsHandler" },
+		{ "orderItemSecondPrefab", "{order_second_item_sprite_need:UI2DSprite order_second_item_label_has_count:UILabel order_second_item_label_need_count:UILabel !order_second_item_sprite_check}" },
+		{ "speedUpButton", ":ButtonsHandler{ui_progress_bar_object_speed_up_ruby_label}" },
+	};
 
 	static HashSet<FieldInfo> written;
 	static Dictionary<Type, Component> held;
@@ -38,10 +58,11 @@ public static class Scene
 		return held[typeof(GameLogic)].gameObject;
 	}
 
-	// A component the code reaches through X.get (Singleton<X>) or an Instance set in its Awake.
+	// A component the code reaches through X.get (Singleton<X>) or an Instance set in its Awake, and every UI panel.
 	static bool IsSceneObject(Type t)
 	{
 		if (!typeof(MonoBehaviour).IsAssignableFrom(t) || t.IsAbstract || t.IsGenericType) return false;
+		if (typeof(IUIProvider).IsAssignableFrom(t)) return true;
 		PropertyInfo get = t.GetProperty("get", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly);
 		PropertyInfo inst = t.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly);
 		return get != null && get.PropertyType == t || inst != null && inst.PropertyType == t && inst.SetMethod != null;
@@ -58,22 +79,22 @@ public static class Scene
 				if (!Serialized(f) || f.GetValue(c) != null) continue;
 				Type ft = f.FieldType;
 				object v = Default(ft, written.Contains(f) ? 7 : 0);
-				if (v == null && !f.IsDefined(typeof(HideInInspector)) && !LeftNull.Contains(t.Name + "." + f.Name) && !written.Contains(f))
+				if (v == null && !f.IsDefined(typeof(HideInInspector)) && !LeftNull.Contains(t.Name + "." + f.Name))
 				{
 					Component h;
-					if (ft == typeof(GameObject)) v = Child(c.gameObject, f.Name);
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(MonoBehaviour))
+					string holds;
+					if (ft == typeof(GameObject) && f.Name.Contains("Prefab")) v = Prefabs.Asset(t.Name + "." + f.Name, f.Name + (Holds.TryGetValue(f.Name, out holds) ? holds : ""));
+					else if (ft == typeof(GameObject)) v = Child(c.gameObject, f.Name + (Holds.TryGetValue(f.Name, out holds) ? holds : ""));
+					else if (written.Contains(f) || ft.IsAbstract || ft == typeof(MonoBehaviour)) { }
+					else if (held.TryGetValue(ft, out h)) v = h;
+					else if (ft == typeof(Transform)) v = Child(c.gameObject, f.Name).transform;
+					else if (typeof(Component).IsAssignableFrom(ft))
 					{
-						if (held.TryGetValue(ft, out h)) v = h;
-						else if (ft == typeof(Transform)) v = Child(c.gameObject, f.Name).transform;
-						else
-						{
-							Component added = Child(c.gameObject, f.Name).AddComponent(ft);
-							if (ft.Assembly == t.Assembly) { if (ft.Name.EndsWith("Init") || ft.Name.EndsWith("DataManager")) Hold(added); else unwired.Enqueue(added); }
-							v = added;
-						}
+						Component added = Child(c.gameObject, f.Name).AddComponent(ft);
+						if (ft.Assembly == t.Assembly) { if (ft.Name.EndsWith("Init") || ft.Name.EndsWith("DataManager")) Hold(added); else unwired.Enqueue(added); }
+						v = added;
 					}
-					else if (typeof(UnityEngine.Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null)
+					else if (typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 					{
 						UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(ft);
 						asset.name = f.Name;
@@ -153,7 +174,7 @@ public static class Scene
 	static void ByHand()
 	{
 		CellHandler cells = Get<CellHandler>();
-		cells.cellWidth = 200; cells.cellHeight = 100; cells.cellSizeX = 40; cells.cellSizeY = 40;
+		cells.cellWidth = 200; cells.cellHeight = 100; cells.cellSizeX = 48; cells.cellSizeY = 48;
 		CameraHandler cam = Get<CameraHandler>();
 		cam.mapItemSize = new Vector2(2000, 1600); cam.borderConstrainMultiplier = 1;
 		cam.mainCamera.tag = "MainCamera";
@@ -163,7 +184,10 @@ public static class Scene
 		friends.uiFriendsTabsIconSpriteActive = Sprites("ui_friends_tab_icon_active_", 4);
 		friends.uiFriendsTabsIconSpriteUnactive = Sprites("ui_friends_tab_icon_", 4);
 		UIOrders orders = Get<UIOrders>();
-		Many(orders.orderPanelTable.GetComponent<Transform>(), "order_", 9, "{gold check_sprite}");
+		Many(orders.orderPanelTable.transform, "order_", 9, "{gold check_sprite}");
+		foreach (Component cm in new Component[] { Get<UICMObstacle>(), Get<UICMInvert>(), Get<UICMInvertAndStore>(), Get<UICMMine>() })
+			cm.GetType().GetField("inventoriesObjects").SetValue(cm, Many(cm, "cm_item_", 4, "{item_sprite item_count item_arrow}"));
+		Get<UICMProductionBuilding>().uiCMDropSlotsObjects = Many(Get<UICMProductionBuilding>(), "cm_slot_", 9, "{cm_slot_icon cm_slot_item_icon:UI2DSprite cm_slot_item_background:UI2DSprite !cm_slot_CMAddSlot}");
 		UIStore store = Get<UIStore>();
 		store.UIStoreTabsObjects = Many(store, "store_window_tab_", 4, ":UI2DSprite{store_window_tab_icon:UI2DSprite store_window_count:UILabel}");
 		store.UIStoreTabsSpriteActive = Sprites("store_window_tab_icon_active_", 4);
