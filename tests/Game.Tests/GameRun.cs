@@ -1,0 +1,81 @@
+// A run of the game as the Player starts it: the game server stand-in in-process on free loopback ports, the data
+// host mapped to it, PlayerPrefs in a temporary folder, the Player's scene run from GameLogic.Start to GameState.GAME.
+// Tests drive it with the Player's own commands (Do) and read the screen (Show) and what the server received.
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Xml.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GameRun : IDisposable
+{
+	public readonly GameServer.StandIn server = new GameServer.StandIn();
+	public readonly string root = Path.GetFullPath(Path.Combine(Here(), "..", ".."));
+	public readonly XElement farm;
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "bg-tests-" + Guid.NewGuid().ToString("N"));
+	readonly string oldDataPath = Environment.GetEnvironmentVariable("BG_DATA_PATH");
+	readonly string oldRoot = Environment.GetEnvironmentVariable("BG_GAME_ROOT");
+	readonly int workers, ports;
+
+	// edit: changes the new user's farm (NewFarm.xml) before the server starts
+	public GameRun(Action<XElement> edit = null)
+	{
+		ThreadPool.GetMaxThreads(out workers, out ports);
+		Environment.SetEnvironmentVariable("BG_DATA_PATH", dataPath);
+		Environment.SetEnvironmentVariable("BG_GAME_ROOT", root);
+		farm = XDocument.Load(Path.Combine(root, "stubs/GameServer/NewFarm.xml")).Root;
+		if (edit != null)
+			edit(farm);
+		Directory.CreateDirectory(dataPath);
+		string farmFile = Path.Combine(dataPath, "farm.xml");
+		farm.Save(farmFile);
+		server.Start(0, 0, Path.Combine(root, "001_Assets/src/Assets/Resources/TextAssets/ObjectsData"), null, farmFile);
+		WWW.SetHostMap("data.example=127.0.0.1:" + server.HttpPort + ",backup.example=127.0.0.1:" + server.HttpPort);
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.Reset();
+		server.Stop();
+		ThreadPool.SetMaxThreads(workers, ports);
+		WWW.SetHostMap(null);
+		Environment.SetEnvironmentVariable("BG_DATA_PATH", oldDataPath);
+		Environment.SetEnvironmentVariable("BG_GAME_ROOT", oldRoot);
+		Directory.Delete(dataPath, true);
+	}
+
+	static string Here([CallerFilePath] string path = "") { return Path.GetDirectoryName(path); }
+
+	// What the Player does at start, with the game server's address (Network_NetworkData) on the port the stand-in got.
+	public void Start()
+	{
+		EngineLoop.Reset();
+		Resources.Register("TextAssets/ObjectsData/Network_NetworkData", new TextAsset("<ArrayOfNetworkTypeData><NetworkTypeData><ServerIP>127.0.0.1</ServerIP><ServerPort>"
+			+ server.TcpPort + "</ServerPort></NetworkTypeData></ArrayOfNetworkTypeData>"));
+		Scene.Build();
+		EngineLoop.RunFrame(Player.Step);	// GameLogic.Start: BGClientInit caps the thread pool at one thread, which in Unity
+		ThreadPool.SetMaxThreads(workers, ports);	// ran no main loop; here the test runs on one
+		Assert.True(EngineLoop.RunUntil(() => GameHandler.get.gameState == GameState.GAME, 60), "the game did not finish loading");
+		Settle();
+	}
+
+	// Runs frames until no request is in flight (the answers have been handled).
+	public void Settle()
+	{
+		EngineLoop.RunUntil(() => BGClientHandler.get.isConnectionReady && BGClientHandler.get.payloadPool.Count == 0 && BGClientHandler.get.callbackPool.Count == 0, 10);
+	}
+
+	// One of the Player's commands (tap, drag, click, send, wait, show); returns what it printed.
+	public string Do(string command)
+	{
+		var o = new StringWriter();
+		Player.Run(command, o);
+		return o.ToString();
+	}
+
+	// What the server received, e.g. "BGRequest:requestSIGN_UP", "BGCommand:buildOnMap", "BGLoadingData".
+	public string[] Received(string prefix = "") { lock (server.Received) return server.Received.Where(r => r.StartsWith(prefix)).ToArray(); }
+}
