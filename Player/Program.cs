@@ -44,13 +44,18 @@ public static class Player
 			switch (a[0])
 			{
 				case "tap": Tap(V(a, 1), V(a, 1)); break;
-				case "drag": Tap(V(a, 1), V(a, 3)); break;
+				case "drag": if (char.IsLetter(a[1][0])) Tap(V(a, 2), V(a, 4), Find(a[1])); else Tap(V(a, 1), V(a, 3), null, a.Length > 5 ? float.Parse(a[5], CultureInfo.InvariantCulture) : 0); break;
+				case "scroll": Input.SetMousePosition(V(a, 1)); Input.SetAxis("Mouse ScrollWheel", float.Parse(a[3], CultureInfo.InvariantCulture)); Frame(true); break;
 				case "click": Click(Find(a[1])); break;
+				case "press": Touch(Find(a[1]), true); Frame(true); break;
+				case "release": if (CameraHandler.get.GetMouse(0).pressed != null) Touch(CameraHandler.get.GetMouse(0).pressed, false); Frame(true); break;
 				case "send": if (a.Length > 3) Find(a[1]).SendMessage(a[2], Arg(string.Join(" ", a.Skip(3)))); else Find(a[1]).SendMessage(a[2]); break;
+				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); break;
+				case "type": foreach (UIInput input in UnityEngine.Object.FindObjectsOfType<UIInput>()) if (input.isSelected) input.value = string.Join(" ", a.Skip(1)); Frame(true); break;
 				case "wait": Wait(float.Parse(a[1], CultureInfo.InvariantCulture)); break;
 				case "show": o.Write(Show(a.Length > 1 ? a[1] : null)); break;
 				case "quit": return false;
-				default: o.WriteLine("? " + line + "  (tap X Y | drag X1 Y1 X2 Y2 | click NAME | send NAME METHOD [ARG] | wait SECONDS | show [NAME] | quit)"); break;
+				default: o.WriteLine("? " + line + "  (tap X Y | drag [NAME] X1 Y1 X2 Y2 [HOLD] | scroll X Y AMOUNT | click NAME | press NAME | release | send NAME METHOD [ARG] | key KEY | type TEXT | wait SECONDS | show [NAME] | quit)"); break;
 			}
 		}
 		catch (Exception e) { o.WriteLine("! " + line + ": " + e.Message); }
@@ -61,9 +66,13 @@ public static class Player
 
 	static object Arg(string s) { int n; return int.TryParse(s, out n) ? (object)n : s; }
 
+	// NAME, or "NAME [SPRITE]" as show prints it: the active object of that name that shows that sprite.
 	static GameObject Find(string name)
 	{
 		GameObject go = GameObject.Find(name);
+		Match m = Regex.Match(name, @"^(.*) \[(.*)\]$");
+		if (go == null && m.Success)
+			go = UnityEngine.Object.FindObjectsOfType<UI2DSprite>().Where(s => s.name == m.Groups[1].Value && s.gameObject.activeInHierarchy && s.sprite2D != null && s.sprite2D.name == m.Groups[2].Value).Select(s => s.gameObject).FirstOrDefault();
 		if (go == null) throw new ArgumentException("no active object " + name);
 		return go;
 	}
@@ -87,30 +96,48 @@ public static class Player
 		EngineLoop.RunFrame(Step);
 	}
 
-	// A finger (the mouse's left button on a desktop) down at from, moved to to over a few frames, and up.
-	static void Tap(Vector2 from, Vector2 to)
+	// A finger (the mouse's left button on a desktop) down at from, held there hold seconds, moved to to over a few frames, and up. With on, the
+	// finger lands on that UI widget (which has no place on this screen: after the press frame it is pressed instead) and
+	// leaves it in one move to to, where it rests for the frames of the move (UI widgets have no window around them here).
+	static void Tap(Vector2 from, Vector2 to, GameObject on = null, float hold = 0)
 	{
 		Input.SetMouse(from, true);
 		Frame(true);
+		Wait(hold);
+		if (on != null) { CameraHandler cam = CameraHandler.get; cam.currentTouch = cam.GetMouse(0); cam.currentTouch.current = on; cam.ProcessTouch(true, false); cam.currentTouch.last = on; cam.currentTouch = null; }
 		int steps = from == to ? 0 : 10;
-		for (int i = 1; i <= steps; i++) { Input.SetMouse(Vector2.Lerp(from, to, i / (float)steps), true); Frame(true); }
+		for (int i = 1; i <= steps; i++) { Input.SetMouse(on != null ? to : Vector2.Lerp(from, to, i / (float)steps), true); Frame(true); }
 		Input.SetMouse(to, false);
 		Frame(true);
+		Frame(true);
+	}
+
+	// A key (KeyCode name, e.g. Escape) down for one frame and up.
+	static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Frame(true);
+		Input.SetKey(key, false);
 		Frame(true);
 	}
 
 	// What CameraHandler does for the object under the finger: press, release and click, through its own ProcessTouch.
 	static void Click(GameObject go)
 	{
-		CameraHandler cam = CameraHandler.get;
-		cam.currentTouch = cam.GetMouse(0);
-		cam.currentTouch.current = go;
-		cam.ProcessTouch(true, false);
-		cam.currentTouch = cam.GetMouse(0);
-		cam.currentTouch.current = go;
-		cam.ProcessTouch(false, true);
-		cam.currentTouch = null;
+		Touch(go, true);
+		Touch(go, false);
 		Frame(true);
+	}
+
+	// The finger goes down on go (or up from it), as CameraHandler's ProcessTouch sees the object under it.
+	static void Touch(GameObject go, bool down)
+	{
+		CameraHandler cam = CameraHandler.get;
+		cam.hoveredObject = go;	// what Raycast found under the finger (a button's OnDrag tests it)
+		cam.currentTouch = cam.GetMouse(0);
+		cam.currentTouch.current = go;
+		cam.ProcessTouch(down, !down);
+		cam.currentTouch = null;
 	}
 
 	/// <summary>The screen: the active objects under name (all roots without one), with label texts, sprite names and where to tap.</summary>
@@ -133,7 +160,14 @@ public static class Player
 		if (sr != null && sr.sprite != null) s.Append(" [").Append(sr.sprite.name).Append(']');
 		if (t.GetComponent<Collider2D>() != null && CameraHandler.get.mainCamera != null)
 		{
-			Vector3 p = CameraHandler.get.mainCamera.WorldToScreenPoint(t.position);
+			PolygonCollider2D polygon = t.GetComponent<PolygonCollider2D>();	// its middle: a building's foot is overlapped by the one below it
+			Vector2 middle = polygon == null ? Vector2.zero : polygon.GetPath(0).Aggregate(Vector2.zero, (a, b) => a + b) / Math.Max(1, polygon.GetPath(0).Length) + polygon.offset;
+			Vector3 p = CameraHandler.get.mainCamera.WorldToScreenPoint(t.TransformPoint(middle));
+			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));
+		}
+		else if (t.GetComponent<BoxCollider>() != null && t.GetComponent<BoxCollider>().enabled && CameraHandler.get.uiCamera != null)
+		{
+			Vector3 p = CameraHandler.get.uiCamera.WorldToScreenPoint(t.position);
 			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));
 		}
 		s.Append('\n');

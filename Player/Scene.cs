@@ -33,6 +33,16 @@ public static class Scene
 		{ "orderRemovedItemPrefab", ":ButtonsHandler" },
 		{ "orderItemSecondPrefab", "{order_second_item_sprite_need:UI2DSprite order_second_item_label_has_count:UILabel order_second_item_label_need_count:UILabel !order_second_item_sprite_check}" },
 		{ "speedUpButton", ":ButtonsHandler{ui_progress_bar_object_speed_up_ruby_label}" },
+		{ "helperObject", "{ui_friends_user_name_label:UILabel ui_friends_avatar_sprite:UITexture !ui_friends_need_help}" },	// the friend who helped a fruit tree
+		{ "ui_info_panel_window", "{ui_info_panel_table_background:UI2DSprite}" },
+		{ "notEnoughItemPrefab", "{ui_not_enough_item_sprite:UI2DSprite ui_not_enough_item_count_label:UILabel}" },
+		{ "coinAnimationPrefab", ":Animation" },
+		{ "turtleItemPrefab", ":ButtonsHandler{parent_empty{item_product_sprite:UI2DSprite item_product_count_label:UILabel} !parent_closed !parent_helped{item_user_pic_fb:UITexture item_user_name:UILabel} !help !blocked_parent{!closed_parent}}" },
+		{ "putOnSaleItemPrefab", "{ui_barn_main_item_background:UI2DSprite ui_barn_main_item_count_label:UILabel}" },
+		{ "edit_sale_button_delete", ":ButtonsHandler" },
+		{ "paperItemPrefab", "{!paper_item_content_text paper_item_sell_items_parent paper_item_number{paper_item_number_font:UILabel}}" },
+		{ "paperItemOnSalePrefab", "{sell_item_sprite_background:UI2DSprite sell_item_user_avatar:UI2DSprite sell_item_user_name:UILabel sell_item_price_xp_label:UILabel sell_item_product:UI2DSprite"
+			+ " sell_item_product_name:UILabel sell_item_product_count:UILabel sell_item_price_label:UILabel !sell_item_user_help:UI2DSprite sell_item_user_avatar_fb:UITexture}" },
 	};
 
 	static HashSet<FieldInfo> written;
@@ -170,6 +180,8 @@ public static class Scene
 
 	static T Get<T>() where T : Component { return (T)held[typeof(T)]; }
 
+	static T Field<T>(Component c, string name) { return (T)c.GetType().GetField(name).GetValue(c); }
+
 	// Values the code reads or indexes that the inspector held: sizes, counts, thresholds, arrays.
 	static void ByHand()
 	{
@@ -178,6 +190,8 @@ public static class Scene
 		CameraHandler cam = Get<CameraHandler>();
 		cam.mapItemSize = new Vector2(2000, 1600); cam.borderConstrainMultiplier = 1;
 		cam.mainCamera.tag = "MainCamera";
+		cam.uiCamera.orthographicSize = Screen.height / 2f;	// NGUI's pixel-perfect root: a UI unit is a screen pixel, (0,0) the centre
+		cam.uiCamera.transform.position = new Vector3(0, 0, -10);	// in front of the widgets' colliders, so the UI hit test reaches them
 		UIFriends friends = Get<UIFriends>();
 		friends.uiFriendsTabs = Many(friends, "ui_friends_tab_", 4, ":UI2DSprite{ui_friends_tab_icon:UI2DSprite}");
 		friends.uiFriendsContentViewParents = Many(friends, "ui_friends_content_", 4, "");
@@ -185,13 +199,52 @@ public static class Scene
 		friends.uiFriendsTabsIconSpriteUnactive = Sprites("ui_friends_tab_icon_", 4);
 		UIOrders orders = Get<UIOrders>();
 		Many(orders.orderPanelTable.transform, "order_", 9, "{gold check_sprite}");
+		orders.items_who_buys_sprites = Sprites("order_customer_", 6);	// one picture per customer (UIOrders.itemWhoBuysSpriteNames)
 		foreach (Component cm in new Component[] { Get<UICMObstacle>(), Get<UICMInvert>(), Get<UICMInvertAndStore>(), Get<UICMMine>() })
-			cm.GetType().GetField("inventoriesObjects").SetValue(cm, Many(cm, "cm_item_", 4, "{item_sprite item_count item_arrow}"));
-		Get<UICMProductionBuilding>().uiCMDropSlotsObjects = Many(Get<UICMProductionBuilding>(), "cm_slot_", 9, "{cm_slot_icon cm_slot_item_icon:UI2DSprite cm_slot_item_background:UI2DSprite !cm_slot_CMAddSlot}");
+			cm.GetType().GetField("inventoriesObjects").SetValue(cm, Many(Field<GameObject>(cm, "panel").transform, "cm_item_", 4, "{item_sprite item_count item_arrow}"));	// shown and hidden with the menu
+		// the drag menus: the items and the background window (ui_context_menu_drag_window, which UICMDAD* find by name beside the items) in the panel
+		foreach (Component cm in new Component[] { Get<UICMAnimalPaddock>(), Get<UICMMine>() })
+		{
+			Transform panel = Field<GameObject>(cm, "panel").transform;
+			Field<GameObject>(cm, "uiCMInventoriesParent").transform.SetParent(panel, false);
+			Field<UI2DSprite>(cm, "uiCMBackground").transform.SetParent(Child(panel.gameObject, "ui_context_menu_drag_window").transform, false);
+		}
+		// the production menu: all in its panel (the camera's border constraint moves it beside the building), the slots in the drop part
+		UICMProductionBuilding production = Get<UICMProductionBuilding>();
+		production.uiCMBackgroundSprites = Sprites("ui_cm_production_background_", 2);	// for up to two recipes and for more
+		production.uiCMDropSlotsObjects = Many(production, "cm_slot_", 9, "{cm_slot_icon cm_slot_item_icon:UI2DSprite cm_slot_item_background:UI2DSprite !cm_slot_CMAddSlot{cm_slot_CMAddSlot_PriceLabel:UILabel}}");
+		foreach (Transform c in production.transform.Cast<Transform>().ToArray()) if (c.gameObject != production.panel) c.SetParent(production.panel.transform, false);
+		foreach (GameObject slot in production.uiCMDropSlotsObjects) slot.transform.SetParent(production.uiCMDropParent.transform, false);
+		Child(null, "UIRoot:UIRoot,UIPanel");	// NGUI's root (the menus' item info panels measure the screen by it)
 		UIStore store = Get<UIStore>();
 		store.UIStoreTabsObjects = Many(store, "store_window_tab_", 4, ":UI2DSprite{store_window_tab_icon:UI2DSprite store_window_count:UILabel}");
 		store.UIStoreTabsSpriteActive = Sprites("store_window_tab_icon_active_", 4);
 		store.UIStoreTabsSpriteInactive = Sprites("store_window_tab_icon_", 4);
+		// the barn and silo windows: all in their panel (hidden until opened), each page's items in its page, the items page first
+		foreach (Component storage in new Component[] { Get<UIBarn>(), Get<UISilo>() })
+		{
+			Func<string, GameObject> f = n => (GameObject)storage.GetType().GetField(n).GetValue(storage);
+			foreach (Transform c in storage.transform.Cast<Transform>().ToArray()) if (c.gameObject != f("panel")) c.SetParent(f("panel").transform, false);
+			f("uiMainPanelItemsParent").transform.SetParent(f("uiMainPanelItemsPanel").transform, false);
+			f("uiIncreasePanelItemsParent").transform.SetParent(f("uiIncreasePanelItemsPanel").transform, false);
+			foreach (string n in new[] { "panel", "uiIncreasePanelItemsPanel", "uiIncreasePanelCheckButton", "ui_size_label" }) f(n).SetActive(false);
+		}
+		UIFarmName farmName = Get<UIFarmName>();	// the name field, in the dialog, is the input's own label (UI_DoVisible takes the UIInput from it)
+		farmName.farmNameField.gameObject.AddComponent<UIInput>();
+		farmName.farmNameField.transform.SetParent(farmName.panel.transform, false);
+		// the field menu: all in its panel, which the camera's border constraint moves beside the field; its parts that a planted seed hides (UICMDADField.SetActiveBackgroundPanel)
+		UICMField field = Get<UICMField>();
+		foreach (Transform c in field.transform.Cast<Transform>().ToArray()) if (c.gameObject != field.panel) c.SetParent(field.panel.transform, false);
+		foreach (string n in new[] { "ui_context_menu_drag_window", "ui_context_menu_drag_buttons", "ui_context_menu_selectors" }) Child(field.panel, n);
+		UINewspaper paper = Get<UINewspaper>();	// the papers lie in a scroll view that centres one of them
+		paper.scrollView.gameObject.AddComponent<UIPanel>();
+		paper.scrollView.gameObject.AddComponent<UICenterOnChild>();
+		paper.paperItemsParent.transform.SetParent(paper.scrollView.transform, false);
+		Many(Get<UIPutOnSale>().panel.transform, "container_tab_", 2, "{unselected:UI2DSprite selected:UI2DSprite}");	// UI_Tab_Select finds them by name
+		UINewLevel newLevel = Get<UINewLevel>();	// the new-level window: its level labels (found by name) and its two flowers
+		Child(newLevel.window, "label_level:UILabel");
+		Child(newLevel.window, "'label_level (1)':UILabel");
+		newLevel.levelUpFlowers = Many(newLevel, "level_up_flower_", 2, "");
 	}
 
 	// n children named prefix1..n, each built from spec (":Comp{children}").

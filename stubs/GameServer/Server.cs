@@ -31,14 +31,14 @@ namespace GameServer
 		public readonly List<string> Received = new List<string>();
 		public int TcpPort, HttpPort;
 
-		class User { public string Login, Pass, FacebookID = ""; public BGLoadingDataResponse Farm; public BGMarketResponse Market; public BGOrderTableResponse Orders; public BGVisitorResponse Visitor; }
+		class User { public string Login, Pass, FacebookID = ""; public BGLoadingDataResponse Farm; public BGMarketResponse Market; public BGOrderTableResponse Orders; public BGVisitorResponse Visitor; public BGTurtleBoatResponse Boat; public BGMysteryResponse Boxes; }
 
 		static readonly Dictionary<string, Type> requestTypes = new Dictionary<string, Type> {
 			{ "BGRequest", typeof(BGRequest) }, { "BGCommand", typeof(BGCommandRequest) }, { "BGLoadingData", typeof(BGLoadingDataRequest) },
 			{ "BGMagazine", typeof(BGMagazineRequest) }, { "BGVisitor", typeof(BGVisitorRequest) }, { "BGMine", typeof(BGMineRequest) },
 			{ "BGOrderTable", typeof(BGOrderTableRequest) }, { "BGMysteryBox", typeof(BGMysteryBoxRequest) }, { "BGMarket", typeof(BGMarketRequest) },
 			{ "BGFriendData", typeof(BGFriendDataRequest) }, { "BGTurtleBoat", typeof(BGTurtleBoatRequest) }, { "BGNotification", typeof(BGNotificationRequest) } };
-		const long OrderWait = 5 * 60 * 1000, AdTime = 3 * 60 * 60 * 1000;
+		const long OrderWait = 5 * 60 * 1000, AdTime = 3 * 60 * 60 * 1000, Day = 24 * 60 * 60 * 1000;
 
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();    // CommandInt -> ID of Network_BGClientCommands
 		readonly Dictionary<string, string> idents = new Dictionary<string, string>(); // CommandStr of a msg… entry -> its answer identifier
@@ -199,18 +199,34 @@ namespace GameServer
 					orders.userID = r.userID;
 					long now = Now;
 					Shift(orders.timeEnd, t => Math.Max(0, t - now)); // kept as end times, sent as remaining ms
+					while (U(r.userID).Orders.itemGold.timeEnd <= now) U(r.userID).Orders.itemGold.timeEnd += Day; // the golden order is a daily one
+					orders.itemGold.timeEnd = U(r.userID).Orders.itemGold.timeEnd - now;
 					return orders;
 				}
 				case BGVisitorRequest r:
 				{
-					BGVisitorResponse visitor = (BGVisitorResponse)m.DeepClone(U(r.userID).Visitor);
+					User u = U(r.userID);
+					if (string.IsNullOrEmpty(u.Visitor.id_obj)) u.Visitor.id_obj = NewId();
+					BGVisitorResponse visitor = (BGVisitorResponse)m.DeepClone(u.Visitor);
 					visitor.userID = r.userID;
-					visitor.id_obj = NewId();
 					return visitor;
 				}
 				case BGMineRequest r: return new BGMineResponse { userID = r.userID, id_type = { r.id_type }, id_obj = { NewId() } };
-				case BGTurtleBoatRequest r: return new BGTurtleBoatResponse { userID = r.userID, id_obj = "TurtleBoat", state = "IN_PROGRESS" };
-				case BGMysteryBoxRequest r: return new BGMysteryResponse { userID = r.userID };
+				case BGTurtleBoatRequest r:
+				{
+					BGTurtleBoatResponse boat = (BGTurtleBoatResponse)m.DeepClone(U(string.IsNullOrEmpty(r.friendID) ? r.userID : r.friendID).Boat);
+					boat.userID = r.userID;
+					boat.timeStart = Now - boat.timeStart; // kept as a start time, sent as elapsed ms
+					return boat;
+				}
+				case BGMysteryBoxRequest r:
+				{
+					BGMysteryResponse boxes = (BGMysteryResponse)m.DeepClone(U(r.userID).Boxes);
+					boxes.userID = r.userID;
+					long now = Now;
+					Shift(boxes.timeEnd, t => Math.Max(0, t - now)); // kept as end times, sent as remaining ms
+					return boxes;
+				}
 			}
 			return null;
 		}
@@ -262,6 +278,9 @@ namespace GameServer
 				case "10010003": if (i >= 0) Set(map, "removed", i, true); break;             // decor back to the store
 				case "10010010": if (i >= 0) { Set(map, "removed", i, false); Set(map, "x", i, r.x); Set(map, "y", i, r.y); } break; // decor out of the store
 				case "REMOVE_OBSTACLE": AddRow(map, Row(("id_obj", r.itemID), ("id_type", r.typeID))); break; // itemID is OBSTACLE_DELETED
+				case "productionTreeCollect": if (i >= 0) { Set(map, "slotCount", i, map.slotCount[i] + 1); Set(map, "state", i, "IN_PROGRESS"); Set(map, "timeStart", i, Now); } break; // a fruit tree grows its next fruit
+				case "10100003": if (i >= 0) Set(map, "slotCount", i, map.slotCount[i] + 1); break; // a spent fruit tree asks for help
+				case "10100005": if (i >= 0) RemoveRow(map, i); break;                                // a dead fruit tree cleared
 				case "setFarmName": if (u.Farm.data.name.Count > 0) u.Farm.data.name[0] = r.itemID; break;
 				case "10060001": case "addItemShop": // put on sale: placeID "true" = advertised, x = count, y = price
 					AddRow(shop, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("count", r.x), ("price", r.y), ("isAd", r.placeID == "true"), ("timeEnd", r.placeID == "true" ? Now + AdTime : 0)));
@@ -283,6 +302,52 @@ namespace GameServer
 					goto case "10060004";
 				case "10060004": case "REM_ITEM_SHOP": if (s >= 0) RemoveRow(shop, s); break;
 				case "roadsideShopAddSlot": shop.marketSize++; break;
+				case "order_neigh_arrived": if (r.itemID == u.Visitor.id_obj) u.Visitor.arrived = true; break;
+				case "order_neigh_done": case "order_neigh_cancel": // the next visitor is on the way (the client waits before it shows)
+					if (r.itemID == u.Visitor.id_obj) { u.Visitor.id_obj = NewId(); u.Visitor.arrived = false; }
+					break;
+				case "10170003": case "10170005": // fill a box of one's own boat / of a friend's (placeID = boat, typeID = friend)
+				{
+					User owner = Name(r.commID) == "10170005" ? U(r.typeID) : u;
+					BGTurtleBoatItem box = owner.Boat.item.Find(b => b.id_sub == r.itemID);
+					res.isDone = box != null && box.state != "BUILT";
+					if (res.isDone) { box.state = "BUILT"; if (owner != u) { box.id_helper = u.Login; box.name = FarmName(u); box.facebookID = u.FacebookID; } }
+					break;
+				}
+				case "10170004": // ask for help with a box
+				{
+					BGTurtleBoatItem box = u.Boat.item.Find(b => b.id_sub == r.itemID);
+					if (box != null && !box.needHelp && u.Boat.helpCount < 3) { box.needHelp = true; u.Boat.helpCount++; }
+					break;
+				}
+				case "10170002": // the boat sails: away for a while, back with the same boxes empty
+					u.Boat.state = "IN_PROGRESS";
+					u.Boat.timeStart = Now;
+					u.Boat.helpCount = 0;
+					foreach (BGTurtleBoatItem box in u.Boat.item) { box.state = ""; box.needHelp = false; box.id_helper = box.name = box.facebookID = ""; }
+					break;
+				case "10170006": // back at the dock
+					u.Boat.state = "BUILT";
+					u.Boat.timeStart = Now;
+					break;
+				case "collectMysteryBox": case "10150003": // opened or refused: the box is gone
+					for (int k; (k = u.Boxes.id_obj.IndexOf(r.itemID)) >= 0; ) RemoveRow(u.Boxes, k);
+					break;
+				case "order_table_done": // the delivered order waits, done and out of its slot (index -1), until the courier's gold is collected
+				{
+					int k = u.Orders.id_obj.IndexOf(r.itemID);
+					if (k < 0 || u.Orders.isDone[k]) break;
+					foreach (var f in typeof(BGOrderTableResponse).GetFields().Where(f => f.FieldType.IsGenericType)) { IList l = (IList)f.GetValue(u.Orders); l.Add(l[k]); }
+					Set(u.Orders, "isDone", u.Orders.id_obj.Count - 1, true);
+					Set(u.Orders, "index", u.Orders.id_obj.Count - 1, -1);
+					goto case "order_table_remove";
+				}
+				case "order_table_collect":
+				{
+					int k = u.Orders.id_obj.LastIndexOf(r.itemID);
+					if (k >= 0 && u.Orders.isDone[k]) RemoveRow(u.Orders, k);
+					break;
+				}
 				case "order_table_remove": // a new customer takes the slot after a wait
 				{
 					int k = u.Orders.id_obj.IndexOf(r.itemID);
@@ -302,10 +367,15 @@ namespace GameServer
 			BGLoadingDataResponse farm = (BGLoadingDataResponse)Fill(new BGLoadingDataResponse(), newFarm);
 			Times(farm); // the file gives elapsed ms
 			BGOrderTableResponse orders = (BGOrderTableResponse)Fill(new BGOrderTableResponse(), newFarm.Element("orders"));
-			for (int i = 0; i < orders.id_obj.Count; i++) { orders.id_obj[i] = NewId(); orders.timeEnd[i] += now; }
+			for (int i = 0; i < orders.id_obj.Count; i++) { if (orders.id_obj[i] == "") orders.id_obj[i] = NewId(); orders.timeEnd[i] += now; }
+			orders.itemGold.timeEnd += now;
+			BGTurtleBoatResponse boat = (BGTurtleBoatResponse)Fill(new BGTurtleBoatResponse(), newFarm.Element("turtleBoat"));
+			boat.timeStart = now - boat.timeStart;
+			BGMysteryResponse boxes = (BGMysteryResponse)Fill(new BGMysteryResponse(), newFarm.Element("mysteryBox"));
+			Shift(boxes.timeEnd, t => t + now);
 			return new User { Login = login, Pass = pass, Farm = farm, Orders = orders,
 				Market = (BGMarketResponse)Fill(new BGMarketResponse(), newFarm.Element("market")),
-				Visitor = (BGVisitorResponse)Fill(new BGVisitorResponse(), newFarm.Element("visitor")) };
+				Visitor = (BGVisitorResponse)Fill(new BGVisitorResponse(), newFarm.Element("visitor")), Boat = boat, Boxes = boxes };
 		}
 
 		// start time <-> elapsed ms: the same sum both ways

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using UnityEngine;
@@ -53,9 +54,22 @@ public class GameRun : IDisposable
 	public void Start()
 	{
 		EngineLoop.Reset();
+		Build();
+		Loaded();
+	}
+
+	// The Player's scene with the server's address; a level load (Application.LoadLevel, e.g. UIConnectionLost's Check) builds it again.
+	void Build()
+	{
 		Resources.Register("TextAssets/ObjectsData/Network_NetworkData", new TextAsset("<ArrayOfNetworkTypeData><NetworkTypeData><ServerIP>127.0.0.1</ServerIP><ServerPort>"
 			+ server.TcpPort + "</ServerPort></NetworkTypeData></ArrayOfNetworkTypeData>"));
 		Scene.Build();
+		Application.levelLoader = level => { EngineLoop.Reset(); Build(); };
+	}
+
+	// From a built scene (after Start's build, or the frame that loaded a level) to the loaded farm.
+	public void Loaded()
+	{
 		EngineLoop.RunFrame(Player.Step);	// GameLogic.Start: BGClientInit caps the thread pool at one thread, which in Unity
 		ThreadPool.SetMaxThreads(workers, ports);	// ran no main loop; here the test runs on one
 		Assert.True(EngineLoop.RunUntil(() => GameHandler.get.gameState == GameState.GAME, 60), "the game did not finish loading");
@@ -78,4 +92,14 @@ public class GameRun : IDisposable
 
 	// What the server received, e.g. "BGRequest:requestSIGN_UP", "BGCommand:buildOnMap", "BGLoadingData".
 	public string[] Received(string prefix = "") { lock (server.Received) return server.Received.Where(r => r.StartsWith(prefix)).ToArray(); }
+
+	// The screen point of what a line of the screen names (an object, or the sprite of an item): the nearest "@X Y" at or above it.
+	public static string At(string screen, string what)
+	{
+		string[] lines = screen.Split('\n');
+		int i = Array.FindIndex(lines, l => l.Contains(what));
+		Assert.True(i >= 0, what + " is not on the screen");
+		for (; i >= 0; i--) { Match m = Regex.Match(lines[i], "@(-?\\d+) (-?\\d+)"); if (m.Success) return m.Groups[1].Value + " " + m.Groups[2].Value; }
+		throw new Exception(what + " has no screen point");
+	}
 }

@@ -1,0 +1,159 @@
+// The game's own jobs around the farm (JOBS.md J24–J36): achievements, settings, farm name, sign-in stand-ins,
+// connection lost, the exit dialog and what is not available yet, driven with the Player's commands.
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class GameJobsTests : IDisposable
+{
+	readonly GameRun game = new GameRun();
+	public void Dispose() { game.Dispose(); }
+
+	// J29: the first step of the tutorial shows after loading; planting wheat as it asks (drag the seed from the field's menu onto
+	// the field) tells the server the step is done and shows the next one.
+	[Fact]
+	public void TheTutorialShowsItsFirstStepAndPlantingMovesItOn()
+	{
+		game.Start();
+		Assert.Contains("tutorialMessage \"Welcome to your farm! Drag wheat onto a field to plant it.\"", game.Do("show UITutorialSpeech"));
+		Assert.Empty(game.Received("BGCommand:10160001"));
+		game.Do("click Field_[Field_0]");
+		game.Do("wait 1");	// the menu opens and the camera settles
+		string seed = At(game.Do("show UICMField"), "uiCMDragItemPrefab(Clone)"), field = At(game.Do("show buildingsRootField"), "Field_[Field_0]");
+		game.Do("drag " + seed + " " + field);
+		game.Settle();
+		Assert.Single(game.Received("BGCommand:10160001"));
+		Assert.Contains("tutorialMessage \"The wheat is ripe: drag the sickle over the field to harvest it.\"", game.Do("show UITutorialSpeech"));
+	}
+
+	// where show says a tap reaches the first object of that name ("@X Y")
+	static string At(string screen, string name) { return Regex.Match(screen, Regex.Escape(name) + " @(-?\\d+ -?\\d+)").Groups[1].Value; }
+
+	// J24: tapping the Farmhouse opens Google Play's achievements, which nobody is signed in to: the game's own window shows them.
+	[Fact]
+	public void TappingTheFarmhouseShowsTheAchievementsWithTheirProgress()
+	{
+		game.Start();
+		game.Do("click \"Farmhouse_[Farmhouse]\"");
+		Assert.True(UIAchievements.get.visible);
+		string screen = game.Do("show UIAchievements");
+		Assert.Contains("achievement_item_label_name \"Harvester\"", screen);
+		Assert.Contains("ui_progress_bar_object_label_value \"0/10\"", screen);
+	}
+
+	// J26: the music and sound buttons mute the game's audio sources, and the next start keeps the choice (PlayerPrefs).
+	[Fact]
+	public void SettingsTurnMusicAndSoundOffAndTheNextStartKeepsThat()
+	{
+		game.Start();
+		game.Do("send UISettings UI_OpenClose");
+		Assert.True(Singleton<UISettings>.Instance.settingsMusicButton.gameObject.activeSelf);
+		game.Do("send UISettings MusicButton");
+		game.Do("send UISettings SoundButton");
+		Assert.False(Singleton<UISettings>.Instance.settingsMusicButton.gameObject.activeSelf);
+		Assert.True(AudioHandler.get.musicSource.mute);
+		Assert.True(AudioHandler.get.loopSource.mute);
+
+		game.Start();
+		Assert.True(AudioHandler.get.musicSource.mute);
+		Assert.True(AudioHandler.get.loopSource.mute);
+	}
+
+	// J27: the name typed into the farm name dialog goes to the server, and the next load brings it back into the dialog.
+	[Fact]
+	public void TheFarmNameGoesToTheServerAndTheNextLoadShowsIt()
+	{
+		game.Start();
+		game.Do("send UISettings UI_OpenClose");
+		game.Do("send UISettings FarmNameButton");
+		Assert.Contains("farmNameField \"My Farm\"", game.Do("show UIFarmName"));
+		game.Do("type Sunny Acres");
+		game.Do("send UIFarmName UI_Button_Send");
+		game.Settle();
+		Assert.False(UIFarmName.get.visible);
+		Assert.Single(game.Received("BGCommand:setFarmName"));
+
+		game.Start();
+		game.Do("send UISettings UI_OpenClose");
+		game.Do("send UISettings FarmNameButton");
+		Assert.Contains("farmNameField \"Sunny Acres\"", game.Do("show UIFarmName"));
+	}
+
+	// J31: the Facebook and Google sign-in stand-ins never sign in: each button ends in the game's failure message, no id goes
+	// to the server and the farm stays the same.
+	[Fact]
+	public void FacebookAndGoogleSignInFailWithoutSwitchingTheFarm()
+	{
+		game.Start();
+		string login = PlayerPrefs.GetString("BGLogin");
+		game.Do("send UISettings UI_OpenClose");
+		game.Do("send UISettings FacebookButton");
+		Assert.Contains("\"FACEBOOK LOGIN FAILED\"", game.Do("show UIPopupMessage"));
+		EngineLoop.RunUntil(() => !game.Do("show UIPopupMessage").Contains("popupPrefab"), 10);
+		game.Do("send UISettings GooglePlusButton");
+		Assert.Contains("\"GOOGLE PLAY IS NOT AVAILABLE\"", game.Do("show UIPopupMessage"));
+		game.Settle();
+		Assert.Empty(game.Received("BGRequest:5674166"));
+		Assert.Empty(game.Received("BGRequest:5674167"));
+		Assert.Equal(login, PlayerPrefs.GetString("BGLogin"));
+		Assert.False(UIChooseFarm.get.visible);
+	}
+
+	// J32: a request to a dead server shows "connection lost"; its Check button loads the scene again, which signs in and gets back
+	// to the game once the server is back; the keep-alive sent when the player comes back to the game is then answered done.
+	[Fact]
+	public void ADeadServerShowsConnectionLostAndCheckLoadsTheGameAgain()
+	{
+		game.Start();
+		game.server.Stop();
+		GameObject.Find("GameLogic").SendMessage("OnApplicationPause", false);	// back in the game: the keep-alive
+		Assert.True(EngineLoop.RunUntil(() => UIConnectionLost.get.visible, 20));
+		Assert.True(Singleton<UIConnectionLost>.Instance.panel.activeSelf);
+		game.server.Start(game.server.TcpPort, game.server.HttpPort, Path.Combine(game.root, "001_Assets/src/Assets/Resources/TextAssets/ObjectsData"),
+			null, Path.Combine(game.root, "stubs/GameServer/NewFarm.xml"));
+		int signIns = game.Received("BGRequest:requestSIGN_IN").Length;
+		game.Do("send UIConnectionLost UI_Button_Check");
+		EngineLoop.RunFrame(Player.Step);	// the frame that loads the level
+		game.Loaded();
+		Assert.False(UIConnectionLost.get.visible);
+		Assert.Equal(signIns + 1, game.Received("BGRequest:requestSIGN_IN").Length);
+
+		GameObject.Find("GameLogic").SendMessage("OnApplicationPause", false);
+		game.Settle();
+		Assert.Single(game.Received("BGCommand:30010001"));
+		Assert.False(UIConnectionLost.get.visible);
+		Assert.Equal(GameState.GAME, GameHandler.get.gameState);
+	}
+
+	// J33: Escape opens the exit dialog; leaving hands the pending timers to the device as notifications and quits.
+	[Fact]
+	public void EscapeAsksToLeaveAndLeavingQuits()
+	{
+		game.Start();
+		game.Do("key Escape");
+		Assert.True(UIExitGameHandler.get.visible);
+		game.Do("send UIExitGameHandler UI_DoHide");
+		Assert.False(UIExitGameHandler.get.visible);
+		Assert.False(Application.quitRequested);
+		game.Do("key Escape");
+		game.Do("send UIExitGameHandler Close_Game");
+		Assert.True(Application.quitRequested);
+		Assert.True(PlayerPrefs.HasKey("BGNotifications"));
+	}
+
+	// J36: the farm expansion stone and a building locked by level tell the player, nothing more.
+	[Fact]
+	public void TheExpansionStoneAndALockedBuildingSayWhatIsNotAvailable()
+	{
+		game.Start();
+		game.Do("click \"Territory Stone_[]\"");
+		Assert.Contains("\"FARM EXPANSION IS IN DEVELOPMENT!!!\"", game.Do("show UIPopupMessage"));
+		EngineLoop.RunUntil(() => !game.Do("show UIPopupMessage").Contains("popupPrefab"), 10);
+		game.Do("click \"Roadside Shop_[RoadsideShop]\"");
+		Assert.Contains("\"UNLOCKS AT LEVEL 7\"", game.Do("show UIPopupMessage"));
+		Assert.False(UIRoadsideShop.get.visible);
+	}
+}

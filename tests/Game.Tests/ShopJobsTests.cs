@@ -1,0 +1,81 @@
+// The roadside shop and its neighbours (J17 sell, J18 newspaper, J19 a friend's farm and shop, J34 notifications), through the
+// Player's commands. Every new farm is at level 7 (shop and newspaper open) with two slots in its shop: an advertised
+// offer of 2 wheat and a slot a buyer has paid for while the player was away.
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopJobsTests : IDisposable
+{
+	readonly GameRun game = new GameRun(farm =>
+	{
+		farm.Element("data").Elements("row").ElementAt(2).SetAttributeValue("count", 7);
+		farm.Element("market").Add(
+			new XElement("row", new XAttribute("id_obj", "Offer"), new XAttribute("id_type", "7001"), new XAttribute("count", 2), new XAttribute("price", 10), new XAttribute("isAd", true)),
+			new XElement("row", new XAttribute("id_obj", "Sold"), new XAttribute("id_type", "7001"), new XAttribute("count", 1), new XAttribute("price", 12), new XAttribute("sold", true),
+				new XAttribute("id_buyer", "user9"), new XAttribute("farmName", "Hill Farm")));
+	});
+
+	public void Dispose() { game.Dispose(); }
+
+	static int Wheat { get { return InventoryHandler.get.data.GetInventoryDataByID("7001").Count; } }
+
+	// a tap on the n-th slot of the open shop, at the screen point `show` gives for it
+	string TapSlot(int n)
+	{
+		var m = System.Text.RegularExpressions.Regex.Matches(game.Do("show UIRoadsideShop/itemsParent"), "rss_item\\(Clone\\) @(-?\\d+) (-?\\d+)")[n];
+		return game.Do("tap " + m.Groups[1].Value + " " + m.Groups[2].Value);
+	}
+
+	// Start, then let the first tutorial's camera move end (input waits for it).
+	void Begin()
+	{
+		game.Start();
+		game.Do("wait 3");
+	}
+
+	[Fact]
+	public void J17_ASoldSlotPaysOutAndAFreeSlotTakesGoodsOnSale()
+	{
+		Begin();
+		int gold = ResourceHandler.get.Gold;
+		game.Do("click \"Roadside Shop_[RoadsideShop]\"");
+		game.Settle();
+		game.Do("wait 0.5");
+		Assert.Contains("item_sold_user_name_label \"Hill Farm\"", game.Do("show UIRoadsideShop/itemsParent"));
+
+		TapSlot(1);	// the sold slot: its gold comes in
+		game.Settle();
+		game.Do("wait 2");
+		Assert.Equal(gold + 12, ResourceHandler.get.Gold);
+		Assert.Single(game.Received("BGCommand:10060003"));
+
+		TapSlot(1);	// now free: wheat from the silo goes on sale
+		game.Do("wait 0.5");
+		game.Do("click putOnSaleItemPrefab(Clone)");
+		game.Do("send UIPutOnSale PutOnSaleButton");
+		game.Settle();
+		Assert.Contains("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
+		Assert.Single(game.Received("BGCommand:addItemShop"));
+		Assert.Equal(3, Wheat);
+	}
+
+	[Fact]
+	public void J34_TheMinutelyNotificationShowsASaleMadeWhileAwayAndThePushIdIsSentOnce()
+	{
+		Begin();
+		GameObject glow = UIRoadsideShop.get.roadsideShopGlowObject;
+		Assert.False(glow.activeSelf);
+		Player.Wait(60, false);	// GameLogic.dataUpdate asks the server every minute
+		game.Settle();
+		Assert.NotEmpty(game.Received("BGNotification"));
+		Assert.True(glow.activeSelf);	// the shop glows: a slot was sold
+
+		Assert.Single(game.Received("BGRequest:5674839"));	// the push id: once, then never again
+		game.Start();
+		Assert.Single(game.Received("BGRequest:5674839"));
+	}
+}
