@@ -22,7 +22,7 @@ public static class Player
 	// quit, the end of the input or the game's own Application.Quit (the exit dialog).
 	public static void Main()
 	{
-		Scene.Build();
+		Scene.Boot();
 		BlockingCollection<string> lines = new BlockingCollection<string>();
 		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
 		while (!Application.quitRequested)
@@ -132,6 +132,7 @@ public static class Player
 	// The finger goes down on go (or up from it), as CameraHandler's ProcessTouch sees the object under it.
 	static void Touch(GameObject go, bool down)
 	{
+		if (UnityEngine.Object.FindObjectOfType<CameraHandler>() == null) { go.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver); return; }	// the trailer: NGUI's UICamera tells the widget
 		CameraHandler cam = CameraHandler.get;
 		cam.hoveredObject = go;	// what Raycast found under the finger (a button's OnDrag tests it)
 		cam.currentTouch = cam.GetMouse(0);

@@ -11,8 +11,9 @@ public static class Scene
 	// Objects named as the code finds them, where the name is not the component's class name (CameraHandler.MoveBorderConstrainPanel).
 	static readonly Dictionary<string, string> Names = new Dictionary<string, string> { { "UICMProductionBuilding", "UIContextMenuProductionBuilding" } };
 
-	// Inspector fields the scene left empty although the code never sets them (NGUI's fall-through and generic handler).
-	static readonly HashSet<string> LeftNull = new HashSet<string> { "CameraHandler.fallThrough", "CameraHandler.mGenericHandler" };
+	// Inspector fields the scene left empty although the code never sets them (NGUI's fall-through and generic handler), or sets them only when
+	// empty (UIMine finds the mine, made at load, by its name).
+	static readonly HashSet<string> LeftNull = new HashSet<string> { "CameraHandler.fallThrough", "CameraHandler.mGenericHandler", "UIMine.mineObject" };
 
 	// What a blank object holds, by its field's name: a UI's panel object is an NGUI panel; the objects the code looks into.
 	// A field named *Prefab* holds a prefab (an asset out of the scene), as the inspector referenced one.
@@ -40,6 +41,7 @@ public static class Scene
 		{ "turtleItemPrefab", ":ButtonsHandler{parent_empty{item_product_sprite:UI2DSprite item_product_count_label:UILabel} !parent_closed !parent_helped{item_user_pic_fb:UITexture item_user_name:UILabel} !help !blocked_parent{!closed_parent}}" },
 		{ "putOnSaleItemPrefab", "{ui_barn_main_item_background:UI2DSprite ui_barn_main_item_count_label:UILabel}" },
 		{ "edit_sale_button_delete", ":ButtonsHandler" },
+		{ "uiSpeechObject", "{speech_bubble_sprite:ButtonsHandler}" },	// the tutorial's speech bubble (UITutorialSpeech.FriendsOpen turns it to the friends list)
 		{ "paperItemPrefab", "{!paper_item_content_text paper_item_sell_items_parent paper_item_number{paper_item_number_font:UILabel}}" },
 		{ "paperItemOnSalePrefab", "{sell_item_sprite_background:UI2DSprite sell_item_user_avatar:UI2DSprite sell_item_user_name:UILabel sell_item_price_xp_label:UILabel sell_item_product:UI2DSprite"
 			+ " sell_item_product_name:UILabel sell_item_product_count:UILabel sell_item_price_label:UILabel !sell_item_user_help:UI2DSprite sell_item_user_avatar_fb:UITexture}" },
@@ -49,11 +51,34 @@ public static class Scene
 	static Dictionary<Type, Component> held;
 	static Queue<Component> unwired;
 
+	/// <summary>The first scene, as Unity's player opened it: its BGSceneLoader loads the Trailer (no saved login) or the Game on the first frame.</summary>
+	public static void Boot()
+	{
+		Application.SetLoadedLevel("Start");
+		Application.levelLoader = Load;
+		new GameObject("BGSceneLoader").AddComponent<BGSceneLoader>();
+	}
+
+	// A level load (Application.LoadLevel) forgets the scene and builds the level's.
+	static void Load(string level)
+	{
+		EngineLoop.Reset();
+		if (level == BGSceneLoader.TRAILER_SCENE_NAME) Trailer(); else Build();
+	}
+
+	/// <summary>The trailer scene: the subtitle label that BGSubtitle times (with the voice it plays) and the Skip button.</summary>
+	public static void Trailer()
+	{
+		Application.SetLoadedLevel(BGSceneLoader.TRAILER_SCENE_NAME);
+		GameObject subtitle = Child(null, "Subtitle:UILabel,AudioSource,BGSubtitle");
+		Child(null, "Skip:Skip").GetComponent<Skip>().subtitleObject = subtitle;
+	}
+
 	/// <summary>Builds the scene and returns the object that holds GameLogic; the engine loop starts it on the next frame.</summary>
 	public static GameObject Build()
 	{
 		Application.SetLoadedLevel("Game");
-		Application.levelLoader = level => { EngineLoop.Reset(); Build(); };
+		Application.levelLoader = Load;
 		written = written ?? Written(typeof(GameLogic).Assembly);
 		held = new Dictionary<Type, Component>();
 		unwired = new Queue<Component>();
@@ -245,6 +270,9 @@ public static class Scene
 		Child(newLevel.window, "label_level:UILabel");
 		Child(newLevel.window, "'label_level (1)':UILabel");
 		newLevel.levelUpFlowers = Many(newLevel, "level_up_flower_", 2, "");
+		UITest test = Child(null, "UITest:UITest").GetComponent<UITest>();	// the developer's test panel: its buttons show and hide the windows' panels (UIAchievement: UIAchievements)
+		foreach (FieldInfo f in typeof(UITest).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+			f.SetValue(test, Field<GameObject>(held.Values.First(c => c.GetType().Name == f.Name || c.GetType().Name == f.Name + "s"), "panel"));
 	}
 
 	// n children named prefix1..n, each built from spec (":Comp{children}").

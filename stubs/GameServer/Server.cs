@@ -211,7 +211,12 @@ namespace GameServer
 					visitor.userID = r.userID;
 					return visitor;
 				}
-				case BGMineRequest r: return new BGMineResponse { userID = r.userID, id_type = { r.id_type }, id_obj = { NewId() } };
+				case BGMineRequest r: // a dig with the tool id_type finds what the farm file's <mine> gives that tool, each find a new UID
+				{
+					BGMineResponse finds = new BGMineResponse { userID = r.userID };
+					foreach (XElement e in newFarm.Element("mine")?.Elements("row").Where(e => (string)e.Attribute("id_sub") == r.id_type) ?? Enumerable.Empty<XElement>()) { finds.id_type.Add((string)e.Attribute("id_type")); finds.id_obj.Add(NewId()); }
+					return finds;
+				}
 				case BGTurtleBoatRequest r:
 				{
 					BGTurtleBoatResponse boat = (BGTurtleBoatResponse)m.DeepClone(U(string.IsNullOrEmpty(r.friendID) ? r.userID : r.friendID).Boat);
@@ -281,6 +286,20 @@ namespace GameServer
 				case "productionTreeCollect": if (i >= 0) { Set(map, "slotCount", i, map.slotCount[i] + 1); Set(map, "state", i, "IN_PROGRESS"); Set(map, "timeStart", i, Now); } break; // a fruit tree grows its next fruit
 				case "10100003": if (i >= 0) Set(map, "slotCount", i, map.slotCount[i] + 1); break; // a spent fruit tree asks for help
 				case "10100005": if (i >= 0) RemoveRow(map, i); break;                                // a dead fruit tree cleared
+				case "addAnim": AddRow(u.Farm.animals, Row(("id_obj", r.placeID), ("id_sub", r.itemID), ("id_type", r.typeID), ("state", "BUILT"), ("timeStart", Now))); break; // an animal in its paddock (placeID), hungry
+				case "feedAnim": case "collectAnim": case "speedUpAnim": // fed: its product grows from now; collected: hungry again; sped up: the product is ready
+				{
+					int k = u.Farm.animals.id_sub.IndexOf(r.itemID);
+					if (k >= 0) { Set(u.Farm.animals, "state", k, Name(r.commID) == "feedAnim" ? "IN_PROGRESS" : Name(r.commID) == "collectAnim" ? "BUILT" : "READY"); Set(u.Farm.animals, "timeStart", k, Now); }
+					break;
+				}
+				case "10100004": // a friend's spent fruit tree watered (placeID = the friend): it grows its next fruit
+				{
+					BGLoadingDataMap owner = U(r.placeID).Farm.map;
+					int k = owner.id_obj.IndexOf(r.itemID);
+					if (k >= 0) { Set(owner, "slotCount", k, owner.slotCount[k] + 1); Set(owner, "state", k, "IN_PROGRESS"); Set(owner, "timeStart", k, Now); }
+					break;
+				}
 				case "setFarmName": if (u.Farm.data.name.Count > 0) u.Farm.data.name[0] = r.itemID; break;
 				case "10060001": case "addItemShop": // put on sale: placeID "true" = advertised, x = count, y = price
 					AddRow(shop, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("count", r.x), ("price", r.y), ("isAd", r.placeID == "true"), ("timeEnd", r.placeID == "true" ? Now + AdTime : 0)));

@@ -42,7 +42,7 @@ public class FarmJobsTests : IDisposable
 		Assert.Equal("Field_1", UICMField.get.buildingType.data.UID);
 	}
 
-	[Fact(Skip = "being mended: the zoom step")]
+	[Fact]
 	public void TheCameraPansZoomsAndFocusesOnATappedBuilding()
 	{
 		Start();
@@ -51,7 +51,11 @@ public class FarmJobsTests : IDisposable
 		Assert.True(Camera().x < before.x - 100 && Camera().y < before.y - 50, "pan " + before + " -> " + Camera());
 		game.Do("scroll 640 360 -1");
 		Assert.True(CameraHandler.get.mainCamera.orthographicSize > CameraHandler.get.zoomMin);
-		game.Do("tap " + At("Field_[Field_2]"));
+		game.Do("tap " + At("Field_[Field_2]"));	// a tap opens the field's menu, which pans the camera to it
+		game.Do("wait 1");
+		string field = At("Field_[Field_2]");
+		game.Do("tap " + field);	// a double tap zooms in to zoomMin
+		game.Do("tap " + field);
 		game.Do("wait 1");
 		Assert.Equal(CameraHandler.get.zoomMin, CameraHandler.get.mainCamera.orthographicSize);
 		Assert.True(Vector2.Distance(Camera(), CellHandler.get.CellVectorToWorldPosition(Building("Field_2").GetCellPosition)) < 300, "focus " + Camera());
@@ -94,7 +98,7 @@ public class FarmJobsTests : IDisposable
 		Assert.Single(game.Received("BGCommand:replaceOnMap"));
 	}
 
-	[Fact(Skip = "being mended: the rotate step")]
+	[Fact]
 	public void AFieldIsRotatedAndAFenceGoesBackIntoTheStore()
 	{
 		Start(farm => farm.Element("map").Add(new XElement("row", new XAttribute("id_obj", "Fence_0"), new XAttribute("id_type", 6101), new XAttribute("x", 9), new XAttribute("y", 30), new XAttribute("state", "BUILT"))));

@@ -156,4 +156,20 @@ public class GameJobsTests : IDisposable
 		Assert.Contains("\"UNLOCKS AT LEVEL 7\"", game.Do("show UIPopupMessage"));
 		Assert.False(UIRoadsideShop.get.visible);
 	}
+
+	// J38: a button of the developer's test panel shows a window's panel that the player closed (the settings), the next press hides it.
+	[Fact]
+	public void TheTestPanelShowsAndHidesAWindow()
+	{
+		game.Start();
+		GameObject panel = Singleton<UISettings>.Instance.panel;
+		game.Do("send UISettings UI_OpenClose");
+		game.Do("send UISettings UI_OpenClose");
+		Assert.False(panel.activeSelf);
+		game.Do("send UITest _UISettings");
+		Assert.True(panel.activeSelf);
+		Assert.Equal(Vector3.one, panel.transform.localScale);
+		game.Do("send UITest _UISettings");
+		Assert.False(panel.activeSelf);
+	}
 }

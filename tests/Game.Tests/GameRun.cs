@@ -58,14 +58,24 @@ public class GameRun : IDisposable
 		Loaded();
 	}
 
+	// The Player's own start: the first scene, whose BGSceneLoader loads the trailer (no saved login) or the game on the next frame.
+	public void Boot()
+	{
+		EngineLoop.Reset();
+		Scene.Boot();
+		Application.levelLoader = Load;
+	}
+
 	// The Player's scene with the server's address; a level load (Application.LoadLevel, e.g. UIConnectionLost's Check) builds it again.
 	void Build()
 	{
 		Resources.Register("TextAssets/ObjectsData/Network_NetworkData", new TextAsset("<ArrayOfNetworkTypeData><NetworkTypeData><ServerIP>127.0.0.1</ServerIP><ServerPort>"
 			+ server.TcpPort + "</ServerPort></NetworkTypeData></ArrayOfNetworkTypeData>"));
 		Scene.Build();
-		Application.levelLoader = level => { EngineLoop.Reset(); Build(); };
+		Application.levelLoader = Load;
 	}
+
+	void Load(string level) { EngineLoop.Reset(); if (level == BGSceneLoader.TRAILER_SCENE_NAME) Scene.Trailer(); else Build(); }
 
 	// From a built scene (after Start's build, or the frame that loaded a level) to the loaded farm.
 	public void Loaded()

@@ -1,6 +1,7 @@
 // The roadside shop and its neighbours (J17 sell, J18 newspaper, J19 a friend's farm and shop, J34 notifications), through the
 // Player's commands. Every new farm is at level 7 (shop and newspaper open) with two slots in its shop: an advertised
-// offer of 2 wheat and a slot a buyer has paid for while the player was away.
+// offer of 2 wheat and a slot a buyer has paid for while the player was away; a spent apple tree that asks for help, and
+// user2 among those who helped the player (the friends list's first tab). A second player signs up as user2 when a test needs one.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,9 @@ public class ShopJobsTests : IDisposable
 			new XElement("row", new XAttribute("id_obj", "Offer"), new XAttribute("id_type", "7001"), new XAttribute("count", 2), new XAttribute("price", 10), new XAttribute("isAd", true)),
 			new XElement("row", new XAttribute("id_obj", "Sold"), new XAttribute("id_type", "7001"), new XAttribute("count", 1), new XAttribute("price", 12), new XAttribute("sold", true),
 				new XAttribute("id_buyer", "user9"), new XAttribute("farmName", "Hill Farm")));
+		farm.Element("map").Add(new XElement("row", new XAttribute("id_obj", "AppleTree_0"), new XAttribute("id_type", "4001"), new XAttribute("x", 18), new XAttribute("y", 28),
+			new XAttribute("state", "BUILT"), new XAttribute("slotCount", 5)));
+		farm.Add(new XElement("helpers", new XElement("row", new XAttribute("id_friend", "user2"), new XAttribute("farmName", "Hill Farm"), new XAttribute("level", 7))));
 	});
 
 	public void Dispose() { game.Dispose(); }
@@ -35,6 +39,13 @@ public class ShopJobsTests : IDisposable
 	{
 		game.Start();
 		game.Do("wait 3");
+	}
+
+	// A second player signs up (user2: the seller, the friend), through the game's own client.
+	void OtherPlayer()
+	{
+		BGClientHandler.get.SignUp(answer => { });
+		game.Settle();
 	}
 
 	[Fact]
@@ -77,5 +88,49 @@ public class ShopJobsTests : IDisposable
 		Assert.Single(game.Received("BGRequest:5674839"));	// the push id: once, then never again
 		game.Start();
 		Assert.Single(game.Received("BGRequest:5674839"));
+	}
+
+	[Fact]
+	public void J18_AnAdInTheNewspaperLeadsToTheSellersFarmAndShop()
+	{
+		Begin();
+		OtherPlayer();
+		game.Do("click \"Newspaper_[Newspaper]\"");
+		game.Settle();
+		game.Do("wait 1");
+		Assert.Contains("sell_item_product_count \"2x\"", game.Do("show UINewspaper"));	// user2's advertised wheat
+
+		game.Do("click \"paperItemOnSalePrefab(Clone)\"");
+		game.Settle();
+		game.Do("wait 1");
+		Assert.Equal("user2", UIUserMap.get.friendId);
+		Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
+		Assert.Contains("item_sale_label_count \"2x\"", game.Do("show UIRoadsideShop/itemsParent"));	// the seller's shop, open
+		Assert.Single(game.Received("BGMagazine"));
+	}
+
+	[Fact]
+	public void J19_AHelperFromTheFriendsListIsVisitedHelpedAndLeftForHome()
+	{
+		Begin();
+		OtherPlayer();
+		game.Do("send UIFriends UI_OpenClose");
+		game.Do("send UIFriends UI_DoVisible_OpenTab need_help");
+		game.Do("click user2");
+		game.Settle();
+		Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
+		Assert.Equal("user2", UIUserMap.get.friendId);
+
+		int xp = LevelHandler.get.Experience;
+		game.Do("click \"Apple Tree_[AppleTree_0]\"");	// the friend's spent tree: watered
+		game.Settle();
+		game.Do("wait 2");
+		Assert.Equal(xp + 5, LevelHandler.get.Experience);
+		Assert.Single(game.Received("BGCommand:10100004"));
+
+		game.Do("send UIUserMap UI_Button_Home");
+		game.Settle();
+		Assert.False(UIUserMap.get.visible || UIRoadsideShop.get.isFriend);
+		Assert.Equal(3, game.Received("BGLoadingData").Length);	// own farm, the friend's, own again
 	}
 }

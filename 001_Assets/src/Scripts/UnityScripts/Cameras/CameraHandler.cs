@@ -1315,7 +1315,7 @@ public class CameraHandler : MonoBehaviour
         {
             return;
         }
-        position = new Vector3(position.x, position.y, mainCamera.transform.position.z);
+        position = new Vector3(position.x, position.y, 0);
         cameraAnimationMoveID = Guid.NewGuid().ToString();
         HOTween.To(mainCamera.transform, 0.5f, new TweenParms().Prop("position", MoveBorderConstrain(mainCamera.transform.position - position)).Id(cameraAnimationMoveID).OnComplete(CompleteAnimationMove, cameraAnimationMoveID));
     }
