@@ -86,10 +86,12 @@ public class GameRun : IDisposable
 		Settle();
 	}
 
-	// Runs frames until no request is in flight (the answers have been handled).
+	// Runs frames until no request is in flight (the answers have been handled). BGPayloadWorker marks the connection
+	// ready a moment before it queues the answer, so that is looked at again after a short pause.
 	public void Settle()
 	{
-		EngineLoop.RunUntil(() => BGClientHandler.get.isConnectionReady && BGClientHandler.get.payloadPool.Count == 0 && BGClientHandler.get.callbackPool.Count == 0, 10);
+		Func<bool> idle = () => BGClientHandler.get.isConnectionReady && BGClientHandler.get.payloadPool.Count == 0 && BGClientHandler.get.callbackPool.Count == 0;
+		for (int i = 0; i < 10 && EngineLoop.RunUntil(idle, 10); i++) { Thread.Sleep(20); if (idle()) return; }
 	}
 
 	// One of the Player's commands (tap, drag, click, send, wait, show); returns what it printed.

@@ -30,7 +30,7 @@ public class OrderJobsTests : IDisposable
 
 	// J20: the courier stands by the board; the first order (2 wheat, the barn holds 6) is sent, the courier carries the
 	// goods away, the slot waits for a new customer; back with the gold, opening the board hands over gold and XP.
-	[Fact(Skip = "being mended: its timing in a full run")]
+	[Fact]
 	public void TheCourierDeliversAnOrderTheBarnCanPayAndBringsItsGoldBack()
 	{
 		Start(4);
@@ -43,12 +43,12 @@ public class OrderJobsTests : IDisposable
 		Assert.Contains("endPointOrderName \"Hugo's Farm\"", game.Do("show UIOrders"));
 
 		game.Do("send UIOrders Send");
-		game.Settle();
-		game.Do("wait 0.2");
-		Assert.Equal(4, Has("7001"));
+		Assert.Equal(4, Has("7001"));	// the goods leave with the courier at once (its walk out takes 5 s)
 		Assert.Equal(TypesData.CHARACTER_COURIER_STATE_MOVE_OUT_WITH_GOODS, courier.characterState);
+		// a new customer comes after a wait: the card the board's next answer makes (Settle may end before that answer's
+		// callback is queued: BGPayloadWorker marks the connection ready first)
+		Assert.True(Until(() => game.Do("show UIOrders").Contains("orderRemovedItemPrefab(Clone)")));
 		Assert.Equal(1, Sent("order_table_done"));
-		Assert.Contains("orderRemovedItemPrefab(Clone)", game.Do("show UIOrders"));	// a new customer comes after a wait
 
 		Time.timeScale = 10;	// the courier's trip
 		Assert.True(Until(() => courier.characterState == TypesData.CHARACTER_COURIER_STATE_STAND_WITH_GOLD));

@@ -13,7 +13,8 @@ public class ProductionJobsTests : IDisposable
 	GameRun game;
 	public void Dispose() { game.Dispose(); }
 
-	// The new user's farm at level 3 with a bakery (row state), gold, rubies and wheat as given.
+	// The new user's farm at level 3 with a bakery (row state; its middle, where a drop lands, clear of the paddock and
+	// the field behind it), gold, rubies and wheat as given; started, the first tutorial's camera move come to rest.
 	void Start(string bakeryState = null, int ruby = 25, int wheat = 6)
 	{
 		game = new GameRun(farm =>
@@ -23,9 +24,10 @@ public class ProductionJobsTests : IDisposable
 			data[2].SetAttributeValue("count", 3);
 			data.Single(r => (string)r.Attribute("name") == "7001").SetAttributeValue("count", wheat);
 			if (bakeryState != null) farm.Element("map").Add(new XElement("row", new XAttribute("id_obj", "Bakery_1"), new XAttribute("id_type", "1002"),
-				new XAttribute("x", 10), new XAttribute("y", 28), new XAttribute("state", bakeryState), new XAttribute("timeStart", 0)));
+				new XAttribute("x", 9), new XAttribute("y", 27), new XAttribute("state", bakeryState), new XAttribute("timeStart", 0)));
 		});
 		game.Start();
+		EngineLoop.RunUntil(() => string.IsNullOrEmpty(CameraHandler.get.cameraAnimationMoveID), 10);
 	}
 
 	// Taps a building and waits for the camera to move to it.
@@ -130,7 +132,7 @@ public class ProductionJobsTests : IDisposable
 		Assert.Empty(game.Received("BGCommand:speedUpCrop"));
 	}
 
-	[Fact(Skip = "being mended: the barn count")]
+	[Fact]
 	public void J8_BreadIsBakedFromWheatCollectedToTheBarnAndASlotIsAdded()
 	{
 		Start("BUILT");
