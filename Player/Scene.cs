@@ -273,7 +273,18 @@ public static class Scene
 		UITest test = Child(null, "UITest:UITest").GetComponent<UITest>();	// the developer's test panel: its buttons show and hide the windows' panels (UIAchievement: UIAchievements)
 		foreach (FieldInfo f in typeof(UITest).GetFields().Where(f => f.FieldType == typeof(GameObject)))
 			f.SetValue(test, Field<GameObject>(held.Values.First(c => c.GetType().Name == f.Name || c.GetType().Name == f.Name + "s"), "panel"));
+		foreach (Component ui in held.Values)
+			if (Windows.Contains(ui.GetType().Name)) Field<GameObject>(ui, "panel").SetActive(false);
+		Get<UIStore>().UIStoreTabsParentObject.gameObject.SetActive(false);
+		Get<UIFriends>().friendsPanel.gameObject.SetActive(false);
 	}
+
+	// The windows and menus, closed until their UI_DoVisible sets their panel active (UIStore's and UIFriends' under other names).
+	static readonly HashSet<string> Windows = new HashSet<string>(("UIAchievements UIBarn UIBuildingDragArrow UIBuildingProgressBar UISettings UICMAnimalPaddock UICMDecor UICMDecorTiled UICMField UICMInvert UICMInvertAndStore UICMInvertField"
+		+ " UICMInvertProductionBuilding UICMInvertProductionTree UICMInvertSpecialBuilding UICMMine UICMObstacle UICMProductionBuilding UICMProductionTree UICharacterNeighbor"
+		+ " UIChooseFarm UIConfirmFarm UIConnectionLost UIDialogBox UIExitGameHandler UIFarmName UIInAppPurchase UIInfoPanel UIInventoryBar UIInventoryProgressBar UILoadingScreen"
+		+ " UIMine UIMysteryBox UINewLevel UINewspaper UINotEnough UINotEnoughInventory UIOrders UIPutOnSale UIRoadsideShop UISilo UISplashScreen UITortugaBoat UITutorialFade"
+		+ " UITutorialSpeech UITutorialWindow UIUserMap").Split(' '));
 
 	// n children named prefix1..n, each built from spec (":Comp{children}").
 	static GameObject[] Many(Component owner, string prefix, int n, string spec)

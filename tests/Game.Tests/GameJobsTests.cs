@@ -157,14 +157,12 @@ public class GameJobsTests : IDisposable
 		Assert.False(UIRoadsideShop.get.visible);
 	}
 
-	// J38: a button of the developer's test panel shows a window's panel that the player closed (the settings), the next press hides it.
+	// J38: a button of the developer's test panel shows a closed window's panel (the settings), the next press hides it.
 	[Fact]
 	public void TheTestPanelShowsAndHidesAWindow()
 	{
 		game.Start();
 		GameObject panel = Singleton<UISettings>.Instance.panel;
-		game.Do("send UISettings UI_OpenClose");
-		game.Do("send UISettings UI_OpenClose");
 		Assert.False(panel.activeSelf);
 		game.Do("send UITest _UISettings");
 		Assert.True(panel.activeSelf);
