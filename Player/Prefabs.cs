@@ -67,13 +67,12 @@ public static class Prefabs
 					Prefab("'" + (string)tiled.Element("BuildingType").Attribute("objectName") + tile + "':SpriteRenderer" + children);
 			foreach (XAttribute a in xml.Descendants().Attributes("sprite_name")) sprites[a.Value] = (string)a.Parent.Attribute("atlas_name") ?? "blank";
 			foreach (XElement type in xml.Descendants("CharacterObjectType"))	// a character plays the clips its data names
-				Clips((string)type.Attribute("objectName"), type.Attributes().Where(a => typeof(GameObjectType).GetField(a.Name.LocalName)?.FieldType == typeof(string) && a.Name != "objectName").Select(a => a.Value));
+				Clips((string)type.Attribute("objectName"), ClipNames(type));
 			foreach (XElement type in xml.Descendants("BuildingType"))	// so do a building's animated parts (a fruit tree's stages and its clearing)
 				foreach (Animation part in ((GameObject)Resources.Load("Prefabs/" + (string)type.Attribute("objectName"))).GetComponentsInChildren<Animation>(true))
-					foreach (XAttribute c in type.Attributes().Where(a => typeof(GameObjectType).GetField(a.Name.LocalName)?.FieldType == typeof(string) && a.Name != "objectName"))
-						if (part.GetClip(c.Value) == null) part.AddClip(new AnimationClip { name = c.Value, length = 1 }, c.Value);
+					AddClips(part, ClipNames(type));
 			foreach (XElement type in xml.Descendants().Where(e => e.Name.LocalName.StartsWith("Construction")))	// so does a construction site (its work and done)
-				Clips((string)type.Attribute("objectName"), type.Attributes().Where(a => typeof(GameObjectType).GetField(a.Name.LocalName)?.FieldType == typeof(string) && a.Name != "objectName").Select(a => a.Value));
+				Clips((string)type.Attribute("objectName"), ClipNames(type));
 			if (file.name == "Game_AudioData")
 				foreach (XElement name in xml.Descendants("name")) Resources.Register("Audio/" + name.Value, new AudioClip { name = name.Value });
 		}
@@ -87,8 +86,18 @@ public static class Prefabs
 	static void Clips(string prefabName, IEnumerable<string> clips)
 	{
 		GameObject prefab = (GameObject)Resources.Load("Prefabs/" + prefabName);
-		Animation animation = prefab.GetComponent<Animation>() ?? prefab.AddComponent<Animation>();
+		AddClips(prefab.GetComponent<Animation>() ?? prefab.AddComponent<Animation>(), clips);
+	}
+
+	static void AddClips(Animation animation, IEnumerable<string> clips)
+	{
 		foreach (string c in clips) if (animation.GetClip(c) == null) animation.AddClip(new AnimationClip { name = c, length = 1 }, c);
+	}
+
+	// The clip names a GameObjectType row of the data gives (its string fields but the object's name: idle, work, walk, ...).
+	static IEnumerable<string> ClipNames(XElement type)
+	{
+		return type.Attributes().Where(a => typeof(GameObjectType).GetField(a.Name.LocalName)?.FieldType == typeof(string) && a.Name != "objectName").Select(a => a.Value);
 	}
 
 	/// <summary>A blank sprite of that name, on a blank texture named after its atlas.</summary>

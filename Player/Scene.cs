@@ -207,6 +207,13 @@ public static class Scene
 
 	static T Field<T>(Component c, string name) { return (T)c.GetType().GetField(name).GetValue(c); }
 
+	// A menu's or window's parts all in its panel, which is shown, hidden and moved as one.
+	static void IntoPanel(Component ui)
+	{
+		Transform panel = Field<GameObject>(ui, "panel").transform;
+		foreach (Transform c in ui.transform.Cast<Transform>().ToArray()) if (c != panel) c.SetParent(panel, false);
+	}
+
 	// Values the code reads or indexes that the inspector held: sizes, counts, thresholds, arrays.
 	static void ByHand()
 	{
@@ -238,7 +245,7 @@ public static class Scene
 		UICMProductionBuilding production = Get<UICMProductionBuilding>();
 		production.uiCMBackgroundSprites = Sprites("ui_cm_production_background_", 2);	// for up to two recipes and for more
 		production.uiCMDropSlotsObjects = Many(production, "cm_slot_", 9, "{cm_slot_icon cm_slot_item_icon:UI2DSprite cm_slot_item_background:UI2DSprite !cm_slot_CMAddSlot{cm_slot_CMAddSlot_PriceLabel:UILabel}}");
-		foreach (Transform c in production.transform.Cast<Transform>().ToArray()) if (c.gameObject != production.panel) c.SetParent(production.panel.transform, false);
+		IntoPanel(production);
 		foreach (GameObject slot in production.uiCMDropSlotsObjects) slot.transform.SetParent(production.uiCMDropParent.transform, false);
 		Child(null, "UIRoot:UIRoot,UIPanel");	// NGUI's root (the menus' item info panels measure the screen by it)
 		UIStore store = Get<UIStore>();
@@ -248,18 +255,18 @@ public static class Scene
 		// the barn and silo windows: all in their panel (hidden until opened), each page's items in its page, the items page first
 		foreach (Component storage in new Component[] { Get<UIBarn>(), Get<UISilo>() })
 		{
-			Func<string, GameObject> f = n => (GameObject)storage.GetType().GetField(n).GetValue(storage);
-			foreach (Transform c in storage.transform.Cast<Transform>().ToArray()) if (c.gameObject != f("panel")) c.SetParent(f("panel").transform, false);
+			Func<string, GameObject> f = n => Field<GameObject>(storage, n);
+			IntoPanel(storage);
 			f("uiMainPanelItemsParent").transform.SetParent(f("uiMainPanelItemsPanel").transform, false);
 			f("uiIncreasePanelItemsParent").transform.SetParent(f("uiIncreasePanelItemsPanel").transform, false);
-			foreach (string n in new[] { "panel", "uiIncreasePanelItemsPanel", "uiIncreasePanelCheckButton", "ui_size_label" }) f(n).SetActive(false);
+			foreach (string n in new[] { "uiIncreasePanelItemsPanel", "uiIncreasePanelCheckButton", "ui_size_label" }) f(n).SetActive(false);
 		}
 		UIFarmName farmName = Get<UIFarmName>();	// the name field, in the dialog, is the input's own label (UI_DoVisible takes the UIInput from it)
 		farmName.farmNameField.gameObject.AddComponent<UIInput>();
 		farmName.farmNameField.transform.SetParent(farmName.panel.transform, false);
 		// the field menu: all in its panel, which the camera's border constraint moves beside the field; its parts that a planted seed hides (UICMDADField.SetActiveBackgroundPanel)
 		UICMField field = Get<UICMField>();
-		foreach (Transform c in field.transform.Cast<Transform>().ToArray()) if (c.gameObject != field.panel) c.SetParent(field.panel.transform, false);
+		IntoPanel(field);
 		foreach (string n in new[] { "ui_context_menu_drag_window", "ui_context_menu_drag_buttons", "ui_context_menu_selectors" }) Child(field.panel, n);
 		UINewspaper paper = Get<UINewspaper>();	// the papers lie in a scroll view that centres one of them
 		paper.scrollView.gameObject.AddComponent<UIPanel>();

@@ -2,7 +2,6 @@
 // (J4), moving (J13), rotating and putting decor back (J14), hiding the HUD (J35).
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,7 +21,7 @@ public class FarmJobsTests : IDisposable
 	}
 
 	// where show prints an object: the screen point where a tap reaches it
-	string At(string name) { Match m = Regex.Match(game.Do("show \"" + name + "\""), "@(-?\\d+) (-?\\d+)"); return m.Groups[1].Value + " " + m.Groups[2].Value; }
+	string At(string name) { return GameRun.At(game.Do("show \"" + name + "\""), name); }
 
 	static Vector3 Camera() { return CameraHandler.get.mainCamera.transform.position; }
 

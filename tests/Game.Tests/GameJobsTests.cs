@@ -2,7 +2,6 @@
 // connection lost, the exit dialog and what is not available yet, driven with the Player's commands.
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -22,15 +21,12 @@ public class GameJobsTests : IDisposable
 		Assert.Empty(game.Received("BGCommand:10160001"));
 		game.Do("click Field_[Field_0]");
 		game.Do("wait 1");	// the menu opens and the camera settles
-		string seed = At(game.Do("show UICMField"), "uiCMDragItemPrefab(Clone)"), field = At(game.Do("show buildingsRootField"), "Field_[Field_0]");
+		string seed = GameRun.At(game.Do("show UICMField"), "uiCMDragItemPrefab(Clone)"), field = GameRun.At(game.Do("show buildingsRootField"), "Field_[Field_0]");
 		game.Do("drag " + seed + " " + field);
 		game.Settle();
 		Assert.Single(game.Received("BGCommand:10160001"));
 		Assert.Contains("tutorialMessage \"The wheat is ripe: drag the sickle over the field to harvest it.\"", game.Do("show UITutorialSpeech"));
 	}
-
-	// where show says a tap reaches the first object of that name ("@X Y")
-	static string At(string screen, string name) { return Regex.Match(screen, Regex.Escape(name) + " @(-?\\d+ -?\\d+)").Groups[1].Value; }
 
 	// J24: tapping the Farmhouse opens Google Play's achievements, which nobody is signed in to: the game's own window shows them.
 	[Fact]
