@@ -6,8 +6,6 @@ using System.Threading;
 using ICSharpCode.SharpZipLib.GZip;
 using System.IO.Compression;
 
-
-
 public class BGClientHandler : MonoBehaviour
 {
     public BGClientInit bgClientInit;
