@@ -183,6 +183,11 @@ namespace GameServer
 					for (int i = 0; i < market.id_obj.Count; i++)
 						if (market.sold[i])
 							AddRow(news, Row(("id_type", "BGMarket"), ("id_notification", market.id_obj[i]), ("id_helper", market.id_buyer[i]), ("farmName", market.farmName[i]), ("facebookID", market.facebookID[i])));
+					BGLoadingDataMap map = U(r.userID).Farm.map;
+					for (int i = 0; i < map.id_obj.Count; i++)
+						if (map.id_helper[i] != "" && map.slotCount[i] == 6) // a fruit tree growing the fruit a friend's watering gave (BuildingTypeProductionTree: slot 6)
+							AddRow(news, Row(("id_type", "BGProductionTree"), ("id_notification", map.id_obj[i]), ("id_helper", map.id_helper[i]), ("farmName", map.farmName[i]),
+								("facebookID", map.facebookID[i]), ("level", Level(U(map.id_helper[i])))));
 					news.id_friend.Clear(); // not a column of the rows above: friends who need help, of whom the server knows none
 					return news;
 				}
@@ -219,7 +224,10 @@ namespace GameServer
 				}
 				case BGTurtleBoatRequest r:
 				{
-					BGTurtleBoatResponse boat = (BGTurtleBoatResponse)m.DeepClone(U(string.IsNullOrEmpty(r.friendID) ? r.userID : r.friendID).Boat);
+					User owner = U(string.IsNullOrEmpty(r.friendID) ? r.userID : r.friendID);
+					int dock = owner.Farm.map.id_obj.IndexOf("TurtleBoat");
+					if (dock < 0 || owner.Farm.map.state[dock] != "BUILT") return null; // no boat before the dock is built: UITortugaBoat fills its boxes only for a built dock
+					BGTurtleBoatResponse boat = (BGTurtleBoatResponse)m.DeepClone(owner.Boat);
 					boat.userID = r.userID;
 					boat.timeStart = Now - boat.timeStart; // kept as a start time, sent as elapsed ms
 					return boat;
@@ -293,16 +301,20 @@ namespace GameServer
 					if (k >= 0) { Set(u.Farm.animals, "state", k, Name(r.commID) == "feedAnim" ? "IN_PROGRESS" : Name(r.commID) == "collectAnim" ? "BUILT" : "READY"); Set(u.Farm.animals, "timeStart", k, Now); }
 					break;
 				}
-				case "10100004": // a friend's spent fruit tree watered (placeID = the friend): it grows its next fruit
+				case "10100004": // a friend's spent fruit tree watered (placeID = the friend): it grows its next fruit, the helper kept on the tree and among the friend's helpers
 				{
-					BGLoadingDataMap owner = U(r.placeID).Farm.map;
+					BGLoadingDataResponse friend = U(r.placeID).Farm;
+					BGLoadingDataMap owner = friend.map;
 					int k = owner.id_obj.IndexOf(r.itemID);
-					if (k >= 0) { Set(owner, "slotCount", k, owner.slotCount[k] + 1); Set(owner, "state", k, "IN_PROGRESS"); Set(owner, "timeStart", k, Now); }
+					if (k < 0) break;
+					Set(owner, "slotCount", k, owner.slotCount[k] + 1); Set(owner, "state", k, "IN_PROGRESS"); Set(owner, "timeStart", k, Now);
+					Set(owner, "id_helper", k, u.Login); Set(owner, "farmName", k, FarmName(u)); Set(owner, "facebookID", k, u.FacebookID);
+					if (!friend.helpers.id_friend.Contains(u.Login)) AddRow(friend.helpers, Row(("id_friend", u.Login), ("farmName", FarmName(u)), ("level", Level(u)), ("facebookID", u.FacebookID)));
 					break;
 				}
-				case "setFarmName": if (u.Farm.data.name.Count > 0) u.Farm.data.name[0] = r.itemID; break;
-				case "10060001": case "addItemShop": // put on sale: placeID "true" = advertised, x = count, y = price
-					AddRow(shop, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("count", r.x), ("price", r.y), ("isAd", r.placeID == "true"), ("timeEnd", r.placeID == "true" ? Now + AdTime : 0)));
+				case "setFarmName": if (u.Farm.data.name.Count > 0) u.Farm.data.name[0] = r.itemID.Replace("''", "'"); break; // UIFarmName doubles a quote for the SQL insert, which stores one
+				case "10060001": case "addItemShop": // put on sale: placeID "true" = advertised, x = price, y = count (BGClientHandler.RoadsideShopAddItem)
+					AddRow(shop, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("count", r.y), ("price", r.x), ("isAd", r.placeID == "true"), ("timeEnd", r.placeID == "true" ? Now + AdTime : 0)));
 					break;
 				case "ADV_ITEM_SHOP": // the client has no callback for it: kept, answered silently
 					if (s >= 0) { Set(shop, "isAd", s, true); Set(shop, "timeEnd", s, Now + AdTime); }

@@ -58,7 +58,7 @@ public class GameJobsTests : IDisposable
 		Assert.True(AudioHandler.get.loopSource.mute);
 	}
 
-	// J27: the name typed into the farm name dialog goes to the server, and the next load brings it back into the dialog.
+	// J27: the name typed into the farm name dialog goes to the server (its quote doubled for the server's SQL), and the next load brings it back into the dialog as typed.
 	[Fact]
 	public void TheFarmNameGoesToTheServerAndTheNextLoadShowsIt()
 	{
@@ -66,7 +66,7 @@ public class GameJobsTests : IDisposable
 		game.Do("send UISettings UI_OpenClose");
 		game.Do("send UISettings FarmNameButton");
 		Assert.Contains("farmNameField \"My Farm\"", game.Do("show UIFarmName"));
-		game.Do("type Sunny Acres");
+		game.Do("type Bob's Farm");
 		game.Do("send UIFarmName UI_Button_Send");
 		game.Settle();
 		Assert.False(UIFarmName.get.visible);
@@ -75,7 +75,7 @@ public class GameJobsTests : IDisposable
 		game.Start();
 		game.Do("send UISettings UI_OpenClose");
 		game.Do("send UISettings FarmNameButton");
-		Assert.Contains("farmNameField \"Sunny Acres\"", game.Do("show UIFarmName"));
+		Assert.Contains("farmNameField \"Bob's Farm\"", game.Do("show UIFarmName"));
 	}
 
 	// J31: the Facebook and Google sign-in stand-ins never sign in: each button ends in the game's failure message, no id goes

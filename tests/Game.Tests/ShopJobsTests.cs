@@ -26,6 +26,7 @@ public class ShopJobsTests : IDisposable
 	public void Dispose() { game.Dispose(); }
 
 	static int Wheat { get { return InventoryHandler.get.data.GetInventoryDataByID("7001").Count; } }
+	static BuildingType AppleTree { get { return BuildingHandler.get.data.GetBuildingOnMapByUID("AppleTree_0"); } }
 
 	// a tap on the n-th slot of the open shop, at the screen point `show` gives for it
 	string TapSlot(int n)
@@ -69,25 +70,37 @@ public class ShopJobsTests : IDisposable
 		game.Do("click putOnSaleItemPrefab(Clone)");
 		game.Do("send UIPutOnSale PutOnSaleButton");
 		game.Settle();
-		Assert.Contains("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
+		string sale = game.Do("show UIRoadsideShop/itemsParent");
+		Assert.Contains("item_sale_label_count \"3x\"", sale);
 		Assert.Single(game.Received("BGCommand:addItemShop"));
 		Assert.Equal(3, Wheat);
+
+		game.Start();	// the shop as the server keeps it: the same slots, count and price
+		game.Do("click \"Roadside Shop_[RoadsideShop]\"");
+		game.Settle();
+		Assert.Equal(sale, game.Do("show UIRoadsideShop/itemsParent"));
 	}
 
 	[Fact]
-	public void J34_TheMinutelyNotificationShowsASaleMadeWhileAwayAndThePushIdIsSentOnce()
+	public void J34_TheMinutelyNotificationShowsASaleAndAFriendsHelpMadeWhileAwayAndThePushIdIsSentOnce()
 	{
 		Begin();
+		OtherPlayer();
+		BGClientHandler.get.SetCommand("user2", 10100004, "AppleTree_0", UserHandler.get.data.GetLogin);	// user2 waters the player's spent tree, as a friend's tree sends it
+		BGClientHandler.get.SendCommand(answer => { });
+		game.Settle();
 		GameObject glow = UIRoadsideShop.get.roadsideShopGlowObject;
 		Assert.False(glow.activeSelf);
 		Player.Wait(60, false);	// GameLogic.dataUpdate asks the server every minute
 		game.Settle();
 		Assert.NotEmpty(game.Received("BGNotification"));
 		Assert.True(glow.activeSelf);	// the shop glows: a slot was sold
+		Assert.Equal("user2", AppleTree.data.HelperID);	// the tree grows the fruit of the friend's help
 
 		Assert.Single(game.Received("BGRequest:5674839"));	// the push id: once, then never again
 		game.Start();
 		Assert.Single(game.Received("BGRequest:5674839"));
+		Assert.Equal("user2", AppleTree.data.HelperID);	// the load keeps the helper on the tree
 	}
 
 	[Fact]
@@ -116,8 +129,11 @@ public class ShopJobsTests : IDisposable
 		OtherPlayer();
 		game.Do("send UIFriends UI_OpenClose");
 		game.Do("send UIFriends UI_DoVisible_OpenTab need_help");
-		game.Do("click user2");
-		game.Settle();
+		TextWriter stdout = Console.Out, log = new StringWriter();
+		Console.SetOut(log);	// what the game logs (Log.Set) while the friend's farm loads
+		try { game.Do("click user2"); game.Settle(); } finally { Console.SetOut(stdout); }
+		Assert.NotEmpty(game.Received("BGTurtleBoat"));
+		Assert.DoesNotContain("We have a problem", log.ToString());	// the friend's dock is not built: no boat to read
 		Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
 		Assert.Equal("user2", UIUserMap.get.friendId);
 
