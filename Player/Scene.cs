@@ -261,6 +261,7 @@ public static class Scene
 			f("uiIncreasePanelItemsParent").transform.SetParent(f("uiIncreasePanelItemsPanel").transform, false);
 			foreach (string n in new[] { "uiIncreasePanelItemsPanel", "uiIncreasePanelCheckButton", "ui_size_label" }) f(n).SetActive(false);
 		}
+		Child(Get<UIConfirmFarm>().inputLabel.gameObject, "Label:UILabel");	// the confirm field's text, as NGUI's input shows it
 		UIFarmName farmName = Get<UIFarmName>();	// the name field, in the dialog, is the input's own label (UI_DoVisible takes the UIInput from it)
 		farmName.farmNameField.gameObject.AddComponent<UIInput>();
 		farmName.farmNameField.transform.SetParent(farmName.panel.transform, false);
@@ -273,6 +274,17 @@ public static class Scene
 		paper.scrollView.gameObject.AddComponent<UICenterOnChild>();
 		paper.paperItemsParent.transform.SetParent(paper.scrollView.transform, false);
 		Many(Get<UIPutOnSale>().panel.transform, "container_tab_", 2, "{unselected:UI2DSprite selected:UI2DSprite}");	// UI_Tab_Select finds them by name
+		Sends(Get<UIRoadsideShop>().edit_sale_button_delete, "UIRoadsideShop", "UI_EditSale_Delete", 0);	// the slot's number is set when the sale is edited
+		UIInAppPurchase inApp = Get<UIInAppPurchase>();	// the packs, six of rubies and six of gold, each a button with its price (prices: the rubies', then the gold's)
+		IntoPanel(inApp);
+		GameObject[] packs = Many(inApp.inAppRuby.transform, "ruby_pack_", 6, Pack).Concat(Many(inApp.inAppGold.transform, "gold_pack_", 6, Pack)).ToArray();
+		inApp.prices = packs.Select(p => p.GetComponentInChildren<UILabel>()).ToArray();
+		for (int i = 0; i < packs.Length; i++)
+		{
+			Sends(packs[i], "UIInAppPurchase", i < 6 ? "BuyRubies" : "BuyGolds", i % 6 + 1);
+			packs[i].transform.localPosition = new Vector3(i % 3 * 400 - 400, i % 6 < 3 ? 150 : -150);
+			packs[i].GetComponent<BoxCollider>().size = new Vector3(300, 250, 6);	// in front of the window's dark background (depth 3), as a shop slot
+		}
 		UINewLevel newLevel = Get<UINewLevel>();	// the new-level window: its level labels (found by name) and its two flowers
 		Child(newLevel.window, "label_level:UILabel");
 		Child(newLevel.window, "'label_level (1)':UILabel");
@@ -292,6 +304,15 @@ public static class Scene
 		+ " UIChooseFarm UIConfirmFarm UIConnectionLost UIDialogBox UIExitGameHandler UIFarmName UIInAppPurchase UIInfoPanel UIInventoryBar UIInventoryProgressBar UILoadingScreen"
 		+ " UIMine UIMysteryBox UINewLevel UINewspaper UINotEnough UINotEnoughInventory UIOrders UIPutOnSale UIRoadsideShop UISilo UISplashScreen UITortugaBoat UITutorialFade"
 		+ " UITutorialSpeech UITutorialWindow UIUserMap").Split(' '));
+
+	const string Pack = ":ButtonsHandler,BoxCollider{pack_price_label:UILabel}";
+
+	// A button of the scene that sends method with value to the object named target, as the inspector set its call.
+	static void Sends(GameObject button, string target, string method, int value)
+	{
+		Param call = button.GetComponent<ButtonsHandler>().param[1];
+		call.gameObjectNameCallMethod = target; call.nameCallMethod = method; call.valueCallMethod = value;
+	}
 
 	// n children named prefix1..n, each built from spec (":Comp{children}").
 	static GameObject[] Many(Component owner, string prefix, int n, string spec)

@@ -96,6 +96,16 @@ public class GameJobsTests : IDisposable
 		Assert.Empty(game.Received("BGRequest:5674167"));
 		Assert.Equal(login, PlayerPrefs.GetString("BGLogin"));
 		Assert.False(UIChooseFarm.get.visible);
+
+		game.Do("send UIChooseFarm ChooseCloudFarm");	// taking the cloud farm asks for the word CONFIRM, typed into the tapped field
+		game.Do("click inputLabel");
+		game.Do("type confirmm");
+		game.Do("send UIConfirmFarm UI_Button_Send");
+		Assert.Contains("Label \"CONFIRMM\"", game.Do("show UIConfirmFarm"));
+		Assert.True(UIConfirmFarm.get.visible);
+		game.Do("type confirm");
+		game.Do("send UIConfirmFarm UI_Button_Send");
+		Assert.False(UIConfirmFarm.get.visible);
 	}
 
 	// J32: a request to a dead server shows "connection lost"; its Check button loads the scene again, which signs in and gets back

@@ -72,6 +72,13 @@ public class ShopJobsTests : IDisposable
 		Assert.Contains("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
 		Assert.Single(game.Received("BGCommand:addItemShop"));
 		Assert.Equal(3, Wheat);
+
+		TapSlot(1);	// the sale's edit panel: its delete button takes the slot off sale for a ruby
+		game.Do("wait 0.5");
+		game.Do("click edit_sale_button_delete");
+		game.Settle();
+		Assert.DoesNotContain("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
+		Assert.Single(game.Received("BGCommand:10060004"));
 	}
 
 	[Fact]

@@ -143,7 +143,8 @@ public class StorageJobsTests : IDisposable
 		game.Do("send UINotEnoughInventory UI_Button_Send");
 		Assert.True(UIInAppPurchase.get.visible);
 
-		game.Do("send UIInAppPurchase BuyRubies 1");	// the ruby pile
+		game.Do("wait 1");	// the window opens
+		game.Do("tap " + GameRun.At(game.Do("show UIInAppPurchase"), "ruby_pack_1"));	// the ruby pile
 		game.Settle();
 		Assert.Contains("\"PURCHASE NOT COMPLETED\"", Screen("UIPopupMessage"));
 		Assert.Equal(0, ResourceHandler.get.Ruby);

@@ -1,9 +1,12 @@
-// Stand-in for NGUI UIInput: a text field whose value shows on the label under it; selection is only a flag here.
+// Stand-in for NGUI UIInput: a text field whose value shows on the label under it; as in NGUI one field at a time is
+// selected (takes the typed text): the one the camera's OnSelect(true) picked or the code set, until deselected.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public bool isSelected;
+	public static UIInput selection;
+	public bool isSelected { get { return selection == this; } set { if (value) selection = this; else if (selection == this) selection = null; } }
+	void OnSelect(bool selected) { isSelected = selected; }
 	string mValue = "";
 	public string value
 	{
