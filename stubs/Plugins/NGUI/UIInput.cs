@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput selection;
+	static UIInput selection;
 	public bool isSelected { get { return selection == this; } set { if (value) selection = this; else if (selection == this) selection = null; } }
 	void OnSelect(bool selected) { isSelected = selected; }
 	string mValue = "";
