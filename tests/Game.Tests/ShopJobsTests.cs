@@ -75,10 +75,17 @@ public class ShopJobsTests : IDisposable
 		Assert.Single(game.Received("BGCommand:addItemShop"));
 		Assert.Equal(3, Wheat);
 
-		game.Start();	// the shop as the server keeps it: the same slots, count and price
+		Begin();	// the shop as the server keeps it: the same slots, count and price
 		game.Do("click \"Roadside Shop_[RoadsideShop]\"");
 		game.Settle();
 		Assert.Equal(sale, game.Do("show UIRoadsideShop/itemsParent"));
+
+		TapSlot(1);	// the sale's edit panel: its delete button takes the slot off sale for a ruby
+		game.Do("wait 0.5");
+		game.Do("click edit_sale_button_delete");
+		game.Settle();
+		Assert.DoesNotContain("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
+		Assert.Single(game.Received("BGCommand:10060004"));
 	}
 
 	[Fact]
