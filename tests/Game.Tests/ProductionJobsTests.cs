@@ -48,22 +48,28 @@ public class ProductionJobsTests : IDisposable
 	static int Count(string id) { return InventoryHandler.get.data.GetInventoryDataByID(id).Count; }
 
 	[Fact]
-	public void J5_ABuildingUnderConstructionIsSpedUpWithRubiesThenFinishedByATap()
+	public void J5_ABuildingBoughtFromTheStoreIsSpedUpWithRubiesThenFinishedByATap()
 	{
-		Start("IN_PROGRESS");
-		BuildingTypeProductionBuilding bakery = Building<BuildingTypeProductionBuilding>("Bakery_1");
-		Tap("Bakery_[Bakery_1]");
+		Start();	// a Feed Mill: a first bakery (Bakery_0) is sped up free below level 6 (Building_SpeedUp)
+		game.Do("send UIStore UI_DoVisible_DoHide");
+		game.Do("send UIStore OpenTab BUILDING");
+		game.Do("drag \"store_item_sprite_main [store_1001]\" 100 150 800 150");
+		game.Settle();
+		BuildingTypeProductionBuilding mill = UnityEngine.Object.FindObjectsOfType<BuildingTypeProductionBuilding>().Single();
+		Assert.Equal(TypesData.STATE_IN_PROGRESS, mill.Building_State);
+		game.Do("send UIStore UI_DoVisible_DoHide");
+		Tap(mill.name);
 		Assert.True(UIBuildingProgressBar.get.visible);
-		Assert.Equal("1", UIBuildingProgressBar.get.uiInventorySpeedUpCoastLabel.text);	// a minute left: one ruby
+		Assert.Equal("1", UIBuildingProgressBar.get.uiInventorySpeedUpCoastLabel.text);	// half a minute left: one ruby
 		game.Do("send UIBuildingProgressBar SpeedUp_Building");
-		Assert.Equal(TypesData.STATE_READY, bakery.Building_State);
+		Assert.Equal(TypesData.STATE_READY, mill.Building_State);
 		Assert.Equal(24, ResourceHandler.get.Ruby);
 		int xp = LevelHandler.get.Experience;
-		Tap("Bakery_[Bakery_1]");
+		Tap(mill.name);
 		game.Settle();
 		game.Do("wait 3");
-		Assert.Equal(TypesData.STATE_BUILT, bakery.Building_State);
-		Assert.Equal(xp + 15, LevelHandler.get.Experience);
+		Assert.Equal(TypesData.STATE_BUILT, mill.Building_State);
+		Assert.Equal(xp + 10, LevelHandler.get.Experience);
 		Assert.Single(game.Received("BGCommand:speedUpMap"));
 		Assert.Single(game.Received("BGCommand:checkOnMap"));
 	}
