@@ -15,22 +15,21 @@ public class InventoryInit : MonoBehaviour
 
 			foreach (string fileName in StaticData.INVENTORY_DATA_FILES)
 			{
-				foreach (InventoryTypeData inventoryTypeData in Load(fileName))
+				foreach (InventoryTypeData inventoryTypeData in Load<InventoryTypeData>(fileName))
 				{
 					InventoryData inventoryData = InventoryHandler.get.data.GetDataFromTypeData(inventoryTypeData);
 					InventoryHandler.get.InventoriesTypeData.Add(inventoryData.ID, inventoryData);
 				}
 			}
 
-			foreach (InventoryTypeData inventoryTypeData in Load(StaticData.GAME_LEVEL_GIFTS))
+			foreach (InventoryTypeData inventoryTypeData in Load<InventoryTypeData>(StaticData.GAME_LEVEL_GIFTS))
 			{
 				InventoryHandler.get.InventoriesLevelGiftsData.Add(InventoryHandler.get.data.GetDataFromTypeData(inventoryTypeData));
 			}
 
-			// always from XML: GameHandler.SaveXML caches this file as InventoryTypeData
 			foreach (string fileName in StaticData.INVENTORY_REQUIRE_DATA_FILES)
 			{
-				foreach (RequireTypeData requireTypeData in new XMLManager<RequireTypeData>().Load(fileName))
+				foreach (RequireTypeData requireTypeData in Load<RequireTypeData>(fileName))
 				{
 					InventoryHandler.get.requiredsData.Add(requireTypeData.ID, requireTypeData);
 				}
@@ -40,12 +39,12 @@ public class InventoryInit : MonoBehaviour
 		}
 	}
 
-	private List<InventoryTypeData> Load(string fileName)
+	private List<T> Load<T>(string fileName)
 	{
 		if (PlayerPrefs.HasKey("XMLVersion") && GameHandler.get.driveLinks.ContainsKey(fileName))
 		{
-			return new BGDataSaver<InventoryTypeData>().Load(fileName + ".bin");
+			return new BGDataSaver<T>().Load(fileName + ".bin");
 		}
-		return new XMLManager<InventoryTypeData>().Load(fileName);
+		return new XMLManager<T>().Load(fileName);
 	}
 }
