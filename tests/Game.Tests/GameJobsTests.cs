@@ -12,9 +12,9 @@ public class GameJobsTests : IDisposable
 	public void Dispose() { game.Dispose(); }
 
 	// J29: the first step of the tutorial shows after loading; planting wheat as it asks (drag the seed from the field's menu onto
-	// the field) tells the server the step is done and shows the next one.
+	// the field) tells the server the step is done and shows the next one; the crop sped up and harvested with the sickle ends that too.
 	[Fact]
-	public void TheTutorialShowsItsFirstStepAndPlantingMovesItOn()
+	public void TheTutorialShowsItsFirstStepAndPlantingAndHarvestingMoveItOn()
 	{
 		game.Start();
 		Assert.Contains("tutorialMessage \"Welcome to your farm! Drag wheat onto a field to plant it.\"", game.Do("show UITutorialSpeech"));
@@ -26,6 +26,14 @@ public class GameJobsTests : IDisposable
 		game.Settle();
 		Assert.Single(game.Received("BGCommand:10160001"));
 		Assert.Contains("tutorialMessage \"The wheat is ripe: drag the sickle over the field to harvest it.\"", game.Do("show UITutorialSpeech"));
+		game.Do("click Field_[Field_0]");
+		game.Do("send UIInventoryProgressBar UI_Button_SpeedUp");
+		game.Do("click Field_[Field_0]");
+		game.Do("wait 1");
+		game.Do("drag " + GameRun.At(game.Do("show UICMField"), "[inventory_7009]") + " " + GameRun.At(game.Do("show buildingsRootField"), "Field_[Field_0]"));
+		game.Settle();
+		Assert.Equal(2, game.Received("BGCommand:10160001").Length);
+		Assert.False(UITutorialSpeech.get.panel.activeSelf);
 	}
 
 	// J24: tapping the Farmhouse opens Google Play's achievements, which nobody is signed in to: the game's own window shows them.
