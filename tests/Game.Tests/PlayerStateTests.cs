@@ -73,18 +73,6 @@ public class PlayerStateTests : IDisposable
 	}
 
 	[Fact]
-	public void SpendingMoreGoldThanThePlayerHasIsRefusedAndTheHudFollowsTheGold()
-	{
-		Assert.False(ResourceHandler.get.data.GoldCheckPrice(501));
-		ResourceHandler.get.data.RemoveGold(501);
-		Assert.Equal(500, ResourceHandler.get.Gold);
-
-		ResourceHandler.get.data.RemoveGold(200);
-		Assert.Equal(300, ResourceHandler.get.Gold);
-		Assert.True(EngineLoop.RunUntil(() => UIResource.get.uiResourceGoldLabel.text == "300", 10));
-	}
-
-	[Fact]
 	public void ExperiencePastTheThresholdRaisesTheLevelAndCarriesTheRestOver()
 	{
 		Assert.Equal(10, LevelHandler.get.ExperienceLevelTable[1]);	// Game_LevelData

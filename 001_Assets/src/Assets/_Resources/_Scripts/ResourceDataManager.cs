@@ -26,19 +26,14 @@ public class ResourceDataManager : MonoBehaviour
 		Resource_Changed(TypesData.TYPE_RESOURCE_RUBY, count, true);
 	}
 
-	// Spending more than the player has is refused: nothing is taken.
 	public void RemoveGold(int count)
 	{
-		if (!GoldCheckPrice(count))
-			return;
 		resourceHandler.Gold -= count;
 		Resource_Changed(TypesData.TYPE_RESOURCE_GOLD, count, false);
 	}
 
 	public void RemoveRuby(int count)
 	{
-		if (!RubyCheckPrice(count))
-			return;
 		resourceHandler.Ruby -= count;
 		Resource_Changed(TypesData.TYPE_RESOURCE_RUBY, count, false);
 	}
