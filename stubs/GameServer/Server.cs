@@ -42,7 +42,7 @@ namespace GameServer
 
 		readonly Dictionary<int, string> names = new Dictionary<int, string>();    // CommandInt -> ID of Network_BGClientCommands
 		readonly Dictionary<string, string> idents = new Dictionary<string, string>(); // CommandStr of a msg… entry -> its answer identifier
-		readonly Dictionary<string, string> startStates = new Dictionary<string, string>(); // building ID -> state it starts in (data files)
+		readonly Dictionary<string, string> startStates = new Dictionary<string, string>(); // building ID -> state it starts in (data files; none: under construction)
 		readonly Dictionary<string, User> users = new Dictionary<string, User>();
 		TcpListener tcp;
 		HttpListener http;
@@ -269,7 +269,7 @@ namespace GameServer
 					goto case "buildOnMap";
 				case "buildOnMap": case "buildOnMapDecorTiled": case "decor_build_on_map":
 					AddRow(map, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("x", r.x), ("y", r.y), ("timeStart", Now),
-						("state", startStates.TryGetValue(r.typeID, out string st) && !string.IsNullOrEmpty(st) ? st : "BUILT")));
+						("state", startStates.TryGetValue(r.typeID, out string st) ? st ?? "IN_PROGRESS" : "BUILT")));
 					break;
 				case "BuildMine": case "BuildSpecialBuilding": // no arguments: the client knows these two by the UIDs "Mine" and "TurtleBoat"
 				{
