@@ -29,11 +29,14 @@ public class OrderJobsTests : IDisposable
 	int Sent(string command) { return game.Received("BGCommand:" + command).Length; }
 
 	// J20: the courier stands by the board; the first order (2 wheat, the barn holds 6) is sent, the courier carries the
-	// goods away, the slot waits for a new customer; back with the gold, opening the board hands over gold and XP.
+	// goods away, the slot waits for a new customer and the sent order counts for the achievements (J24: Google Play, signed
+	// in by the test's own call); back with the gold, opening the board hands over gold and XP.
 	[Fact]
 	public void TheCourierDeliversAnOrderTheBarnCanPayAndBringsItsGoldBack()
 	{
 		Start(4);
+		GooglePlayManager.ApproveNextConnect("player-g");
+		SA_Singleton<GooglePlayManager>.Instance.Connect();
 		CharacterOrderCourier courier = CharacterOrderCourierHandler.get.currentCharacterOrderCourier;
 		Assert.True(Until(() => courier.characterState == TypesData.CHARACTER_COURIER_STATE_STAND, 10));
 		game.Do("click \"Order Board_[OrderBoard]\"");
@@ -49,6 +52,7 @@ public class OrderJobsTests : IDisposable
 		// callback is queued: BGPayloadWorker marks the connection ready first)
 		Assert.True(Until(() => game.Do("show UIOrders").Contains("orderRemovedItemPrefab(Clone)")));
 		Assert.Equal(1, Sent("order_table_done"));
+		Assert.True(Until(() => SA_Singleton<GooglePlayManager>.Instance.achievements.ContainsKey("YOUR_ACHIEVEMENT_ID_01")));	// Order Master
 
 		Time.timeScale = 10;	// the courier's trip
 		Assert.True(Until(() => courier.characterState == TypesData.CHARACTER_COURIER_STATE_STAND_WITH_GOLD));

@@ -105,24 +105,11 @@ public class CharacterOrderCourier : MonoBehaviour
 			UIAnimation.get.MoveItemToObject(order.itemId[i], transform);
 			InventoryHandler.get.data.RemoveInventory(InventoryHandler.get.data.GetInventoryDataByID(order.itemId[i]), order.itemNeedCount[i]);
 		}
-		BGClientHandler.get.OrderTableDone(order.UID, Network_OrderTableDone_Complete);
+		BGClientHandler.get.OrderTableDone(order.UID, UIOrders.get.Network_DoneComplete);
 
 		characterState = TypesData.CHARACTER_COURIER_STATE_MOVE_OUT_WITH_GOODS;
 		Character_Move(data.CharacterLocalMoveOutWaypoints, data.CharacterLocalMoveOutTime);
 		UIOrders.get.CharacterOrderCourierMoveOut();
-	}
-
-	public void Network_OrderTableDone_Complete(object networkResponseData)
-	{
-		BGCommand.BGCommandResponse commandResponse = networkResponseData as BGCommand.BGCommandResponse;
-		if (commandResponse.isDone)
-		{
-			BGUnityAnalytics.Instance.SubmitEvent(BGUnityAnalytics.CATEGORY_INTERACTION, BGUnityAnalytics.EVENT_INTERACTION_ORDER_DONE, LevelHandler.get.Level.ToString());
-		}
-		else
-		{
-			UIConnectionLost.get.UI_DoVisible();
-		}
 	}
 
 	// the gold (twice for the golden order) and experience of the delivered order
