@@ -31,7 +31,7 @@ namespace GameServer
 		public readonly List<string> Received = new List<string>();
 		public int TcpPort, HttpPort;
 
-		class User { public string Login, Pass, FacebookID = ""; public BGLoadingDataResponse Farm; public BGMarketResponse Market; public BGOrderTableResponse Orders; public BGVisitorResponse Visitor; public BGTurtleBoatResponse Boat; public BGMysteryResponse Boxes; }
+		class User { public string Login, Pass, FacebookID = "", GoogleID = ""; public BGLoadingDataResponse Farm; public BGMarketResponse Market; public BGOrderTableResponse Orders; public BGVisitorResponse Visitor; public BGTurtleBoatResponse Boat; public BGMysteryResponse Boxes; }
 
 		static readonly Dictionary<string, Type> requestTypes = new Dictionary<string, Type> {
 			{ "BGRequest", typeof(BGRequest) }, { "BGCommand", typeof(BGCommandRequest) }, { "BGLoadingData", typeof(BGLoadingDataRequest) },
@@ -152,7 +152,10 @@ namespace GameServer
 				case BGCommandRequest r: return Command(r);
 				case BGLoadingDataRequest r:
 				{
-					BGLoadingDataResponse farm = (BGLoadingDataResponse)m.DeepClone(U(string.IsNullOrEmpty(r.frienID) ? r.userID : r.frienID).Farm);
+					// frienID: a friend's login, or a Facebook / Google id (the farm another user linked to it; none: no data)
+					User owner = string.IsNullOrEmpty(r.frienID) ? U(r.userID) : users.Values.FirstOrDefault(o => o.Login == r.frienID || o.Login != r.userID && (o.FacebookID == r.frienID || o.GoogleID == r.frienID));
+					if (owner == null) return new BGLoadingDataResponse { userID = r.userID, frienID = r.frienID, data = new BGLoadingDataUser() };
+					BGLoadingDataResponse farm = (BGLoadingDataResponse)m.DeepClone(owner.Farm);
 					farm.userID = r.userID;
 					farm.frienID = r.frienID;
 					Times(farm); // kept as start times, sent as elapsed ms
@@ -250,6 +253,9 @@ namespace GameServer
 					return new BGResponse { userID = r.userID };
 				case "5674166": // the Facebook id of this user
 					if (users.TryGetValue(r.userID, out User fb)) fb.FacebookID = r.data;
+					break;
+				case "5674167": // the Google id of this user
+					if (users.TryGetValue(r.userID, out User g)) g.GoogleID = r.data;
 					break;
 			}
 			return new BGResponse { id = 1000000, userID = r.userID };

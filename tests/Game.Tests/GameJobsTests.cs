@@ -102,6 +102,15 @@ public class GameJobsTests : IDisposable
 		game.Settle();
 		Assert.Empty(game.Received("BGRequest:5674166"));
 		Assert.Empty(game.Received("BGRequest:5674167"));
+
+		// signed in to Google Play by the test's own call: the game asks the server for the farm linked to that account
+		// (UIChooseFarm.Network_LoadUser_Complete); there is none, so the account is linked to this farm
+		GooglePlayManager.ApproveNextConnect("player-g");
+		int loads = game.Received("BGLoadingData").Length;
+		game.Do("send UISettings GooglePlusButton");
+		game.Settle();
+		Assert.Equal(loads + 1, game.Received("BGLoadingData").Length);
+		Assert.Single(game.Received("BGRequest:5674167"));
 		Assert.Equal(login, PlayerPrefs.GetString("BGLogin"));
 		Assert.False(UIChooseFarm.get.visible);
 	}

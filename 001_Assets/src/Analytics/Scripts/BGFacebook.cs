@@ -46,8 +46,15 @@ public class BGFacebook : MonoBehaviour
             UIPopupMessage.get.UI_DoVisible("Facebook login failed");
             return;
         }
-        // link the farm to the profile once its id is known
-        FB.API("/me" + USER_FIELDS, HttpMethod.GET, r => { if (UserDataComplete(r)) BGClientHandler.get.SetFacebookID(userFacebookID, FacebookLoginComplete); });
+        // once the profile's id is known, the farm linked to it, if any: UIChooseFarm shows it, or links the profile to this farm
+        FB.API("/me" + USER_FIELDS, HttpMethod.GET, r =>
+        {
+            if (UserDataComplete(r))
+            {
+                UIChooseFarm.get.isFacebook = true;
+                BGClientHandler.get.GetLoadingDataFriend(UserHandler.get.data.GetLogin, userFacebookID, UIChooseFarm.get.Network_LoadUser_Complete);
+            }
+        });
     }
 
     public void FacebookLoginComplete(object networkResponseData)

@@ -33,7 +33,9 @@ public class BGPlayServices : MonoBehaviour
         Manager.Connect();
         if (IsConnected())
         {
-            BGClientHandler.get.SetGoogleID(Manager.player.playerId, GoogleLoginComplete);
+            // the farm linked to this account, if any: UIChooseFarm shows it, or links the account to this farm
+            UIChooseFarm.get.isFacebook = false;
+            BGClientHandler.get.GetLoadingDataFriend(UserHandler.get.data.GetLogin, Manager.player.playerId, UIChooseFarm.get.Network_LoadUser_Complete);
         }
         else
         {
