@@ -52,7 +52,6 @@ public class PlayerStateTests : IDisposable
 
 		var time = Add<TimeActionHandler>();
 		time.timeActionDataManager = Add<TimeActionDataManager>();
-		time.timeActionDataManager.timeActionHandler = time;
 
 		var inventory = Add<InventoryHandler>();
 		inventory.inventoryInit = Add<InventoryInit>();

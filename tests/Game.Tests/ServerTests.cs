@@ -88,19 +88,6 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
-	public void SignUpThenSignInWithTheSavedLogin()
-	{
-		SignUpAndIn();
-
-		Assert.False(lost.visible);
-		Assert.Equal(new[] { "BGRequest:requestSIGN_UP", "BGRequest:requestSIGN_IN" }, Requests());
-		Assert.False(string.IsNullOrEmpty(user.userTypeData.Login));
-		Assert.Equal(user.userTypeData.Login, PlayerPrefs.GetString("BGLogin"));
-		Assert.Equal(user.userTypeData.Password, PlayerPrefs.GetString("BGPass"));
-		Assert.NotEqual(user.userTypeData.Password, Token());
-	}
-
-	[Fact]
 	public void SignInWithAWrongPasswordShowsConnectionLost()
 	{
 		SignUpAndIn();

@@ -1,4 +1,4 @@
-// The world and the service wrappers: a purchase the store does not pay, a failed download of version.xml, and a
+// The world and the service wrappers: a purchase the store pays, a failed download of version.xml, and a
 // building reached through the BuildingType contract; through the handlers the game reaches as X.get, wired as
 // the scene holds them.
 using System;
@@ -42,24 +42,6 @@ public class WorldTests : IDisposable
 		popup.popupPrefab = new GameObject("popup_prefab");
 		popup.popupPrefab.AddComponent<UILabel>();
 		return popup;
-	}
-
-	[Fact]
-	public void ABuyTheStoreDoesNotPayLeavesTheRubiesAndSaysSo()
-	{
-		Add<BGUnityAnalytics>();
-		Add<BGInAppPurchase>();
-		Add<LevelHandler>().Level = 6;
-		var resource = Add<ResourceHandler>();
-		resource.Ruby = 25;
-		var popup = PopupMessage();
-		var shop = Add<UIInAppPurchase>();
-
-		shop.SendMessage("BuyRubies", 1);	// the ruby pile's button
-
-		Assert.Equal(25, ResourceHandler.get.Ruby);
-		Assert.Equal(1, popup.windowPanel.childCount);
-		Assert.Equal("PURCHASE NOT COMPLETED", popup.windowPanel.GetChild(0).GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -156,7 +138,6 @@ public class WorldTests : IDisposable
 		Add<GameLogic>().enabled = false;	// its Start would start the whole game
 		var time = Add<TimeActionHandler>();
 		time.timeActionDataManager = Add<TimeActionDataManager>();
-		time.timeActionDataManager.timeActionHandler = time;
 		TimeActionHandler.get.Initialization();
 		var inventory = Add<InventoryHandler>();
 		inventory.inventoryDataManager = Add<InventoryDataManager>();

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class TimeActionDataManager : MonoBehaviour
 {
-	public TimeActionHandler timeActionHandler;
-
 	public TimeActionTypeData GetTypeDataClone(TimeActionTypeData timeActionTypeData)
 	{
 		TimeActionTypeData clone = new TimeActionTypeData();

@@ -7,7 +7,6 @@ public class MapHandler : MonoBehaviour {
 	public const string MAP_MAIN = "main";
 
 	public Dictionary<string, MapTypeData> mapsData;	// by name
-	public MapTypeData currentMapData;
 	public GameObject mapObject;
 	public ViewTool mapViewTool;
 
@@ -44,7 +43,6 @@ public class MapHandler : MonoBehaviour {
 		if (mapObject != null) {
 			Destroy(mapObject);
 		}
-		currentMapData = mapData;
 		GameObjectType objectType = mapData.MapObjectType;
 		mapObject = GOM.InstantiatePoolObjectWorld(GameObjectHandler.get.mapRoot, objectType.Vector, Vector3.one, objectType.objectName);
 		mapViewTool = mapObject.AddComponent<ViewTool>();
