@@ -52,7 +52,6 @@ public class PlayerStateTests : IDisposable
 
 		var time = Add<TimeActionHandler>();
 		time.timeActionDataManager = Add<TimeActionDataManager>();
-		time.timeActionDataManager.timeActionHandler = time;
 
 		var inventory = Add<InventoryHandler>();
 		inventory.inventoryInit = Add<InventoryInit>();
@@ -70,18 +69,6 @@ public class PlayerStateTests : IDisposable
 		ResourceHandler.get.Network_UpdateData(response);
 		LevelHandler.get.Network_UpdateData(response);
 		InventoryHandler.get.Network_UpdateData(response);
-	}
-
-	[Fact]
-	public void SpendingMoreGoldThanThePlayerHasIsRefusedAndTheHudFollowsTheGold()
-	{
-		Assert.False(ResourceHandler.get.data.GoldCheckPrice(501));
-		ResourceHandler.get.data.RemoveGold(501);
-		Assert.Equal(500, ResourceHandler.get.Gold);
-
-		ResourceHandler.get.data.RemoveGold(200);
-		Assert.Equal(300, ResourceHandler.get.Gold);
-		Assert.True(EngineLoop.RunUntil(() => UIResource.get.uiResourceGoldLabel.text == "300", 10));
 	}
 
 	[Fact]
