@@ -1,6 +1,7 @@
 // The start: builds the scene, runs the engine stand-in's loop and takes the player's input as typed commands on standard input.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -150,6 +151,19 @@ public static class Player
 		return s.ToString();
 	}
 
+	// The screen point (whole pixels) of the polygon's middle, or, where another shape lies over that, of the point of a 20 x 20 grid
+	// over the polygon nearest to the middle where a tap reaches it.
+	static Vector3 Reach(PolygonCollider2D polygon, Vector2 middle)
+	{
+		Camera cam = CameraHandler.get.mainCamera;
+		Vector2[] path = polygon.GetPath(0);
+		float x0 = path.Min(v => v.x), x1 = path.Max(v => v.x), y0 = path.Min(v => v.y), y1 = path.Max(v => v.y);
+		IEnumerable<Vector2> grid = Enumerable.Range(0, 441).Select(i => new Vector2(x0 + (x1 - x0) * (i % 21) / 20, y0 + (y1 - y0) * (i / 21) / 20) + polygon.offset);
+		return new[] { middle }.Concat(grid.OrderBy(v => (v - middle).sqrMagnitude)).Select(v => cam.WorldToScreenPoint(polygon.transform.TransformPoint(v)))
+			.Select(p => new Vector3(Mathf.RoundToInt(p.x), Mathf.RoundToInt(p.y), 0)).Where(p => Physics2D.OverlapPoint(cam.ScreenToWorldPoint(p)) == polygon)
+			.DefaultIfEmpty(cam.WorldToScreenPoint(polygon.transform.TransformPoint(middle))).First();
+	}
+
 	static void Show(Transform t, int depth, StringBuilder s)
 	{
 		s.Append(' ', depth * 2).Append(t.name);
@@ -163,7 +177,7 @@ public static class Player
 		{
 			PolygonCollider2D polygon = t.GetComponent<PolygonCollider2D>();	// its middle: a building's foot is overlapped by the one below it
 			Vector2 middle = polygon == null ? Vector2.zero : polygon.GetPath(0).Aggregate(Vector2.zero, (a, b) => a + b) / Math.Max(1, polygon.GetPath(0).Length) + polygon.offset;
-			Vector3 p = CameraHandler.get.mainCamera.WorldToScreenPoint(t.TransformPoint(middle));
+			Vector3 p = polygon == null ? CameraHandler.get.mainCamera.WorldToScreenPoint(t.TransformPoint(middle)) : Reach(polygon, middle);
 			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));
 		}
 		else if (t.GetComponent<BoxCollider>() != null && t.GetComponent<BoxCollider>().enabled && CameraHandler.get.uiCamera != null)

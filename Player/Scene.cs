@@ -230,7 +230,7 @@ public static class Scene
 		friends.uiFriendsTabsIconSpriteActive = Sprites("ui_friends_tab_icon_active_", 4);
 		friends.uiFriendsTabsIconSpriteUnactive = Sprites("ui_friends_tab_icon_", 4);
 		UIOrders orders = Get<UIOrders>();
-		Many(orders.orderPanelTable.transform, "order_", 9, "{gold check_sprite}");
+		Many(Get<GameObjectHandler>().mapRoot.transform, "order_", 9, "{gold check_sprite}");	// the cards on the board, on the map (UIOrders finds them at its init, hides them on a friend's farm)
 		orders.items_who_buys_sprites = Sprites("order_customer_", 6);	// one picture per customer (UIOrders.itemWhoBuysSpriteNames)
 		foreach (Component cm in new Component[] { Get<UICMObstacle>(), Get<UICMInvert>(), Get<UICMInvertAndStore>(), Get<UICMMine>() })
 			cm.GetType().GetField("inventoriesObjects").SetValue(cm, Many(Field<GameObject>(cm, "panel").transform, "cm_item_", 4, "{item_sprite item_count item_arrow}"));	// shown and hidden with the menu
@@ -280,8 +280,12 @@ public static class Scene
 		UITest test = Child(null, "UITest:UITest").GetComponent<UITest>();	// the developer's test panel: its buttons show and hide the windows' panels (UIAchievement: UIAchievements)
 		foreach (FieldInfo f in typeof(UITest).GetFields().Where(f => f.FieldType == typeof(GameObject)))
 			f.SetValue(test, Field<GameObject>(held.Values.First(c => c.GetType().Name == f.Name || c.GetType().Name == f.Name + "s"), "panel"));
+		// the HUD (the counters, the level, the store's and the friends' bars, the settings button) in the object that UIHanlder.UI_HideAll hides
+		Transform hud = Get<GameObjectHandler>().UIRootObject.transform;
+		foreach (Component c in new Component[] { Get<UIResource>(), Get<UICoin>(), Get<UILevel>(), Get<UILevelProgressBar>(), Get<UIStore>(), Get<UIFriends>() }) c.transform.SetParent(hud, false);
+		Get<UISettings>().uiSettingsButtonOpen.transform.SetParent(hud, false);
 		foreach (Component ui in held.Values)
-			if (Windows.Contains(ui.GetType().Name)) Field<GameObject>(ui, "panel").SetActive(false);
+			if (Windows.Contains(ui.GetType().Name)) { IntoPanel(ui); Field<GameObject>(ui, "panel").SetActive(false); }
 		Get<UIStore>().UIStoreTabsParentObject.gameObject.SetActive(false);
 		Get<UIFriends>().friendsPanel.gameObject.SetActive(false);
 	}

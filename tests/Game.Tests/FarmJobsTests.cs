@@ -117,9 +117,14 @@ public class FarmJobsTests : IDisposable
 	public void TheHudIsHiddenAndShownAgain()
 	{
 		Start();
+		string[] hud = { "uiResourceGoldLabel \"500\"", "uiLevelLabel \"1\"", "UIStoreOpenButtonObject", "uiSettingsButtonOpen" };
 		game.Do("send UIHanlder UI_HideAll");
 		Assert.False(GameObjectHandler.get.UIRootObject.activeSelf);
+		string screen = game.Do("show");
+		Assert.All(hud, h => Assert.DoesNotContain(h, screen));
 		game.Do("send UIHanlder UI_HideAll");
 		Assert.True(GameObjectHandler.get.UIRootObject.activeSelf);
+		screen = game.Do("show");
+		Assert.All(hud, h => Assert.Contains(h, screen));
 	}
 }

@@ -52,6 +52,8 @@ public class GameJobsTests : IDisposable
 		Assert.False(Singleton<UISettings>.Instance.settingsMusicButton.gameObject.activeSelf);
 		Assert.True(AudioHandler.get.musicSource.mute);
 		Assert.True(AudioHandler.get.loopSource.mute);
+		game.Do("send UISettings UI_OpenClose");
+		Assert.DoesNotContain("settingsFarmNameButton", game.Do("show UISettings"));
 
 		game.Start();
 		Assert.True(AudioHandler.get.musicSource.mute);

@@ -50,10 +50,12 @@ public class OrderJobsTests : IDisposable
 		Assert.True(Until(() => game.Do("show UIOrders").Contains("orderRemovedItemPrefab(Clone)")));
 		Assert.Equal(1, Sent("order_table_done"));
 
+		game.Do("send UIOrders UI_DoHide");
+		Assert.DoesNotContain("endPointOrderName", game.Do("show UIOrders"));
 		Time.timeScale = 10;	// the courier's trip
 		Assert.True(Until(() => courier.characterState == TypesData.CHARACTER_COURIER_STATE_STAND_WITH_GOLD));
 		Time.timeScale = 1;
-		game.Do("click \"Order Board_[OrderBoard]\"");
+		game.Do("tap " + GameRun.At(game.Do("show"), "Order Board_[OrderBoard]"));	// where show prints it (the Farmhouse lies over its middle)
 		Assert.True(Until(() => ResourceHandler.get.Gold == 520 && LevelHandler.get.Experience == 5));
 		game.Settle();
 		Assert.Equal(TypesData.CHARACTER_COURIER_STATE_STAND, courier.characterState);

@@ -30,7 +30,7 @@ public class ShopJobsTests : IDisposable
 	// a tap on the n-th slot of the open shop, at the screen point `show` gives for it
 	string TapSlot(int n)
 	{
-		var m = System.Text.RegularExpressions.Regex.Matches(game.Do("show UIRoadsideShop/itemsParent"), "rss_item\\(Clone\\) @(-?\\d+) (-?\\d+)")[n];
+		var m = System.Text.RegularExpressions.Regex.Matches(game.Do("show UIRoadsideShop/panel/itemsParent"), "rss_item\\(Clone\\) @(-?\\d+) (-?\\d+)")[n];
 		return game.Do("tap " + m.Groups[1].Value + " " + m.Groups[2].Value);
 	}
 
@@ -56,7 +56,7 @@ public class ShopJobsTests : IDisposable
 		game.Do("click \"Roadside Shop_[RoadsideShop]\"");
 		game.Settle();
 		game.Do("wait 0.5");
-		Assert.Contains("item_sold_user_name_label \"Hill Farm\"", game.Do("show UIRoadsideShop/itemsParent"));
+		Assert.Contains("item_sold_user_name_label \"Hill Farm\"", game.Do("show UIRoadsideShop/panel/itemsParent"));
 
 		TapSlot(1);	// the sold slot: its gold comes in
 		game.Settle();
@@ -69,7 +69,7 @@ public class ShopJobsTests : IDisposable
 		game.Do("click putOnSaleItemPrefab(Clone)");
 		game.Do("send UIPutOnSale PutOnSaleButton");
 		game.Settle();
-		Assert.Contains("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/itemsParent"));
+		Assert.Contains("item_sale_label_count \"3x\"", game.Do("show UIRoadsideShop/panel/itemsParent"));
 		Assert.Single(game.Received("BGCommand:addItemShop"));
 		Assert.Equal(3, Wheat);
 	}
@@ -105,7 +105,7 @@ public class ShopJobsTests : IDisposable
 		game.Do("wait 1");
 		Assert.Equal("user2", UIUserMap.get.friendId);
 		Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
-		Assert.Contains("item_sale_label_count \"2x\"", game.Do("show UIRoadsideShop/itemsParent"));	// the seller's shop, open
+		Assert.Contains("item_sale_label_count \"2x\"", game.Do("show UIRoadsideShop/panel/itemsParent"));	// the seller's shop, open
 		Assert.Single(game.Received("BGMagazine"));
 	}
 

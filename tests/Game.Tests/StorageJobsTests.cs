@@ -93,6 +93,7 @@ public class StorageJobsTests : IDisposable
 		game.Do("send UINotEnoughInventory UI_Button_Send");
 		game.Settle();
 		Assert.False(UINotEnoughInventory.get.visible);
+		Assert.DoesNotContain("notEnoughButtonRubiesCount", Screen("UINotEnoughInventory"));
 		Assert.Equal(24, ResourceHandler.get.Ruby);
 		Assert.Equal(TypesData.STATE_IN_PROGRESS, Field().buildingState);
 		Assert.Equal(0, Count("7001"));
@@ -111,6 +112,7 @@ public class StorageJobsTests : IDisposable
 
 		game.Do("send UINotEnough ButtonUpgradeSilo");
 		Assert.False(UINotEnough.get.visible);
+		Assert.DoesNotContain("notEnoughWindowHeaderLabel", Screen("UINotEnough"));
 		Assert.True(UISilo.get.visible);
 		Assert.Contains("ui_size_label \"Increase Storage to 75\"", Screen("UISilo"));
 		Assert.Empty(game.Received("BGCommand:collectCrop"));
@@ -133,6 +135,7 @@ public class StorageJobsTests : IDisposable
 
 		game.Do("send UINewLevel UI_Button_Close");
 		Assert.False(UINewLevel.get.visible);
+		Assert.DoesNotContain("congratz", Screen("UINewLevel"));
 	}
 
 	[Fact]
@@ -150,6 +153,8 @@ public class StorageJobsTests : IDisposable
 		Assert.Equal(TypesData.STATE_BUILT, Field().buildingState);
 		Assert.Empty(game.Received("BGCommand:plantCrop"));
 		Assert.Empty(game.Received("BGRequest:5674477"));
+		game.Do("send UIInAppPurchase UI_DoHide");
+		Assert.DoesNotContain("inAppRuby", Screen("UIInAppPurchase"));
 	}
 
 	[Fact]
@@ -165,6 +170,7 @@ public class StorageJobsTests : IDisposable
 
 		game.Do("release");
 		Assert.False(UIInfoPanel.get.visible);
+		Assert.DoesNotContain("ui_info_panel_name", Screen("UIInfoPanel"));
 		Assert.True(UIBarn.get.visible);
 	}
 }
