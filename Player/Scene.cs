@@ -288,9 +288,10 @@ public static class Scene
 			if (Windows.Contains(ui.GetType().Name)) { IntoPanel(ui); Field<GameObject>(ui, "panel").SetActive(false); }
 		Get<UIStore>().UIStoreTabsParentObject.gameObject.SetActive(false);
 		Get<UIFriends>().friendsPanel.gameObject.SetActive(false);
+		Get<UIDarkBackground>().boxCollider.enabled = false;	// no window darkens the screen yet (its VisibleAnimation enables it)
 	}
 
-	// The windows and menus, closed until their UI_DoVisible sets their panel active (UIStore's and UIFriends' under other names).
+	// The windows and menus, all their parts in their panel, closed until their UI_DoVisible sets it active (UIStore's and UIFriends' under other names).
 	static readonly HashSet<string> Windows = new HashSet<string>(("UIAchievements UIBarn UIBuildingDragArrow UIBuildingProgressBar UISettings UICMAnimalPaddock UICMDecor UICMDecorTiled UICMField UICMInvert UICMInvertAndStore UICMInvertField"
 		+ " UICMInvertProductionBuilding UICMInvertProductionTree UICMInvertSpecialBuilding UICMMine UICMObstacle UICMProductionBuilding UICMProductionTree UICharacterNeighbor"
 		+ " UIChooseFarm UIConfirmFarm UIConnectionLost UIDialogBox UIExitGameHandler UIFarmName UIInAppPurchase UIInfoPanel UIInventoryBar UIInventoryProgressBar UILoadingScreen"
