@@ -180,7 +180,8 @@ public static class Player
 			Vector3 p = polygon == null ? CameraHandler.get.mainCamera.WorldToScreenPoint(t.TransformPoint(middle)) : Reach(polygon, middle);
 			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));
 		}
-		else if (t.GetComponent<BoxCollider>() != null && t.GetComponent<BoxCollider>().enabled && CameraHandler.get.uiCamera != null)
+		else if (t.GetComponent<BoxCollider>() != null && t.GetComponent<BoxCollider>().enabled && CameraHandler.get.uiCamera != null
+			&& (CameraHandler.get.uiCamera.cullingMask & 1 << t.gameObject.layer) != 0)
 		{
 			Vector3 p = CameraHandler.get.uiCamera.WorldToScreenPoint(t.position);
 			s.Append(" @").Append(Mathf.RoundToInt(p.x)).Append(' ').Append(Mathf.RoundToInt(p.y));

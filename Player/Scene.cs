@@ -273,6 +273,13 @@ public static class Scene
 		paper.scrollView.gameObject.AddComponent<UIPanel>();
 		paper.scrollView.gameObject.AddComponent<UICenterOnChild>();
 		paper.paperItemsParent.transform.SetParent(paper.scrollView.transform, false);
+		// the newspaper is drawn by the main camera, in the map's units (a page is 1600 x 1350), just in front of it and moving with it: its pages and
+		// ads take taps through the camera's 2-D hit test, the ads in front of their page; its layer is the main camera's own, not the UI camera's
+		paper.transform.SetParent(cam.mainCamera.transform, false);
+		paper.transform.localPosition = new Vector3(0, 0, 1);
+		paper.gameObject.layer = MainCameraLayer;
+		cam.uiCamera.cullingMask = ~(1 << MainCameraLayer);
+		paper.paperItemPrefab.transform.Find("paper_item_sell_items_parent").localPosition = new Vector3(0, 0, -1);
 		Many(Get<UIPutOnSale>().panel.transform, "container_tab_", 2, "{unselected:UI2DSprite selected:UI2DSprite}");	// UI_Tab_Select finds them by name
 		Sends(Get<UIRoadsideShop>().edit_sale_button_delete, "UIRoadsideShop", "UI_EditSale_Delete", 0);	// the slot's number is set when the sale is edited
 		UIInAppPurchase inApp = Get<UIInAppPurchase>();	// the packs, six of rubies and six of gold, each a button with its price (prices: the rubies', then the gold's)
@@ -308,6 +315,8 @@ public static class Scene
 		+ " UIChooseFarm UIConfirmFarm UIConnectionLost UIDialogBox UIExitGameHandler UIFarmName UIInAppPurchase UIInfoPanel UIInventoryBar UIInventoryProgressBar UILoadingScreen"
 		+ " UIMine UIMysteryBox UINewLevel UINewspaper UINotEnough UINotEnoughInventory UIOrders UIPutOnSale UIRoadsideShop UISilo UISplashScreen UITortugaBoat UITutorialFade"
 		+ " UITutorialSpeech UITutorialWindow UIUserMap").Split(' '));
+
+	const int MainCameraLayer = 8;
 
 	const string Pack = ":ButtonsHandler,BoxCollider{pack_price_label:UILabel}";
 

@@ -118,9 +118,10 @@ public class ShopJobsTests : IDisposable
 		game.Do("click \"Newspaper_[Newspaper]\"");
 		game.Settle();
 		game.Do("wait 1");
-		Assert.Contains("sell_item_product_count \"2x\"", game.Do("show UINewspaper"));	// user2's advertised wheat
+		string paper = game.Do("show UINewspaper");
+		Assert.Contains("sell_item_product_count \"2x\"", paper);	// user2's advertised wheat
 
-		game.Do("click \"paperItemOnSalePrefab(Clone)\"");
+		game.Do("tap " + GameRun.At(paper, "paperItemOnSalePrefab(Clone)"));	// the ad, where the screen shows it
 		game.Settle();
 		game.Do("wait 1");
 		Assert.Equal("user2", UIUserMap.get.friendId);
