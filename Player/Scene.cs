@@ -306,6 +306,11 @@ public static class Scene
 			if (Windows.Contains(ui.GetType().Name)) { IntoPanel(ui); Field<GameObject>(ui, "panel").SetActive(false); }
 		Get<UIStore>().UIStoreTabsParentObject.gameObject.SetActive(false);
 		Get<UIFriends>().friendsPanel.gameObject.SetActive(false);
+		UISettings settings = Get<UISettings>();	// the main window holds its buttons, the language window its items; both are opened from the main one
+		foreach (FieldInfo f in typeof(UISettings).GetFields().Where(f => f.Name.StartsWith("settings") && f.Name.EndsWith("Button"))) ((Transform)f.GetValue(settings)).SetParent(settings.settingsMainWindow, false);
+		settings.settingsLanguageWindowItemsParent.SetParent(settings.settingsLanguageWindow, false);
+		settings.settingsLanguageWindow.gameObject.SetActive(false);
+		settings.settingsAboutWindow.gameObject.SetActive(false);
 		Get<UIDarkBackground>().boxCollider.enabled = false;	// no window darkens the screen yet (its VisibleAnimation enables it)
 	}
 

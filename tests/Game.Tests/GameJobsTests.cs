@@ -54,6 +54,7 @@ public class GameJobsTests : IDisposable
 	{
 		game.Start();
 		game.Do("send UISettings UI_OpenClose");
+		Assert.DoesNotContain("settingsLanguageWindow", game.Do("show UISettings"));	// the main window only
 		Assert.True(Singleton<UISettings>.Instance.settingsMusicButton.gameObject.activeSelf);
 		game.Do("send UISettings MusicButton");
 		game.Do("send UISettings SoundButton");
