@@ -234,29 +234,26 @@ public static class Scene
 		orders.items_who_buys_sprites = Sprites("order_customer_", 6);	// one picture per customer (UIOrders.itemWhoBuysSpriteNames)
 		foreach (Component cm in new Component[] { Get<UICMObstacle>(), Get<UICMInvert>(), Get<UICMInvertAndStore>(), Get<UICMMine>() })
 			cm.GetType().GetField("inventoriesObjects").SetValue(cm, Many(Field<GameObject>(cm, "panel").transform, "cm_item_", 4, "{item_sprite item_count item_arrow}"));	// shown and hidden with the menu
-		// the drag menus: the items and the background window (ui_context_menu_drag_window, which UICMDAD* find by name beside the items) in the panel
+		// the drag menus: the background window (ui_context_menu_drag_window, which UICMDAD* find by name beside the items) in the panel
 		foreach (Component cm in new Component[] { Get<UICMAnimalPaddock>(), Get<UICMMine>() })
 		{
 			Transform panel = Field<GameObject>(cm, "panel").transform;
-			Field<GameObject>(cm, "uiCMInventoriesParent").transform.SetParent(panel, false);
 			Field<UI2DSprite>(cm, "uiCMBackground").transform.SetParent(Child(panel.gameObject, "ui_context_menu_drag_window").transform, false);
 		}
-		// the production menu: all in its panel (the camera's border constraint moves it beside the building), the slots in the drop part
+		// the production menu: the slots in the drop part
 		UICMProductionBuilding production = Get<UICMProductionBuilding>();
 		production.uiCMBackgroundSprites = Sprites("ui_cm_production_background_", 2);	// for up to two recipes and for more
 		production.uiCMDropSlotsObjects = Many(production, "cm_slot_", 9, "{cm_slot_icon cm_slot_item_icon:UI2DSprite cm_slot_item_background:UI2DSprite !cm_slot_CMAddSlot{cm_slot_CMAddSlot_PriceLabel:UILabel}}");
-		IntoPanel(production);
 		foreach (GameObject slot in production.uiCMDropSlotsObjects) slot.transform.SetParent(production.uiCMDropParent.transform, false);
 		Child(null, "UIRoot:UIRoot,UIPanel");	// NGUI's root (the menus' item info panels measure the screen by it)
 		UIStore store = Get<UIStore>();
 		store.UIStoreTabsObjects = Many(store, "store_window_tab_", 4, ":UI2DSprite{store_window_tab_icon:UI2DSprite store_window_count:UILabel}");
 		store.UIStoreTabsSpriteActive = Sprites("store_window_tab_icon_active_", 4);
 		store.UIStoreTabsSpriteInactive = Sprites("store_window_tab_icon_", 4);
-		// the barn and silo windows: all in their panel (hidden until opened), each page's items in its page, the items page first
+		// the barn and silo windows: each page's items in its page, the items page first
 		foreach (Component storage in new Component[] { Get<UIBarn>(), Get<UISilo>() })
 		{
 			Func<string, GameObject> f = n => Field<GameObject>(storage, n);
-			IntoPanel(storage);
 			f("uiMainPanelItemsParent").transform.SetParent(f("uiMainPanelItemsPanel").transform, false);
 			f("uiIncreasePanelItemsParent").transform.SetParent(f("uiIncreasePanelItemsPanel").transform, false);
 			foreach (string n in new[] { "uiIncreasePanelItemsPanel", "uiIncreasePanelCheckButton", "ui_size_label" }) f(n).SetActive(false);
@@ -264,10 +261,8 @@ public static class Scene
 		Child(Get<UIConfirmFarm>().inputLabel.gameObject, "Label:UILabel");	// the confirm field's text, as NGUI's input shows it
 		UIFarmName farmName = Get<UIFarmName>();	// the name field, in the dialog, is the input's own label (UI_DoVisible takes the UIInput from it)
 		farmName.farmNameField.gameObject.AddComponent<UIInput>();
-		farmName.farmNameField.transform.SetParent(farmName.panel.transform, false);
-		// the field menu: all in its panel, which the camera's border constraint moves beside the field; its parts that a planted seed hides (UICMDADField.SetActiveBackgroundPanel)
+		// the field menu: its parts that a planted seed hides (UICMDADField.SetActiveBackgroundPanel)
 		UICMField field = Get<UICMField>();
-		IntoPanel(field);
 		foreach (string n in new[] { "ui_context_menu_drag_window", "ui_context_menu_drag_buttons", "ui_context_menu_selectors" }) Child(field.panel, n);
 		UINewspaper paper = Get<UINewspaper>();	// the papers lie in a scroll view that centres one of them
 		paper.scrollView.gameObject.AddComponent<UIPanel>();
@@ -301,12 +296,13 @@ public static class Scene
 		// the HUD (the counters, the level, the store's and the friends' bars, the settings button) in the object that UIHanlder.UI_HideAll hides
 		Transform hud = Get<GameObjectHandler>().UIRootObject.transform;
 		foreach (Component c in new Component[] { Get<UIResource>(), Get<UICoin>(), Get<UILevel>(), Get<UILevelProgressBar>(), Get<UIStore>(), Get<UIFriends>() }) c.transform.SetParent(hud, false);
-		Get<UISettings>().uiSettingsButtonOpen.transform.SetParent(hud, false);
+		UISettings settings = Get<UISettings>();
+		settings.uiSettingsButtonOpen.transform.SetParent(hud, false);
 		foreach (Component ui in held.Values)
 			if (Windows.Contains(ui.GetType().Name)) { IntoPanel(ui); Field<GameObject>(ui, "panel").SetActive(false); }
 		Get<UIStore>().UIStoreTabsParentObject.gameObject.SetActive(false);
 		Get<UIFriends>().friendsPanel.gameObject.SetActive(false);
-		UISettings settings = Get<UISettings>();	// the main window holds its buttons, the language window its items; both are opened from the main one
+		// the settings' main window holds its buttons, the language window its items; both are opened from the main one
 		foreach (FieldInfo f in typeof(UISettings).GetFields().Where(f => f.Name.StartsWith("settings") && f.Name.EndsWith("Button"))) ((Transform)f.GetValue(settings)).SetParent(settings.settingsMainWindow, false);
 		settings.settingsLanguageWindowItemsParent.SetParent(settings.settingsLanguageWindow, false);
 		settings.settingsLanguageWindow.gameObject.SetActive(false);
