@@ -286,6 +286,10 @@ public static class Scene
 			packs[i].transform.localPosition = new Vector3(i % 3 * 400 - 400, i % 6 < 3 ? 150 : -150);
 			packs[i].GetComponent<BoxCollider>().size = new Vector3(300, 250, 6);	// in front of the window's dark background (depth 3), as a shop slot
 		}
+		UIAchievements achievements = Get<UIAchievements>();	// the list's items are what its drag moves; the window in front of the dark background it puts one depth below
+		achievements.panel.transform.localPosition = new Vector3(0, 0, -1);
+		GameObject.Destroy(achievements.ui_achievements_panel.ui_panel_dragged);
+		achievements.ui_achievements_panel.ui_panel_dragged = achievements.achievementItemsParent;
 		UINewLevel newLevel = Get<UINewLevel>();	// the new-level window: its level labels (found by name) and its two flowers
 		Child(newLevel.window, "label_level:UILabel");
 		Child(newLevel.window, "'label_level (1)':UILabel");

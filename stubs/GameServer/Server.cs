@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using BGCommand;
@@ -152,9 +153,11 @@ namespace GameServer
 				case BGCommandRequest r: return Command(r);
 				case BGLoadingDataRequest r:
 				{
-					// frienID: a friend's login, or a Facebook / Google id (the farm another user linked to it; none: no data)
+					// frienID: a friend's login (one not held, e.g. Stein, gets a new farm), or a Facebook / Google id (the farm another user
+					// linked to it; none: no data). A Facebook id is all digits, a Google Play player id "g" and digits.
 					User owner = string.IsNullOrEmpty(r.frienID) ? U(r.userID) : users.Values.FirstOrDefault(o => o.Login == r.frienID || o.Login != r.userID && (o.FacebookID == r.frienID || o.GoogleID == r.frienID));
-					if (owner == null) return new BGLoadingDataResponse { userID = r.userID, frienID = r.frienID, data = new BGLoadingDataUser() };
+					if (owner == null && Regex.IsMatch(r.frienID, "^g?[0-9]+$")) return new BGLoadingDataResponse { userID = r.userID, frienID = r.frienID, data = new BGLoadingDataUser() };
+					owner = owner ?? U(r.frienID);
 					BGLoadingDataResponse farm = (BGLoadingDataResponse)m.DeepClone(owner.Farm);
 					farm.userID = r.userID;
 					farm.frienID = r.frienID;
@@ -282,7 +285,7 @@ namespace GameServer
 					if (r.placeID != "") break;
 					goto case "buildOnMap";
 				case "buildOnMap": case "buildOnMapDecorTiled": case "decor_build_on_map":
-					AddRow(map, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("x", r.x), ("y", r.y), ("timeStart", Now),
+					AddRow(map, Row(("id_obj", r.itemID), ("id_type", r.typeID), ("x", r.x), ("y", r.y), ("timeStart", Now), ("slotCount", Name(r.commID) == "productionTreePlant" ? 1 : 0), // a new fruit tree's first fruit: slot 1, as the client counts
 						("state", startStates.TryGetValue(r.typeID, out string st) ? st ?? "IN_PROGRESS" : "BUILT")));
 					break;
 				case "BuildMine": case "BuildSpecialBuilding": // no arguments: the client knows these two by the UIDs "Mine" and "TurtleBoat"
@@ -297,7 +300,7 @@ namespace GameServer
 				case "10010003": if (i >= 0) Set(map, "removed", i, true); break;             // decor back to the store
 				case "10010010": if (i >= 0) { Set(map, "removed", i, false); Set(map, "x", i, r.x); Set(map, "y", i, r.y); } break; // decor out of the store
 				case "REMOVE_OBSTACLE": AddRow(map, Row(("id_obj", r.itemID), ("id_type", r.typeID))); break; // itemID is OBSTACLE_DELETED
-				case "productionTreeCollect": if (i >= 0) { Set(map, "slotCount", i, map.slotCount[i] + 1); Set(map, "state", i, "IN_PROGRESS"); Set(map, "timeStart", i, Now); } break; // a fruit tree grows its next fruit
+				case "productionTreeCollect": if (i >= 0) { Set(map, "slotCount", i, map.slotCount[i] + 1); Set(map, "state", i, map.slotCount[i] == 4 || map.slotCount[i] == 7 ? "BUILT" : "IN_PROGRESS"); Set(map, "timeStart", i, Now); } break; // a fruit tree grows its next fruit, or is spent (slot 4 or 7)
 				case "10100003": if (i >= 0) Set(map, "slotCount", i, map.slotCount[i] + 1); break; // a spent fruit tree asks for help
 				case "10100005": if (i >= 0) RemoveRow(map, i); break;                                // a dead fruit tree cleared
 				case "addAnim": AddRow(u.Farm.animals, Row(("id_obj", r.placeID), ("id_sub", r.itemID), ("id_type", r.typeID), ("state", "BUILT"), ("timeStart", Now))); break; // an animal in its paddock (placeID), hungry

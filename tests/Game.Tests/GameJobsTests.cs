@@ -36,16 +36,25 @@ public class GameJobsTests : IDisposable
 		Assert.False(UITutorialSpeech.get.panel.activeSelf);
 	}
 
-	// J24: tapping the Farmhouse opens Google Play's achievements, which nobody is signed in to: the game's own window shows them.
+	// J24: tapping the Farmhouse opens Google Play's achievements, which nobody is signed in to: the game's own window shows them;
+	// dragging the list up brings its third item, below the screen, onto it.
 	[Fact]
 	public void TappingTheFarmhouseShowsTheAchievementsWithTheirProgress()
 	{
 		game.Start();
+		game.Do("wait 3");	// the camera's move to the tutorial's arrow, which holds the input, ends
 		game.Do("click \"Farmhouse_[Farmhouse]\"");
 		Assert.True(UIAchievements.get.visible);
+		game.Do("wait 1");
 		string screen = game.Do("show UIAchievements");
 		Assert.Contains("achievement_item_label_name \"Harvester\"", screen);
 		Assert.Contains("ui_progress_bar_object_label_value \"0/10\"", screen);
+		Func<string, int> y = s => int.Parse(GameRun.At(s, "\"Harvester\"").Split(' ')[1]);
+		Assert.True(y(screen) < 0);
+		string[] second = GameRun.At(screen, "\"Good Neighbour\"").Split(' ');
+		game.Do("drag " + second[0] + " " + second[1] + " " + second[0] + " " + (int.Parse(second[1]) + 180));
+		game.Do("wait 1");
+		Assert.True(y(game.Do("show UIAchievements")) > 0);
 	}
 
 	// J26: the music and sound buttons mute the game's audio sources, and the next start keeps the choice (PlayerPrefs).
@@ -108,7 +117,7 @@ public class GameJobsTests : IDisposable
 
 		// signed in to Google Play by the test's own call: the game asks the server for the farm linked to that account
 		// (UIChooseFarm.Network_LoadUser_Complete); there is none, so the account is linked to this farm
-		GooglePlayManager.ApproveNextConnect("player-g");
+		GooglePlayManager.ApproveNextConnect("g1024");
 		int loads = game.Received("BGLoadingData").Length;
 		game.Do("send UISettings GooglePlusButton");
 		game.Settle();

@@ -35,7 +35,7 @@ public class OrderJobsTests : IDisposable
 	public void TheCourierDeliversAnOrderTheBarnCanPayAndBringsItsGoldBack()
 	{
 		Start(4);
-		GooglePlayManager.ApproveNextConnect("player-g");
+		GooglePlayManager.ApproveNextConnect("g1024");
 		SA_Singleton<GooglePlayManager>.Instance.Connect();
 		CharacterOrderCourier courier = CharacterOrderCourierHandler.get.currentCharacterOrderCourier;
 		Assert.True(Until(() => courier.characterState == TypesData.CHARACTER_COURIER_STATE_STAND, 10));

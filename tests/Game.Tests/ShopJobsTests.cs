@@ -1,7 +1,7 @@
-// The roadside shop and its neighbours (J17 sell, J18 newspaper, J19 a friend's farm and shop, J34 notifications), through the
-// Player's commands. Every new farm is at level 7 (shop and newspaper open) with two slots in its shop: an advertised
-// offer of 2 wheat and a slot a buyer has paid for while the player was away; a spent apple tree that asks for help, and
-// user2 among those who helped the player (the friends list's first tab). A second player signs up as user2 when a test needs one.
+// The roadside shop and its neighbours (J17 sell, J18 newspaper, J19 a friend's farm and shop, J34 a friend's help and the
+// notifications), through the Player's commands. Every new farm is at level 7 (shop and newspaper open) with two slots in its
+// shop: an advertised offer of 2 wheat and a slot a buyer has paid for while the player was away; and user2 among those who
+// helped the player (the friends list's first tab). A second player signs up as user2 when a test needs one.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,15 +18,24 @@ public class ShopJobsTests : IDisposable
 			new XElement("row", new XAttribute("id_obj", "Offer"), new XAttribute("id_type", "7001"), new XAttribute("count", 2), new XAttribute("price", 10), new XAttribute("isAd", true)),
 			new XElement("row", new XAttribute("id_obj", "Sold"), new XAttribute("id_type", "7001"), new XAttribute("count", 1), new XAttribute("price", 12), new XAttribute("sold", true),
 				new XAttribute("id_buyer", "user9"), new XAttribute("farmName", "Hill Farm")));
-		farm.Element("map").Add(new XElement("row", new XAttribute("id_obj", "AppleTree_0"), new XAttribute("id_type", "4001"), new XAttribute("x", 18), new XAttribute("y", 28),
-			new XAttribute("state", "BUILT"), new XAttribute("slotCount", 5)));
 		farm.Add(new XElement("helpers", new XElement("row", new XAttribute("id_friend", "user2"), new XAttribute("farmName", "Hill Farm"), new XAttribute("level", 7))));
 	});
 
 	public void Dispose() { game.Dispose(); }
 
 	static int Wheat { get { return InventoryHandler.get.data.GetInventoryDataByID("7001").Count; } }
-	static BuildingType AppleTree { get { return BuildingHandler.get.data.GetBuildingOnMapByUID("AppleTree_0"); } }
+	static BuildingTypeProductionTree AppleTree { get { return (BuildingTypeProductionTree)BuildingHandler.get.data.GetBuildingOnMapByUID("Apple Tree_0"); } }
+
+	// the apple tree's screen point; an item of its menu (opened by a tap on it) dragged onto it
+	string Tree() { return GameRun.At(game.Do("show buildingsRootProductionTree"), "Apple Tree_"); }
+	void OnTree(string itemSprite)
+	{
+		game.Do("tap " + Tree());
+		game.Do("wait 1");
+		game.Do("drag " + GameRun.At(game.Do("show UICMProductionTree"), "[" + itemSprite + "]") + " " + Tree());
+		game.Settle();
+		game.Do("wait 1.5");
+	}
 
 	// a tap on the n-th slot of the open shop, at the screen point `show` gives for it
 	string TapSlot(int n)
@@ -88,26 +97,65 @@ public class ShopJobsTests : IDisposable
 		Assert.Single(game.Received("BGCommand:10060004"));
 	}
 
+	// J34: user1 plants an apple tree, harvests it three times (each sped up) and asks for help on the spent tree; user2 finds
+	// user1's farm through the newspaper and waters it; user1's next load shows the tree growing the helped fruit, with its
+	// helper on a tap before the friends list was ever opened; the minute's notification then shows the shop's sold slot.
 	[Fact]
-	public void J34_TheMinutelyNotificationShowsASaleAndAFriendsHelpMadeWhileAwayAndThePushIdIsSentOnce()
+	public void J34_AFriendWatersTheSpentTreeThePlayerAskedHelpForAndTheNotificationShowsASaleMadeWhileAway()
 	{
 		Begin();
-		OtherPlayer();
-		BGClientHandler.get.SetCommand("user2", 10100004, "AppleTree_0", UserHandler.get.data.GetLogin);	// user2 waters the player's spent tree, as a friend's tree sends it
-		BGClientHandler.get.SendCommand(answer => { });
+		Vector3 cell = CameraHandler.get.mainCamera.WorldToScreenPoint(CellHandler.get.CellVectorToWorldPosition(new CellVector(18, 28)));
+		game.Do("send UIStore UI_DoVisible_DoHide");
+		game.Do("send UIStore OpenTab TREE");
+		game.Do("drag \"store_item_sprite_main [store_4001]\" 100 150 " + (int)cell.x + " " + (int)cell.y);
 		game.Settle();
+		for (int harvest = 0; harvest < 3; harvest++)
+		{
+			game.Do("tap " + Tree());
+			game.Do("send UIInventoryProgressBar UI_Button_SpeedUp");
+			game.Settle();
+			OnTree("inventory_7009");
+		}
+		OnTree("inventory_7132");	// the spent tree asks for help
+		Assert.True(AppleTree.helpSign.activeSelf);
+		string user1 = PlayerPrefs.GetString("BGLogin"), pass1 = PlayerPrefs.GetString("BGPass");
+
+		PlayerPrefs.DeleteKey("BGLogin");	// user2, new
+		Begin();
+		game.Do("click \"Newspaper_[Newspaper]\"");
+		game.Settle();
+		game.Do("wait 1");
+		game.Do("tap " + GameRun.At(game.Do("show UINewspaper"), "paperItemOnSalePrefab(Clone)"));
+		game.Settle();
+		game.Do("send UIRoadsideShop UI_DoHide");
+		Assert.Equal(user1, UIUserMap.get.friendId);
+		Assert.True(AppleTree.helpSign.activeSelf);
+		int xp = LevelHandler.get.Experience;
+		game.Do("click \"Apple Tree_[Apple Tree_0]\"");	// beyond the screen's edge
+		game.Settle();
+		game.Do("wait 2");
+		Assert.Equal(xp + 5, LevelHandler.get.Experience);
+		Assert.Single(game.Received("BGCommand:10100004"));
+
+		PlayerPrefs.SetString("BGLogin", user1);	// user1 again
+		PlayerPrefs.SetString("BGPass", pass1);
+		Begin();
+		Assert.Equal(6, AppleTree.data.SlotsCount);
+		Assert.False(AppleTree.helpSign.activeSelf);
+		TextWriter stdout = Console.Out, log = new StringWriter();
+		Console.SetOut(log);	// what the game logs while the tree's window opens
+		try { game.Do("tap " + Tree()); } finally { Console.SetOut(stdout); }
+		Assert.DoesNotContain("Exception", log.ToString());	// the helper's tile is there before the friends list was opened
+		Assert.True(UIInventoryProgressBar.get.visible);
+		Assert.Contains("ui_friends_user_name_label", game.Do("show UIInventoryProgressBar"));	// its helper
+		Assert.Equal("user2", AppleTree.data.HelperID);
+
 		GameObject glow = UIRoadsideShop.get.roadsideShopGlowObject;
 		Assert.False(glow.activeSelf);
 		Player.Wait(60, false);	// GameLogic.dataUpdate asks the server every minute
 		game.Settle();
-		Assert.NotEmpty(game.Received("BGNotification"));
 		Assert.True(glow.activeSelf);	// the shop glows: a slot was sold
-		Assert.Equal("user2", AppleTree.data.HelperID);	// the tree grows the fruit of the friend's help
-
-		Assert.Single(game.Received("BGRequest:5674839"));	// the push id: once, then never again
-		game.Start();
-		Assert.Single(game.Received("BGRequest:5674839"));
-		Assert.Equal("user2", AppleTree.data.HelperID);	// the load keeps the helper on the tree
+		Assert.Single(game.Received("BGRequest:5674839"));	// the push id: once on this device, whatever the starts and logins
 	}
 
 	[Fact]
@@ -130,31 +178,40 @@ public class ShopJobsTests : IDisposable
 		Assert.Single(game.Received("BGMagazine"));
 	}
 
+	// J19: a helper's farm and Stein's, each opened from the friends list, and left for home (Stein's by "Me").
 	[Fact]
-	public void J19_AHelperFromTheFriendsListIsVisitedHelpedAndLeftForHome()
+	public void J19_AHelperAndSteinAreVisitedFromTheFriendsListAndLeftForHome()
 	{
 		Begin();
 		OtherPlayer();
 		game.Do("send UIFriends UI_OpenClose");
 		game.Do("send UIFriends UI_DoVisible_OpenTab need_help");
 		TextWriter stdout = Console.Out, log = new StringWriter();
-		Console.SetOut(log);	// what the game logs (Log.Set) while the friend's farm loads
-		try { game.Do("click user2"); game.Settle(); } finally { Console.SetOut(stdout); }
-		Assert.NotEmpty(game.Received("BGTurtleBoat"));
-		Assert.DoesNotContain("We have a problem", log.ToString());	// the friend's dock is not built: no boat to read
-		Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
-		Assert.Equal("user2", UIUserMap.get.friendId);
+		Console.SetOut(log);	// what the game logs (Log.Set) while the friends' farms load
+		try
+		{
+			game.Do("click user2");
+			game.Settle();
+			Assert.NotEmpty(game.Received("BGTurtleBoat"));
+			Assert.True(UIUserMap.get.visible && UIRoadsideShop.get.isFriend);
+			Assert.Equal("user2", UIUserMap.get.friendId);
+			game.Do("send UIUserMap UI_Button_Home");
+			game.Settle();
+			Assert.False(UIUserMap.get.visible || UIRoadsideShop.get.isFriend);
 
-		int xp = LevelHandler.get.Experience;
-		game.Do("click \"Apple Tree_[AppleTree_0]\"");	// the friend's spent tree: watered
-		game.Settle();
-		game.Do("wait 2");
-		Assert.Equal(xp + 5, LevelHandler.get.Experience);
-		Assert.Single(game.Received("BGCommand:10100004"));
-
-		game.Do("send UIUserMap UI_Button_Home");
-		game.Settle();
+			game.Do("send UIFriends UI_OpenClose");
+			game.Do("send UIFriends UI_DoVisible_OpenTab friends");
+			game.Do("click \"CL1:I01:Stein\"");
+			game.Settle();
+			Assert.True(UIUserMap.get.visible && UIUserMap.get.userSteinIcon.gameObject.activeSelf);
+			Assert.Contains("Farmhouse_[Farmhouse]", game.Do("show \"Farmhouse_[Farmhouse]\""));
+			game.Do("send UIFriends UI_OpenClose");
+			game.Do("click Me");
+			game.Settle();
+		}
+		finally { Console.SetOut(stdout); }
+		Assert.DoesNotContain("We have a problem", log.ToString());	// the friend's dock is not built: no boat to read; Stein's farm is one
 		Assert.False(UIUserMap.get.visible || UIRoadsideShop.get.isFriend);
-		Assert.Equal(3, game.Received("BGLoadingData").Length);	// own farm, the friend's, own again
+		Assert.Equal(5, game.Received("BGLoadingData").Length);	// own farm, the friend's, own again, Stein's, own again
 	}
 }

@@ -85,15 +85,12 @@ public class UIFriendsDataManager : MonoBehaviour
         items.Clear();
     }
 
-    // the notification answer: who helped us, and which friends need help
+    // the load and notification answers: who helped us (a helped fruit tree shows its helper's tile), and which friends need help
     public void UpdateNeedHelp(List<string> friendIds, List<UserType> helpers)
     {
         needHelpFriendsIDs = new List<string>(friendIds);
         helperFriendsData = helpers;
-        if (uiFriends.visible)
-        {
-            UI_Create_Items();
-        }
+        UI_Create_Items();
     }
 
     public void ClearFacebookFriends()
