@@ -35,15 +35,6 @@ public class AnimalTreeJobsTests : IDisposable
 			new XAttribute("y", 28), new XAttribute("state", state), new XAttribute("slotCount", slotCount)));
 	}
 
-	// Taps the paddock or the tree (its menu opens) and drags the menu's item with that sprite onto the target.
-	void DragOnto(string tapped, string menu, string itemSprite, string target)
-	{
-		game.Do("click \"" + tapped + "\"");
-		EngineLoop.RunUntil(() => string.IsNullOrEmpty(CameraHandler.get.cameraAnimationMoveID), 5);	// the camera's move to it
-		game.Do("drag " + GameRun.At(game.Do("show " + menu), "[" + itemSprite + "]") + " " + GameRun.At(game.Do("show \"" + target + "\""), target));
-		game.Settle();
-	}
-
 	static T Building<T>(string uid) where T : Component { return (T)BuildingHandler.get.data.Building_OnMap_Get(uid); }
 
 	static int Count(string id) { return InventoryHandler.get.data.GetInventoryDataByID(id).Count; }
@@ -72,12 +63,12 @@ public class AnimalTreeJobsTests : IDisposable
 		string uid = bought.data.UID;
 		Assert.Equal(gold - 15, ResourceHandler.get.Gold);
 
-		DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7010", bought.name);	// only a hungry chicken takes the feed
+		game.DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7010", bought.name);	// only a hungry chicken takes the feed
 		Assert.True(bought.InventoryOnProduction);
 		Assert.Equal(180, bought.inventoryTimeAction.DurationInSeconds);
 		Assert.Equal(0, Count("7010"));
 
-		DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7026", "Chicken_[Chicken_0]");	// only one whose egg is ready takes the basket
+		game.DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7026", "Chicken_[Chicken_0]");	// only one whose egg is ready takes the basket
 		Assert.False(Building<BuildingTypeAnimal>("Chicken_0").inventoryCompleted);
 		Assert.Equal(1, Count("7061"));
 		Assert.Equal(new[] { "BGCommand:addAnim", "BGCommand:feedAnim", "BGCommand:collectAnim" }, game.Received("BGCommand").Where(r => !r.EndsWith(":order_neigh_arrived")));	// the visitor's arrival aside
@@ -92,7 +83,7 @@ public class AnimalTreeJobsTests : IDisposable
 	public void J9_WithoutFeedTheChickenStaysHungryAndTheNotEnoughDialogOpens()
 	{
 		Start(farm => { });
-		DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7010", "Chicken_[Chicken_0]");
+		game.DragOnto(Paddock, "UICMAnimalPaddock", "inventory_7010", "Chicken_[Chicken_0]");
 		Assert.True(UINotEnoughInventory.get.visible);
 		Assert.False(Building<BuildingTypeAnimal>("Chicken_0").HasAddInventory);
 		Assert.Empty(game.Received("BGCommand:feedAnim"));
@@ -105,7 +96,7 @@ public class AnimalTreeJobsTests : IDisposable
 		game.Do("wait 1");	// the one-second tick sees the ripe apples
 		BuildingTypeProductionTree tree = Building<BuildingTypeProductionTree>("AppleTree_0");
 		int xp = LevelHandler.get.Experience;
-		DragOnto(Tree, "UICMProductionTree", "inventory_7009", Tree);
+		game.DragOnto(Tree, "UICMProductionTree", "inventory_7009", Tree);
 		game.Do("wait 1.2");	// the tree's last stage plays
 		Assert.Equal(3, Count("7030"));
 		Assert.Equal(xp + 3, LevelHandler.get.Experience);
@@ -113,11 +104,11 @@ public class AnimalTreeJobsTests : IDisposable
 		Assert.Equal(TypesData.STATE_BUILT, tree.buildingState);	// spent
 		Assert.True(tree.treeBodyStateFour.activeSelf);
 
-		DragOnto(Tree, "UICMProductionTree", "inventory_7132", Tree);
+		game.DragOnto(Tree, "UICMProductionTree", "inventory_7132", Tree);
 		Assert.True(tree.helpSign.activeSelf);
 		Assert.Equal(5, tree.data.SlotsCount);
 
-		DragOnto(Tree, "UICMProductionTree", "inventory_7022", Tree);
+		game.DragOnto(Tree, "UICMProductionTree", "inventory_7022", Tree);
 		game.Do("wait 2.2");	// the clearing and the fading
 		Assert.Equal(0, Count("7022"));
 		Assert.Equal(xp + 3 + 4, LevelHandler.get.Experience);
@@ -129,7 +120,7 @@ public class AnimalTreeJobsTests : IDisposable
 	public void J10_WithoutAnAxeTheDeadTreeStaysAndTheNotEnoughDialogOffersOne()
 	{
 		Start(farm => { AppleTree(farm, 4, TypesData.STATE_BUILT); Item(farm, "7022", 0); });
-		DragOnto(Tree, "UICMProductionTree", "inventory_7022", Tree);
+		game.DragOnto(Tree, "UICMProductionTree", "inventory_7022", Tree);
 		Assert.True(UINotEnoughInventory.get.visible);
 		Assert.Contains("ui_not_enough_item_sprite [inventory_7022]", game.Do("show UINotEnoughInventory"));
 		Assert.Equal(0, Count("7030"));	// the axe harvests nothing

@@ -102,6 +102,15 @@ public class GameRun : IDisposable
 		return o.ToString();
 	}
 
+	// Taps a paddock or a tree (its menu opens) and drags the menu's item with that sprite onto the target.
+	public void DragOnto(string tapped, string menu, string itemSprite, string target)
+	{
+		Do("click \"" + tapped + "\"");
+		EngineLoop.RunUntil(() => string.IsNullOrEmpty(CameraHandler.get.cameraAnimationMoveID), 5);	// the camera's move to it
+		Do("drag " + At(Do("show " + menu), "[" + itemSprite + "]") + " " + At(Do("show \"" + target + "\""), target));
+		Settle();
+	}
+
 	// What the server received, e.g. "BGRequest:requestSIGN_UP", "BGCommand:buildOnMap", "BGLoadingData".
 	public string[] Received(string prefix = "") { lock (server.Received) return server.Received.Where(r => r.StartsWith(prefix)).ToArray(); }
 

@@ -26,15 +26,22 @@ public class ShopJobsTests : IDisposable
 	static int Wheat { get { return InventoryHandler.get.data.GetInventoryDataByID("7001").Count; } }
 	static BuildingTypeProductionTree AppleTree { get { return (BuildingTypeProductionTree)BuildingHandler.get.data.GetBuildingOnMapByUID("Apple Tree_0"); } }
 
-	// the apple tree's screen point; an item of its menu (opened by a tap on it) dragged onto it
-	string Tree() { return GameRun.At(game.Do("show buildingsRootProductionTree"), "Apple Tree_"); }
+	// an item of the planted apple tree's menu dragged onto it; its stage plays
 	void OnTree(string itemSprite)
 	{
-		game.Do("tap " + Tree());
-		game.Do("wait 1");
-		game.Do("drag " + GameRun.At(game.Do("show UICMProductionTree"), "[" + itemSprite + "]") + " " + Tree());
-		game.Settle();
+		game.DragOnto(PlantedTree, "UICMProductionTree", itemSprite, PlantedTree);
 		game.Do("wait 1.5");
+	}
+
+	const string PlantedTree = "Apple Tree_[]";	// its name where it was planted (its UID comes with the next load)
+
+	// what the game logs (Log.Set) while the commands run
+	static string Logged(Action run)
+	{
+		TextWriter stdout = Console.Out, log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); } finally { Console.SetOut(stdout); }
+		return log.ToString();
 	}
 
 	// a tap on the n-th slot of the open shop, at the screen point `show` gives for it
@@ -111,7 +118,7 @@ public class ShopJobsTests : IDisposable
 		game.Settle();
 		for (int harvest = 0; harvest < 3; harvest++)
 		{
-			game.Do("tap " + Tree());
+			game.Do("click \"" + PlantedTree + "\"");
 			game.Do("send UIInventoryProgressBar UI_Button_SpeedUp");
 			game.Settle();
 			OnTree("inventory_7009");
@@ -142,10 +149,7 @@ public class ShopJobsTests : IDisposable
 		Begin();
 		Assert.Equal(6, AppleTree.data.SlotsCount);
 		Assert.False(AppleTree.helpSign.activeSelf);
-		TextWriter stdout = Console.Out, log = new StringWriter();
-		Console.SetOut(log);	// what the game logs while the tree's window opens
-		try { game.Do("tap " + Tree()); } finally { Console.SetOut(stdout); }
-		Assert.DoesNotContain("Exception", log.ToString());	// the helper's tile is there before the friends list was opened
+		Assert.DoesNotContain("Exception", Logged(() => game.Do("click \"Apple Tree_[Apple Tree_0]\"")));	// the helper's tile is there before the friends list was opened
 		Assert.True(UIInventoryProgressBar.get.visible);
 		Assert.Contains("ui_friends_user_name_label", game.Do("show UIInventoryProgressBar"));	// its helper
 		Assert.Equal("user2", AppleTree.data.HelperID);
@@ -186,9 +190,7 @@ public class ShopJobsTests : IDisposable
 		OtherPlayer();
 		game.Do("send UIFriends UI_OpenClose");
 		game.Do("send UIFriends UI_DoVisible_OpenTab need_help");
-		TextWriter stdout = Console.Out, log = new StringWriter();
-		Console.SetOut(log);	// what the game logs (Log.Set) while the friends' farms load
-		try
+		string log = Logged(() =>	// while the friends' farms load
 		{
 			game.Do("click user2");
 			game.Settle();
@@ -208,9 +210,8 @@ public class ShopJobsTests : IDisposable
 			game.Do("send UIFriends UI_OpenClose");
 			game.Do("click Me");
 			game.Settle();
-		}
-		finally { Console.SetOut(stdout); }
-		Assert.DoesNotContain("We have a problem", log.ToString());	// the friend's dock is not built: no boat to read; Stein's farm is one
+		});
+		Assert.DoesNotContain("We have a problem", log);	// the friend's dock is not built: no boat to read; Stein's farm is one
 		Assert.False(UIUserMap.get.visible || UIRoadsideShop.get.isFriend);
 		Assert.Equal(5, game.Received("BGLoadingData").Length);	// own farm, the friend's, own again, Stein's, own again
 	}
