@@ -260,6 +260,7 @@ public class AchievementHandler : MonoBehaviour {
 			actionData.ID = id;
 			actionData.Type = type;
 			actionData.Level = level;
+			actionData.Count = count;
 			achievementsActionData.Add(actionData);
 		}
 	}
