@@ -95,6 +95,7 @@ public class Animation : Behaviour, IEnumerable {
 	public bool Play() => clip != null && Play(states.Find(s => s.clip == clip)?.name ?? clip.name);
 	public bool Play(string animation) { var s = this[animation]; if (s == null) return false; queued.Clear(); if (playing != null) playing.enabled = false; Begin(s, Time.time); return true; }
 	public void CrossFade(string animation) => Play(animation);
+	public AnimationState CrossFadeQueued(string animation) => PlayQueued(animation);
 	public AnimationState PlayQueued(string animation, QueueMode mode = QueueMode.CompleteOthers) {
 		var s = this[animation]; if (s == null) return null;
 		if (mode == QueueMode.PlayNow || !isPlaying) Play(animation); else queued.Enqueue(animation);

@@ -105,6 +105,9 @@ public class AnimationHandler : MonoBehaviour
 		
 		if(string.IsNullOrEmpty(returnAnimation) == false || returnMethod != null)
 		{
+			if(string.IsNullOrEmpty(returnAnimation) == false)
+				animationComponent.CrossFadeQueued(returnAnimation);
+			
 			animationTypeData.m_AnimationClipNameReturn = returnAnimation;
 			animationTypeData.m_AnimationReturnMethod = returnMethod;
 			
@@ -189,10 +192,12 @@ public class AnimationHandler : MonoBehaviour
 	
 	IEnumerator ReturnAnimation(GameObject animationObject, AnimationType animationType)
 	{
+		System.Action returnMethod = animationType.m_AnimationReturnMethod;
+		
 		yield return new WaitForSeconds(animationType.m_animation.GetClip(animationType.m_AnimationClipNameCurrent).length);
 		
-		if(animationType.m_AnimationReturnMethod != null)
-			animationType.m_AnimationReturnMethod();
+		if(returnMethod != null)
+			returnMethod();
 	}
 	
 	//-----------------------------
