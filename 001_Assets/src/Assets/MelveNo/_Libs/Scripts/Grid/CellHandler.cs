@@ -106,15 +106,17 @@ public class CellHandler : MonoBehaviour {
 
         foreach (CellVector cVector in cellObject.Shape) {
             targetPosition = position + cVector;
-            cVectors.Add(targetPosition);
 
             if (targetPosition.x < 0 || targetPosition.x >= cell.GetLength(0)) {
                 Log.@get.Set(cellObject.data.ID + " Position -> " + position);
+                foreach (CellVector v in cVectors) { cell[v.x, v.y] = null; }
                 return;
             } else if (targetPosition.y < 0 || targetPosition.y >= cell.GetLength(1)) {
                 Log.@get.Set(cellObject.data.ID);
+                foreach (CellVector v in cVectors) { cell[v.x, v.y] = null; }
                 return;
             } else {
+                cVectors.Add(targetPosition);
                 cell[targetPosition.x, targetPosition.y] = cellObject;
             }
         }
@@ -143,7 +145,7 @@ public class CellHandler : MonoBehaviour {
     public void RemoveObjectAtPosition(CellVector position) {
         CellObject cellObject = GetBuildingAtPosition(position);
 
-        if (cellObject != null) {
+        if (cellObject != null && cellObjects.ContainsKey(cellObject)) {
             RemoveObject(cellObject);
         }
     }
