@@ -491,12 +491,17 @@ public class BuildingTypeDecorTiled : MonoBehaviour, BuildingType, CellObject
 
 		if(buildingObjectLastName!=buildingObjectCurrentName)
         {
-            if (buildingObject != null)
+            bool reload = buildingObject != null;
+            if (reload)
             {
                 Destroy(buildingObject);
             }
 
 			buildingObject = GOM.InstantiatePoolObjectLocal(buildingObjectParent, objectType.Vector, Vector3.one, buildingObjectCurrentName);
+			if (reload)
+			{
+				GI_Check_Invert();
+			}
 
             GI_Init_ViewTool();
             GI_Object_SetDepth();
