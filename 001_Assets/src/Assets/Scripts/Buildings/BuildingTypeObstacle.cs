@@ -71,15 +71,15 @@ public class BuildingTypeObstacle : MonoBehaviour, BuildingType, CellObject {
 		if (HasAddInventory == true) {
 			return;
 		}
-		if (InventoryHandler.get.data.RemoveInventory (inventoryItem, 1) == true) {
+		{
 			List<InventoryTypeData> requireObject = inventoryItem.requireObject;
-			bool require = false;
+			bool require = true;
 			for (int i = 0; i < requireObject.Count; i++) {
 				if (InventoryHandler.get.data.RemoveInventoryCheck (requireObject [i].ID, requireObject [i].Count) != true) {
 					require = false;
 				}
 			}
-			if (require == true) {
+			if (require == true && InventoryHandler.get.data.RemoveInventory (inventoryItem, 1) == true) {
 				inventoryItem.UID = System.Guid.NewGuid ().ToString ();
 				inventoryItem.TimeAction.StartTime = System.DateTime.Now;
 				inventoryInProduction.Add (inventoryItem.UID, inventoryItem);
@@ -249,6 +249,7 @@ public class BuildingTypeObstacle : MonoBehaviour, BuildingType, CellObject {
 	public void GI_Init () {
 		buildingRoot = transform.gameObject;
 		inventoryInProduction = new Dictionary<string, InventoryData> ();
+		inventoryInReady = new Dictionary<string, InventoryData> ();
 		buildingObject = this.transform.gameObject;
 		buildingObjectParent = GOM.CreateObjectLocal (this.transform.gameObject, Vector3.zero, Vector3.one, GameObjectHandler.get.buildingObjectParent);
 		buildingInventoryObjectsParent = GOM.CreateObjectLocal (this.transform.gameObject, Vector3.zero, Vector3.one, GameObjectHandler.get.buildingObjectInventoryParent);
