@@ -97,12 +97,12 @@ public class ButtonsHandler : MonoBehaviour {
 		foreach (Param p in param) {
 			if (p.buttonsEvent == ButtonsItem.ButtonEvents.scale) {
 				if (p.source == Vector3.zero) {
-					p.source = new Vector2(p.source_object.transform.localScale.x, p.source_object.transform.localScale.y);
+					p.source = p.source_object.transform.localScale;
 				}
 				HOTween.Punch(p.source_object.transform, p.time, new TweenParms().Prop("localScale", p.target), 1, 1);
 			} else if (p.buttonsEvent == ButtonsItem.ButtonEvents.position) {
 				if (p.source == Vector3.zero) {
-					p.source = p.source_object.transform.position;
+					p.source = p.source_object.transform.localPosition;
 				}
 				if (!p.reverse) {
 					HOTween.To(p.source_object.transform, p.time, new TweenParms().Prop("localPosition", p.target));
@@ -125,7 +125,7 @@ public class ButtonsHandler : MonoBehaviour {
 				HOTween.To(p.source_object.transform, p.time, new TweenParms().Prop("localPosition", p.source + p.target));
 			} else if (p.buttonsEvent == ButtonsItem.ButtonEvents.scale_ping_pong) {
 				if (p.source == Vector3.zero) {
-					p.source = new Vector2(p.source_object.transform.localScale.x, p.source_object.transform.localScale.y);
+					p.source = p.source_object.transform.localScale;
 				}
 				if (p.target == Vector3.zero) {
 					p.target = new Vector3(0.75f, 0.75f, 1f);
