@@ -438,7 +438,7 @@ public class UIPutOnSale : MonoBehaviour, IUIProvider
         {
             selectedCount++;
             itemSeletcCount.text = selectedCount.ToString()+"x";
-            selectedPrice = selectedPriceForOne * selectedCount;
+            selectedPrice = (selectedPriceForOne == 0 ? 1 : selectedPriceForOne) * selectedCount;
             itemSelectPrice.text = selectedPrice.ToString();
 
             if (selectedCount == selectedMaxCount)
@@ -463,7 +463,7 @@ public class UIPutOnSale : MonoBehaviour, IUIProvider
             {
                 selectedCount = Mathf.Clamp(selectedCount + 1 * toAdd, 1, selectedMaxCount);
                 itemSeletcCount.text = selectedCount.ToString() + "x";
-                selectedPrice = selectedPriceForOne * selectedCount;
+                selectedPrice = (selectedPriceForOne == 0 ? 1 : selectedPriceForOne) * selectedCount;
                 itemSelectPrice.text = selectedPrice.ToString();
 
                 if (selectedCount == selectedMaxCount)
@@ -501,7 +501,7 @@ public class UIPutOnSale : MonoBehaviour, IUIProvider
             {
                 selectedCount = Mathf.Clamp(selectedCount - 1 * toAdd, 1, selectedMaxCount);
                 itemSeletcCount.text = selectedCount.ToString() + "x";
-                selectedPrice = selectedPriceForOne * selectedCount;
+                selectedPrice = (selectedPriceForOne == 0 ? 1 : selectedPriceForOne) * selectedCount;
                 itemSelectPrice.text = selectedPrice.ToString();
 
                 if (selectedCount == 1)
@@ -525,7 +525,7 @@ public class UIPutOnSale : MonoBehaviour, IUIProvider
         {
             selectedCount--;
             itemSeletcCount.text = selectedCount.ToString()+"x";
-            selectedPrice = selectedPriceForOne * selectedCount;
+            selectedPrice = (selectedPriceForOne == 0 ? 1 : selectedPriceForOne) * selectedCount;
             itemSelectPrice.text = selectedPrice.ToString();
 
             if (selectedCount == 1)
