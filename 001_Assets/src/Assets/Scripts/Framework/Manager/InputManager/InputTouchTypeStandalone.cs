@@ -36,7 +36,7 @@ public class InputTouchTypeStandalone : IInputTouchProvider
 
 	public void Process()
 	{
-		bool pressed = Input.GetMouseButtonDown(0);
+		bool pressed = Input.GetMouseButton(0);
 		bool unpressed = Input.GetMouseButtonUp(0);
 
 		ProcessTouch(pressed, Input.mousePosition);
@@ -65,6 +65,7 @@ public class InputTouchTypeStandalone : IInputTouchProvider
 		{
 			pressed = false;
 			move_start = false;
+			move_touch_delta = Vector2.zero;
 		}
 
 		CameraViewHandler.@get.MainCamera_MoveTouchDelta(move_touch_delta);
