@@ -90,6 +90,15 @@ public class UICMAnimalPaddock : MonoBehaviour, IUIProvider
         {
             ui_items_data.Clear();
 
+            foreach (string blinkId in uiAnimationBlinkInProccessesID.Values)
+            {
+                foreach (Tweener tween in HOTween.GetTweensById(blinkId, false))
+                {
+                    tween.Kill();
+                }
+            }
+            uiAnimationBlinkInProccessesID.Clear();
+
             UI_DoHide_Animation();
 
             foreach (Transform item in uiCMInventoriesParent.transform)
