@@ -88,6 +88,9 @@ public class UICMInvertAndStore : MonoBehaviour, IUIProvider {
     public void InventoriesCreate() {
 
         var inventoryDatas = InventoryHandler.get.data.GetInventoriesByIDs(buildingType.data.RequireID.ToArray());
+        for (int i=0; i<inventoriesObjects.Length; i++) {
+            inventoriesObjects[i].SetActive(i < inventoryDatas.Length);
+        }
         for (int i=0; i<inventoryDatas.Length; i++) {
             InvetoryCreate(inventoryDatas[i], i);
         }
@@ -103,13 +106,13 @@ public class UICMInvertAndStore : MonoBehaviour, IUIProvider {
         sprite2D.sprite2D = ObjectPoolHandler.get.GetSprite(inventoryData.InventoryType[0].objectName);
         sprite2D.SetMiddle(140);
 
-        var uicmdadobstacle = go.AddComponent<UICMDADObstacle>();
+        var uicmdadobstacle = go.transform.GetOrAddComponent<UICMDADObstacle>();
         uicmdadobstacle.inventoryData = inventoryData;
         uicmdadobstacle.sourcePosition = goPosition;
         uicmdadobstacle.inventoryCountObject = textLabel.transform;
         uicmdadobstacle.targetBuilding = buildingType;
 
-        var collider = go.AddComponent<BoxCollider>();
+        var collider = go.transform.GetOrAddComponent<BoxCollider>();
         collider.size = new Vector3(100, 100, 3);
 
         textLabel.text = inventoryData.Count.ToString();
