@@ -244,7 +244,7 @@ public class BuildingTypeDecor : MonoBehaviour,
 	public void Inventory_Add (InventoryData inventoryItem)
 	{
 		if (HasAddInventory == false) {	
-			if( InventoryHandler.get.data.RemoveInventory(inventoryItem, 1) ) {
+			{
 				List<InventoryTypeData> tmpList = inventoryItem.requireObject;
 				bool allResourcesValid = true;
 				
@@ -254,7 +254,7 @@ public class BuildingTypeDecor : MonoBehaviour,
 					}
 				}
 				
-				if (allResourcesValid) {
+				if (allResourcesValid && InventoryHandler.get.data.RemoveInventory(inventoryItem, 1)) {
 					inventoryItem.UID = Guid.NewGuid().ToString();
 					inventoryItem.TimeAction.StartTime = DateTime.Now;
 					inventoryInProduction.Add(inventoryItem.UID, inventoryItem);
@@ -488,6 +488,7 @@ public class BuildingTypeDecor : MonoBehaviour,
 	{
 		buildingRoot 				= this.transform.gameObject;
 		inventoryInProduction 		= new Dictionary<string, InventoryData> ();
+		inventoryInReady 			= new Dictionary<string, InventoryData> ();
 		buildingObject 				= this.transform.gameObject;	
 		buildingObjectParent 		= GOM.CreateObjectLocal (this.transform.gameObject, Vector3.zero, Vector3.one, GameObjectHandler.get.buildingObjectParent);
 		buildingInventoryObjectsParent 	= GOM.CreateObjectLocal (this.transform.gameObject, Vector3.zero, Vector3.one, GameObjectHandler.get.buildingObjectInventoryParent);
@@ -568,6 +569,11 @@ public class BuildingTypeDecor : MonoBehaviour,
 	
 	public void GI_Inventory_ObjectLoad (GameObjectType objectType)
 	{
+		foreach (Transform child in buildingInventoryObjectsParent.transform)
+		{
+			UnityEngine.Object.Destroy(child.gameObject);
+		}
+		
 		buildingInventoryObject		= GOM.InstantiatePoolObjectLocal (buildingInventoryObjectsParent, objectType.Vector, Vector3.one, objectType.objectName);
 		buildingInventoryObjectViewTool = buildingInventoryObject.AddComponent<ViewTool>();
 	}
