@@ -326,6 +326,11 @@ public class UICMProductionBuilding : MonoBehaviour, IUIProvider
             buildingType.SetColor_Blink_Stop();
         }
 
+        if (buildingType != _buildingType)
+        {
+            currentPage = 1;
+        }
+
         buildingType = _buildingType;
 
         uiCMBuildingName.text = buildingType.data.Name;
@@ -519,10 +524,13 @@ public class UICMProductionBuilding : MonoBehaviour, IUIProvider
         BoxCollider boxCollider = newObject.transform.GetOrAddComponent<BoxCollider>();
         boxCollider.size = new Vector3(150, 150, 1);
 
-        if (!uiCMDragInventories.ContainsKey(inventoryData.ID))
+        string blinkUID;
+        if (uiAnimationBlinkInProccessesID.TryGetValue(inventoryData.ID, out blinkUID))
         {
-            uiCMDragInventories.Add(inventoryData.ID, newObject);
+            GOM.HTIDKill(blinkUID);
+            uiAnimationBlinkInProccessesID.Remove(inventoryData.ID);
         }
+        uiCMDragInventories[inventoryData.ID] = newObject;
     }
 
     public InventoryData[] GetPageInventories
@@ -548,11 +556,12 @@ public class UICMProductionBuilding : MonoBehaviour, IUIProvider
                         inventoriesSortedLength = inventoriesByPage.Length;
                         break;
                     case 2:
-                        inventoriesByPage = GOM.InventoriesRange(inventoriesSorted, 5, inventoriesSortedLength);
+                        inventoriesByPage = inventoriesSorted.Skip(5).Take(5).ToArray();
                         inventoriesSortedLength = inventoriesByPage.Length;
                         break;
                     case 3:
-                        inventoriesByPage = GOM.InventoriesRange(inventoriesSorted, 10, inventoriesSortedLength);
+                    default:
+                        inventoriesByPage = inventoriesSorted.Skip((currentPage - 1) * 5).Take(5).ToArray();
                         inventoriesSortedLength = inventoriesByPage.Length;
                         break;
                 }
