@@ -106,7 +106,7 @@ public class UIInventoryProgressBar : MonoBehaviour, IUIProvider
     {
         if (!ui_load_once)
         {
-            ui_load_once = true;
+            ui_load_once = false;
             ui_speedup_button.SetActive(true);
         }
 
