@@ -30,6 +30,8 @@ public class UITutorialFade : MonoBehaviour, IUIProvider
     public string characterInstancedPrefab;
     public CharacterNeighborData characterNeighborData;
 	
+	private bool showByAdditValue;
+	
 	#region IUIProvider
 	
     public bool inited { get; set; }
@@ -55,11 +57,14 @@ public class UITutorialFade : MonoBehaviour, IUIProvider
 		    UIHanlder.get.CloseAll(); // And also close all UI as prototype requirements.
             UIStore.get.UI_DoHide(); // Close the store bar.
 		   
-			characterInstancedPrefab = TutorialHandler.get.currentTutorialData.UITarget;
+			if(!showByAdditValue)
+			{
+				characterInstancedPrefab = TutorialHandler.get.currentTutorialData.UITarget;
+				UI_SetMessage(TutorialHandler.get.currentTutorialData.UIMessage);
+			}
 			
 			UI_DoVisible_Animation();
 			UI_CharacterInstance(characterInstancedPrefab);
-			UI_SetMessage(TutorialHandler.get.currentTutorialData.UIMessage);
 			UI_DarkBackground(true);
 			
             visible = true;
@@ -100,7 +105,9 @@ public class UITutorialFade : MonoBehaviour, IUIProvider
 			characterInstancedPrefab = instancedPrefab;
 			
 			UI_SetMessage(message);
+			showByAdditValue = true;
 			UI_DoVisible();
+			showByAdditValue = false;
 		}
 	
 		public void UI_DoVisible_Animation()
