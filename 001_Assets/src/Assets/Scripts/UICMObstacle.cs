@@ -152,6 +152,11 @@ public class UICMObstacle : MonoBehaviour, IUIProvider
     public void InventoriesCreate()
     {
         InventoryData[] inventories = InventoryHandler.get.data.GetInventoriesByIDs(buildingType.data.RequireID.ToArray());
+
+        for (int i = 0; i < inventoriesObjects.Length; i++)
+        {
+            inventoriesObjects[i].SetActive(i < inventories.Length);
+        }
        
         for (int i = 0; i < inventories.Length; i++)
         {
