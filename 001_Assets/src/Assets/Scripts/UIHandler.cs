@@ -93,7 +93,7 @@ public class UIHanlder : MonoBehaviour {
 
 	public void UI_Delay_DoVisible(IUIProvider uiProvider) {
 		if (visibled_ui_providers.Count > 0) {
-			if (visibled_ui_providers[visibled_ui_providers.Count - 1] != held_providers) {
+			if (visibled_ui_providers[visibled_ui_providers.Count - 1] != uiProvider && !held_providers.Contains(uiProvider)) {
 				held_providers.Add(uiProvider);
 			}
 		} else {
