@@ -153,7 +153,7 @@ public class UIStoreItem : MonoBehaviour
       if ((touch_pos_end.x > touch_pos_start.x + 100) ||
           (touch_pos_end.x < touch_pos_start.x - 100))
       {
-        if (touch_pos_end.x - touch_pos_start.x > touch_pos_end.y - touch_pos_start.y)
+        if (Mathf.Abs(touch_pos_end.x - touch_pos_start.x) > Mathf.Abs(touch_pos_end.y - touch_pos_start.y))
         {
           result = true;
         }
