@@ -250,11 +250,11 @@ public class BuildingTypeAnimalPaddock : MonoBehaviour, BuildingType, CellObject
     #region [Inventory]
     public void Inventory_Add(InventoryData inventoryItem)
     {
-        if (!HasAddInventory && InventoryHandler.get.data.RemoveInventory(inventoryItem, 1))
+        if (!HasAddInventory)
         {
             List<InventoryTypeData> inventoryRequired = inventoryItem.requireObject;
 
-            bool inventoryCanBeProduction = false;
+            bool inventoryCanBeProduction = true;
 
             for (int i = 0; i < inventoryRequired.Count; i++)
             {
@@ -266,7 +266,7 @@ public class BuildingTypeAnimalPaddock : MonoBehaviour, BuildingType, CellObject
             }
 
 
-            if (inventoryCanBeProduction)
+            if (inventoryCanBeProduction && InventoryHandler.get.data.RemoveInventory(inventoryItem, 1))
             {
                 inventoryItem.UID = Guid.NewGuid().ToString();
                 inventoryItem.TimeAction.StartTime = DateTime.Now;
@@ -521,6 +521,7 @@ public class BuildingTypeAnimalPaddock : MonoBehaviour, BuildingType, CellObject
     {
         buildingRoot = gameObject;
         inventoryInProduction = new Dictionary<string, InventoryData>();
+        inventoryInReady = new Dictionary<string, InventoryData>();
 
 
         buildingObject = gameObject;
@@ -535,7 +536,7 @@ public class BuildingTypeAnimalPaddock : MonoBehaviour, BuildingType, CellObject
 
         Building_SetCollision();
         Building_ResetPosition();
-        buildingChildsMovePositions = Shape;
+        buildingChildsMovePositions = new List<CellVector>(Shape);
 
         //Child Positions Start
         if (data.ID.Equals("3003"))
@@ -676,6 +677,10 @@ public class BuildingTypeAnimalPaddock : MonoBehaviour, BuildingType, CellObject
 
     public void GI_Inventory_ObjectLoad(GameObjectType objectType)
     {
+        if (buildingInventoryObject != null)
+        {
+            Destroy(buildingInventoryObject);
+        }
         buildingInventoryObject = GOM.InstantiatePoolObjectLocal(buildingInventoryObjectsParent, objectType.Vector, Vector3.one, objectType.objectName);
         buildingInventoryObjectViewTool = buildingInventoryObject.AddComponent<ViewTool>();
     }
