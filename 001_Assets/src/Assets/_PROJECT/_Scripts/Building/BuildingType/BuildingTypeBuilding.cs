@@ -98,6 +98,7 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
         // Pressed
         if (pressed)
         {
+            PressedTime = RealTime.time;
         }
         // Not Pressed
         else
@@ -125,6 +126,7 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
                 UIBuildingDragArrow.@get.UI_DoHide();
                 CameraHandler.@get.onDraggedFromObject = true;
                 Building_Up();
+                Moving = true;
             }
         }
         else
@@ -139,8 +141,9 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
         if (Moving)
         {
             // Destination Collision False
-            if (CellHandler.@get.CanObjectBePlacedAtPosition(data.BuildingCellShape, Position))
+            if (CellHandler.@get.CanObjectBePlacedAtPosition(data.BuildingCellShape, GetCellPosition))
             {
+                Position = GetCellPosition;
                 // Building -> For prevent same position add
                 if (Placed)
                 {
@@ -179,7 +182,6 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
     {
         if (!HasAddInventory)
         {
-            if (InventoryHandler.@get.data.RemoveInventory(inventoryItem, 1))
             {
                 List<InventoryTypeData> requireObject = inventoryItem.requireObject;
                 bool enoughInventory = true;
@@ -190,7 +192,7 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
                         enoughInventory = false;
                 }
 
-                if (enoughInventory)
+                if (enoughInventory && InventoryHandler.@get.data.RemoveInventory(inventoryItem, 1))
                 {
                     inventoryItem.UID = Guid.NewGuid().ToString();
                     inventoryItem.TimeAction.StartTime = DateTime.Now;
@@ -360,6 +362,7 @@ public class BuildingTypeBuilding : MonoBehaviour, BuildingType, CellObject
 
         // Dictonary
         inventoryInProduction = new Dictionary<string, InventoryData>();
+        inventoryInReady = new Dictionary<string, InventoryData>();
 
         // BUILDING GAME OBJECT PARENT
         buildingObject = transform.gameObject;
