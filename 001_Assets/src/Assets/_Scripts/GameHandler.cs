@@ -100,6 +100,10 @@ public class GameHandler : MonoBehaviour {
 
 	IEnumerator ShowMovieScreen () {
 		yield return new WaitForSeconds (gameData.MovieScreenShowTime);
+		splashOk = true;
+		if (xmlOk) {
+			NetworkConnectionStart ();
+		}
 	}
 
 	public void NetworkConnectionStart() {
@@ -220,8 +224,8 @@ public class GameHandler : MonoBehaviour {
 
 			List<InventoryTypeData> localData = versionsDownload.Load("version");
 
-			float localXmlRepoVersion = float.Parse(localData[1].Name);
-			float cloudXmlRepoVersion = float.Parse(cloudVersionData[1].Name);
+			float localXmlRepoVersion = float.Parse(localData[1].Name, System.Globalization.CultureInfo.InvariantCulture);
+			float cloudXmlRepoVersion = float.Parse(cloudVersionData[1].Name, System.Globalization.CultureInfo.InvariantCulture);
 
 			if (localXmlRepoVersion < cloudXmlRepoVersion) {
 
