@@ -151,6 +151,7 @@ public class UICMMine : MonoBehaviour, IUIProvider
 		if(visible)
 		{
             ui_items_data.Clear();
+            UI_AnimationBlinkStopAll();
 			UI_DoHide_Animation();
 			foreach(Transform child in uiCMInventoriesParent.transform)
 			{
@@ -165,9 +166,25 @@ public class UICMMine : MonoBehaviour, IUIProvider
 	{
 		if(visible)
 		{
+			UI_AnimationBlinkStopAll();
+			foreach(Transform child in uiCMInventoriesParent.transform)
+			{
+				Destroy(child.gameObject);
+			}
+			uiCMDragInventories.Clear();
 			InventoriesCreate();
+			UI_AnimationBlinkCheck();
 		}
 	}
+
+    private void UI_AnimationBlinkStopAll()
+    {
+        foreach (string tweenID in uiAnimationBlinkInProccessesID.Values)
+        {
+            HOTween.Kill(tweenID);
+        }
+        uiAnimationBlinkInProccessesID.Clear();
+    }
     public GameObject jakfjkas;
 
 	public void InventoriesCreate()
