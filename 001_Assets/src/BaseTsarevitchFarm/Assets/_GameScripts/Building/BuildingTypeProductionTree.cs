@@ -871,7 +871,7 @@ public class BuildingTypeProductionTree : MonoBehaviour, BuildingType, CellObjec
             itemsStateTwo.SetActive(false);
             foreach (Transform inventoryTransform in itemsStateTwo.transform)
             {
-                InventoryProductionTreeType inventoryView = inventoryTransform.gameObject.AddComponent<InventoryProductionTreeType>();
+                InventoryProductionTreeType inventoryView = inventoryTransform.GetOrAddComponent<InventoryProductionTreeType>();
                 inventoryView.buildingType = this;
             }
         }
