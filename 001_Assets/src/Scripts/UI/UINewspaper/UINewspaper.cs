@@ -216,6 +216,7 @@ public class UINewspaper : MonoBehaviour, IUIProvider
             currentPage = 0;
             //setup time of last load of newspaper
             networkLoadedLastTime = RealTime.time;
+            networkLoadComplete = false;
 
             //clear old items
             UI_Paper_Items_Clear();
