@@ -942,7 +942,7 @@ public class CameraHandler : MonoBehaviour
                 // start it immediately and inform the listeners.
                 if (!currentTouch.dragStarted && currentTouch.last != currentTouch.current)
                 {
-                    justStarted = true;
+                    justStarted = false;
                     currentTouch.dragStarted = true;
                     isDragged = true;
                     currentTouch.delta = currentTouch.totalDelta;
@@ -983,7 +983,7 @@ public class CameraHandler : MonoBehaviour
                     }
                     else if (currentTouch.last != currentTouch.current)
                     {
-                        if (onDragStart != null) onDragStart(currentTouch.dragged);
+                        if (onDragOut != null) onDragOut(currentTouch.last, currentTouch.dragged);
                         Notify(currentTouch.last, "OnDragOut", currentTouch.dragged);
 
                         if (onDragOver != null) onDragOver(currentTouch.last, currentTouch.dragged);
