@@ -993,7 +993,7 @@ public class GOM : MonoBehaviour
     {
         materialMap = new Dictionary<string, string>();
         materialMap.Add("atlas_others", "Sprites/Atlases/atlas_others/atlas_others_mat_ngui");
-        materialMap.Add("atlas_ui_small", "Assets/Sprites/atlases/atlas_ui_small/atlas_ui_small");
+        materialMap.Add("atlas_ui_small", "Sprites/atlases/atlas_ui_small/atlas_ui_small");
 
         materialMap.Add("ui_preview", "Sprites/Atlases/atlas_ui_preview/ui_preview");
         materialMap.Add("ui_preview_greyscale", "Sprites/Atlases/atlas_ui_preview/ui_preview_greyscale");
@@ -1023,6 +1023,11 @@ public class GOM : MonoBehaviour
             if (ngui)
             {
                 atlasName = atlasName + "_ngui";
+            }
+
+            if (!materialMap.ContainsKey(atlasName))
+            {
+                return null;
             }
 
             string path = materialMap[atlasName];
