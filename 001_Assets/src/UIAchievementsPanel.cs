@@ -142,7 +142,7 @@ public class UIAchievementsPanel : MonoBehaviour
                         Vector3 pos = ui_panel_dragged.transform.localPosition;
                         HOTween.To(ui_panel_dragged.transform, 0.25f, new TweenParms().Prop("localPosition", new Vector3(pos.x, borderMax, pos.z)).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID));
                 } else {
-                        HOTween.To(this, touchDelta.y, new TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
+                        HOTween.To(this, Mathf.Abs(touchDelta.y), new TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
                 }
         }
 }
