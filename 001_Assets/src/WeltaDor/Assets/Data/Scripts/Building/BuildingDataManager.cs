@@ -246,7 +246,8 @@ public class BuildingDataManager : MonoBehaviour
         
         if (buildingHandler.BuildingsOnMap.ContainsKey(buildingType.data.UID))
         {
-            GameLogic.get.Update_Building_OnMap_Add(buildingType.data.ID, buildingType.data.UID, 1);
+            GameLogic.get.Update_Building_OnMap_Remove(buildingType.data.ID, buildingType.data.UID, 1);
+            buildingHandler.BuildingsOnMap.Remove(buildingType.data.UID);
         }
     }
     public BuildingType Building_OnMap_Get_By_ID(string buildingOnMapID)
