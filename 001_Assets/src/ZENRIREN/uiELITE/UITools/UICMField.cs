@@ -390,7 +390,7 @@ public class UICMField : MonoBehaviour, IUIProvider {
 					
 					Log.get.Set("CMFieldItemsCount -> " + inventoriesRequire.Length + " -> maxPages -> " + this.maxPages);
 					
-					if(this.currentPage == 0)
+					if(this.currentPage == 0 || this.currentPage > this.maxPages)
 						this.currentPage = 1;
 					
 					if(this.currentPage == 1){
@@ -401,6 +401,10 @@ public class UICMField : MonoBehaviour, IUIProvider {
 						invCount = invPage.Length;
 					} else if(this.currentPage == 3){
 						invPage = GOM.InventoriesRange(inventoriesRequire, 10, invCount > 15 ? 15 : invCount);
+						invCount = invPage.Length;
+					} else {
+						int pageEnd = this.currentPage * 5;
+						invPage = GOM.InventoriesRange(inventoriesRequire, (this.currentPage - 1) * 5, invCount > pageEnd ? pageEnd : invCount);
 						invCount = invPage.Length;
 					}
 					
