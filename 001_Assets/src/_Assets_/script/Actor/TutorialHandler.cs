@@ -463,6 +463,7 @@ public class TutorialHandler : MonoBehaviour
 			{				
 				if (dockBuilt)
 				{
+					dockBuilt = false;
 					Tutorial_Stop();
 				}
 			}
@@ -917,7 +918,7 @@ public class TutorialHandler : MonoBehaviour
         var serverTutorial = tutorialsData.Find(b => b.ID == ID);
         
         TutorialData[] tutorials = (from t in tutorialsData where t.RequireLevel <= serverTutorial.RequireLevel select t).ToArray();
-        Array.Sort(tutorials, (p1, p2) => p1.ID.CompareTo(p2.ID));
+        Array.Sort(tutorials, (p1, p2) => p1.ID.Length != p2.ID.Length ? p1.ID.Length.CompareTo(p2.ID.Length) : p1.ID.CompareTo(p2.ID));
         
         for (int i = 0; i < tutorials.Length; i++)
         {
