@@ -273,6 +273,7 @@ public static class Scene
 		paper.transform.SetParent(cam.mainCamera.transform, false);
 		paper.transform.localPosition = new Vector3(0, 0, 1);
 		paper.gameObject.layer = MainCameraLayer;
+		GOM.SetChildLayer(paper.transform, MainCameraLayer);
 		cam.uiCamera.cullingMask = ~(1 << MainCameraLayer);
 		paper.paperItemPrefab.transform.Find("paper_item_sell_items_parent").localPosition = new Vector3(0, 0, -1);
 		Many(Get<UIPutOnSale>().panel.transform, "container_tab_", 2, "{unselected:UI2DSprite selected:UI2DSprite}");	// UI_Tab_Select finds them by name
