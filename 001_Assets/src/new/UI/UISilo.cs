@@ -912,7 +912,7 @@ public class UISilo : MonoBehaviour, IUIProvider
         }
         else
         {
-            Holoville.HOTween.HOTween.To(this, this.touchDelta.y, new Holoville.HOTween.TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
+            Holoville.HOTween.HOTween.To(this, Mathf.Abs(this.touchDelta.y), new Holoville.HOTween.TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
         }
     }
 

@@ -159,7 +159,7 @@ public class UIStorePanel : MonoBehaviour
 		}
 		else
 		{
-			HOTween.To(this, touchDelta.y, new TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
+			HOTween.To(this, Mathf.Abs(touchDelta.y), new TweenParms().Prop("touchDelta", Vector3.zero).Id(touchAnimationID).OnComplete(GOM.DestroyAnimatedById, touchAnimationID).OnUpdate(UI_Move_Delta));
 		}
 	}
 	#endregion

@@ -1081,7 +1081,7 @@ public class UIBarn : MonoBehaviour, IUIProvider {
 		}
 		else
 		{
-			HOTween.To(this, touchDelta.y, 
+			HOTween.To(this, Mathf.Abs(touchDelta.y), 
 			           new TweenParms().
 			           Prop("touchDelta", Vector3.zero).
 			           Id(touchAnimationID).
