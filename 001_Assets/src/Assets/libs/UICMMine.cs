@@ -122,7 +122,7 @@ public class UICMMine : MonoBehaviour, IUIProvider
         {
             uiAnimationBlinkInProccessesID.Add(itemID, id);
             Vector3[] path = new Vector3[1] { new Vector3(1.15F, 1.15F, 1.15F) };
-            jakfjkas = targetObject;
+            blinkTargetObject = targetObject;
             Holoville.HOTween.HOTween.To(targetObject.transform, 0.5F, new TweenParms().Prop("localScale", new PlugVector3Path(path, PathType.Linear)).Id(id).Loops(-1, LoopType.Yoyo));
         }
     }
@@ -185,7 +185,7 @@ public class UICMMine : MonoBehaviour, IUIProvider
         }
         uiAnimationBlinkInProccessesID.Clear();
     }
-    public GameObject jakfjkas;
+    public GameObject blinkTargetObject;
 
 	public void InventoriesCreate()
 	{

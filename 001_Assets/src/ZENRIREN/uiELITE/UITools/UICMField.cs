@@ -114,7 +114,7 @@ public class UICMField : MonoBehaviour, IUIProvider {
 	public float UiContextMenuAdditionalSizeYUp{ get { return this.UiRootScale(uiContextMenuAdditionalSizeYUp); } set { uiContextMenuAdditionalSizeYUp = value; }}
 	public float UiContextMenuAdditionalSizeYDown{ get { return this.UiRootScale(uiContextMenuAdditionalSizeYDown); } set { uiContextMenuAdditionalSizeYDown = value; }}
 	
-	public GameObject jakfjkas;
+	public GameObject blinkTargetObject;
 	
 	public void UI_DoInit(){
 		if(!this.inited){
@@ -606,7 +606,7 @@ public class UICMField : MonoBehaviour, IUIProvider {
 				new Vector3(1.15f, 1.15f, 1.15f)
 			};
 			
-			this.jakfjkas = targetObject;
+			this.blinkTargetObject = targetObject;
 			
 			HOTween.To(targetObject.transform, 0.5f, new TweenParms().
 				Prop("localScale", new PlugVector3Path(path, PathType.Curved)).

@@ -197,7 +197,7 @@ public class UICMProductionBuilding : MonoBehaviour, IUIProvider
 
     private float uiContextMenuSizeRightDefault = 850;
 
-    public GameObject jakfjkas;
+    public GameObject blinkTargetObject;
 
     #endregion
 
@@ -291,7 +291,7 @@ public class UICMProductionBuilding : MonoBehaviour, IUIProvider
                 new Vector3(1.15f, 1.15f, 1.15f)
             };
 
-            jakfjkas = targetObject;
+            blinkTargetObject = targetObject;
             HOTween.To(targetObject.transform, 0.5f, new TweenParms().Prop("localScale", new PlugVector3Path(path1, PathType.Curved)).Id(uid).Loops(-1, LoopType.Yoyo));
         }
     }

@@ -541,7 +541,7 @@ public class UICMAnimalPaddock : MonoBehaviour, IUIProvider
         }
     }
 
-    public GameObject jakfjkas;
+    public GameObject blinkTargetObject;
 
     public void UI_AnimationBlinkStart(string itemID, GameObject targetObject)
     {
@@ -555,7 +555,7 @@ public class UICMAnimalPaddock : MonoBehaviour, IUIProvider
                         new Vector3(1.15f, 1.15f, 1.15f)
                     };
 
-            jakfjkas = targetObject;
+            blinkTargetObject = targetObject;
 
             HOTween.To(targetObject.transform, 0.5f, new TweenParms()
                 .Prop("localScale", new Holoville.HOTween.Plugins.PlugVector3Path(points,
