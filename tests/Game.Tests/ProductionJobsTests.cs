@@ -124,6 +124,21 @@ public class ProductionJobsTests : IDisposable
 		Assert.Single(game.Received("BGCommand:speedUpCrop"));
 	}
 
+	// The bar left open while the crop ripens takes its speed-up away.
+	[Fact]
+	public void J7_TheProgressBarLeftOpenShowsTheCropReadyWithoutASpeedUp()
+	{
+		Start();
+		BuildingTypeField field = Building<BuildingTypeField>("Field_0");
+		DragOnto("Field_[Field_0]", "UICMField", "inventory_7001");
+		Tap("Field_[Field_0]");
+		game.Do("wait 1.5");
+		Assert.True(UIInventoryProgressBar.get.ui_speedup_button.activeSelf);
+		TimePasses(field.inventoryTimeAction);
+		Assert.True(UIInventoryProgressBar.get.visible);
+		Assert.False(UIInventoryProgressBar.get.ui_speedup_button.activeSelf);
+	}
+
 	[Fact]
 	public void J7_WithoutRubiesTheCropKeepsGrowingAndTheRubyShopOpens()
 	{
