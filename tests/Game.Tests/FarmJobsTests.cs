@@ -113,6 +113,18 @@ public class FarmJobsTests : IDisposable
 		Assert.Equal(0, GameObjectHandler.get.buildingsRootDecorTiled.transform.childCount);
 	}
 
+	// A mirrored fence keeps its mirror when a fence built beside it changes its piece.
+	[Fact]
+	public void AMirroredFenceStaysMirroredWhenAFenceIsBuiltBesideIt()
+	{
+		Start(farm => farm.Element("map").Add(
+			new XElement("row", new XAttribute("id_obj", "Fence_1"), new XAttribute("id_type", 6101), new XAttribute("x", 10), new XAttribute("y", 30), new XAttribute("state", "BUILT"), new XAttribute("inverted", true)),
+			new XElement("row", new XAttribute("id_obj", "Fence_0"), new XAttribute("id_type", 6101), new XAttribute("x", 9), new XAttribute("y", 30), new XAttribute("state", "BUILT"))));
+		GameObject fence = ((BuildingTypeDecorTiled)Building("Fence_1")).buildingObject;
+		Assert.StartsWith("building_6101_UpDown", fence.name);
+		Assert.True(fence.transform.localScale.x < 0);
+	}
+
 	[Fact]
 	public void TheHudIsHiddenAndShownAgain()
 	{
