@@ -25,6 +25,9 @@ public class CharacterNeighborData {
 	public int InventoryCount;
 	public int InventoryPriceGold;
 	public string InventoryID;
+
+	// A record of its own: the tutorial's neighbour changes its copy, not the type's shared record (its lists are replaced, never changed in place).
+	public CharacterNeighborData Copy() { return (CharacterNeighborData)MemberwiseClone(); }
 }
 
 public class CharacterNeighborDataManager : MonoBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Xml.Serialization;
 using UnityEngine;
 
@@ -235,7 +234,7 @@ public class CharacterNeighborHandler : MonoBehaviour {
 	{
 		if(this.currentCharacterNeighbor == null)
 		{
-			CharacterNeighborData data = CloneData(this.data.GetDataByID( characterID ));
+			CharacterNeighborData data = this.data.GetDataByID( characterID ).Copy();
 			
 			data.CharacterArrived = false;
 			data.InventoryCount = 0;
@@ -287,7 +286,7 @@ public class CharacterNeighborHandler : MonoBehaviour {
 
 		if(this.currentCharacterNeighbor == null)
 		{
-			CharacterNeighborData data = CloneData(this.data.GetDataByID( characterID ));
+			CharacterNeighborData data = this.data.GetDataByID( characterID ).Copy();
 
 			data.CharacterArrived = false;
 			data.InventoryCount = inventoryCount;
@@ -327,17 +326,6 @@ public class CharacterNeighborHandler : MonoBehaviour {
 		else
 		{
 			TutorialGIArrow.@get.GI_DoVisible_By_Addit_Value(this.currentCharacterNeighbor.GetCellPosition, new Vector3(0, 200, 0));
-		}
-	}
-
-	private static CharacterNeighborData CloneData(CharacterNeighborData source)
-	{
-		XmlSerializer serializer = new XmlSerializer(typeof(CharacterNeighborData));
-		using (MemoryStream stream = new MemoryStream())
-		{
-			serializer.Serialize(stream, source);
-			stream.Position = 0;
-			return (CharacterNeighborData)serializer.Deserialize(stream);
 		}
 	}
 

@@ -92,10 +92,7 @@ public class UICMAnimalPaddock : MonoBehaviour, IUIProvider
 
             foreach (string blinkId in uiAnimationBlinkInProccessesID.Values)
             {
-                foreach (Tweener tween in HOTween.GetTweensById(blinkId, false))
-                {
-                    tween.Kill();
-                }
+                GOM.KillAnimationsByID(blinkId);
             }
             uiAnimationBlinkInProccessesID.Clear();
 
