@@ -1073,11 +1073,11 @@ public class UIOrders : MonoBehaviour, IUIProvider
 					BGUnityAnalytics.Instance.SubmitFirstBuyEvent( "CATEGORY_IAB", "EVENT_IAB_FIRST_BUY_AFTER_PURCHASE", "EVENT_SPEEDUP_ORDER_STRING" );
 					PlayerPrefs.DeleteKey( "Purchase" );
 				}
-			}
 
-			ResourceHandler.get.data.RemoveRuby( this.ruby );
-			this.ruby = 0;
-			CreateRemovedItem(this.selectedItem);
+				ResourceHandler.get.data.RemoveRuby( this.ruby );
+				this.ruby = 0;
+				CreateRemovedItem(this.selectedItem);
+			}
 		}
 		
 		
