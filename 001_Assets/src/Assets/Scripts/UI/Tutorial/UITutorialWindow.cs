@@ -35,6 +35,8 @@ public class UITutorialWindow : MonoBehaviour, IUIProvider
 	public GameObject tutorialClipObjectParent;
 	public ViewTool tutorialClipObjectViewTool;	
 	
+	private bool showByAdditValue;
+	
 	#region IUIProvider
 	
     public bool inited { get; set; }
@@ -60,13 +62,19 @@ public class UITutorialWindow : MonoBehaviour, IUIProvider
 		    UIHanlder.get.CloseAll(); // And also close all UI as prototype requirements.
             UIStore.get.UI_DoHide(); // Close the store bar.
 		   
-			UI_SetMessage(TutorialHandler.get.currentTutorialData.UIMessage);
+			if(!showByAdditValue)
+			{
+				UI_SetMessage(TutorialHandler.get.currentTutorialData.UIMessage);
+			}
 			UI_DoVisible_Animation();
 			UI_DarkBackground(true);
 			
             visible = true;
 			
-			UI_AnimationClip_Instance(TutorialHandler.get.currentTutorialData.UITarget, TutorialHandler.get.currentTutorialData.UITargetValue);
+			if(!showByAdditValue)
+			{
+				UI_AnimationClip_Instance(TutorialHandler.get.currentTutorialData.UITarget, TutorialHandler.get.currentTutorialData.UITargetValue);
+			}
 			
 			UIHanlder.get.UI_DoVisibled(this);
 		}
@@ -103,7 +111,9 @@ public class UITutorialWindow : MonoBehaviour, IUIProvider
 		public void UI_DoVisible_By_Addit_Value(string message, string instancedPrefab, string instancedPrefabAnimation)
 		{
 			UI_SetMessage(message);
+			showByAdditValue = true;
 			UI_DoVisible();
+			showByAdditValue = false;
 			
 			UI_AnimationClip_Instance(instancedPrefab, instancedPrefabAnimation);
 		}
