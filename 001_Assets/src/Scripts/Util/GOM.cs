@@ -15,7 +15,7 @@ public class GOM : MonoBehaviour
 
 
 
-    public static void InstantiatePoolObject(GameObject instantiatedGameObject, GameObject instantiatedParent,
+    public static void InstantiatePoolObject(ref GameObject instantiatedGameObject, GameObject instantiatedParent,
         Vector3 instantiatedPosition, Vector3 instantiatedScale, string instantiatedName)
     {
         GameObject prefab = ObjectPoolHandler.@get.GetPrefab(instantiatedName);
@@ -73,7 +73,7 @@ public class GOM : MonoBehaviour
 
         return GO;
     }
-    public static void InstantiatePoolObjectLocal(GameObject instantiatedGameObject, GameObject instantiatedParent,
+    public static void InstantiatePoolObjectLocal(ref GameObject instantiatedGameObject, GameObject instantiatedParent,
         Vector3 instantiatedPosition, Vector3 instantiatedScale, string instantiatedName)
     {
         GameObject prefab = ObjectPoolHandler.@get.GetPrefab(instantiatedName);
