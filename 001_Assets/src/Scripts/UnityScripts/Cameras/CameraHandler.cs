@@ -1360,6 +1360,7 @@ public class CameraHandler : MonoBehaviour
         }
         cameraMoveLocalPosition = new Vector3(cameraMoveLocalPosition.x, cameraMoveLocalPosition.y, mainCamera.transform.position.z);
         cameraAnimationMoveID = Guid.NewGuid().ToString();
+        HOTween.To(mainCamera.transform, 0.5f, new TweenParms().Prop("localPosition", cameraMoveLocalPosition).Id(cameraAnimationMoveID).OnComplete(CompleteAnimationMove, cameraAnimationMoveID));
     }
 
     private void CompleteAnimationMove(TweenEvent e)
