@@ -82,7 +82,9 @@ public class GameRun : IDisposable
 	{
 		EngineLoop.RunFrame(Player.Step);	// GameLogic.Start: BGClientInit caps the thread pool at one thread, which in Unity
 		ThreadPool.SetMaxThreads(workers, ports);	// ran no main loop; here the test runs on one
-		Assert.True(EngineLoop.RunUntil(() => GameHandler.get.gameState == GameState.GAME, 60), "the game did not finish loading");
+		if (!EngineLoop.RunUntil(() => GameHandler.get.gameState == GameState.GAME, 60))	// what it waits on, should it stop
+			Assert.Fail("the game did not finish loading: connection lost shown " + UIConnectionLost.get.visible + ", request in flight "
+				+ !BGClientHandler.get.isConnectionReady + ", the server's last " + string.Join(" ", Received().Reverse().Take(3)));
 		Settle();
 	}
 
